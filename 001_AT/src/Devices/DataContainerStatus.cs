@@ -1,0 +1,10 @@
+namespace AT.Devices
+{
+    public enum DataContainerStatus
+    {
+        Undefined,
+        ReadFromDevice,
+        AddedToSendToDevice,
+        SentToDevice
+    }
+}

@@ -1,0 +1,11 @@
+namespace AT.Procedures
+{
+    public enum ResultTypes
+    {
+        Succeed,
+        Timeout,
+        ConfirmationTimeout,
+        Cancelled,
+        Error,
+    }
+}

@@ -1,0 +1,4 @@
+namespace At.Application.Core.Manager
+{
+    public delegate void IsBusyChange(bool isBusy);
+}

@@ -1,0 +1,6 @@
+namespace At.Application.Core.Permissions
+{
+    class HaspKey
+    {
+    }
+}

@@ -1,0 +1,17 @@
+using System.Windows.Controls;
+
+namespace At.Application.Elf2Serwis.Controls.ToolBars.Components
+{
+	/// <summary>
+	/// Interaction logic for InternetControl.xaml
+	/// </summary>
+	public partial class InternetControl : UserControl
+	{
+		public InternetControl()
+		{
+			InitializeComponent();
+		}
+
+
+	}
+}

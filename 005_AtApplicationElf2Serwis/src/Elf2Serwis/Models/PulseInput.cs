@@ -1,0 +1,10 @@
+using Protocol.Pt012018.Packets.PacketsDefinitions;
+
+namespace Elf2Serwis.Models
+{
+    public class PulseInput
+    {
+        public PulseInputTypes OutputType { get; set; }
+        public uint PulseConstant { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Elf2Serwis.Models
+{
+    public enum PulseInputTypes
+    {
+        M3LiterPulse,
+        M3PulseLiter,
+        Kwh
+    }
+}

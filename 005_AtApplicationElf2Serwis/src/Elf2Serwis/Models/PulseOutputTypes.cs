@@ -1,0 +1,14 @@
+namespace Elf2Serwis.Models
+{
+    public enum PulseOutputTypes
+    {
+        Inactive,
+
+        ImpRev,
+
+        Fast,
+        GjImpulse001,
+        GjImpulse0001,
+        GjImpulse01
+    }
+}

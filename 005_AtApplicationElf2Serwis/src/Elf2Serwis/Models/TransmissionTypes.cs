@@ -1,0 +1,9 @@
+namespace Elf2Serwis.Models
+{
+    public enum TransmissionTypes
+    {
+        SerialPort,
+        Internet,
+        MBus
+    }
+}

@@ -1,0 +1,10 @@
+namespace Elf2Serwis.Models
+{
+    public enum TypesIi
+    {
+        HeatMeterSupply,
+        HeatMeterReturn,
+        CoolnessMeterSupply,
+        CoolnessMeterReturn
+    }
+}

@@ -1,0 +1,41 @@
+namespace At.Application.Elf2Serwis.Manager
+{
+    public enum HeatMeterManagerState
+    {
+        Waiting,
+        CheckDevice,
+        ReadConfiguration,
+        ReadDiagnostics,
+        DataTimeWrite,
+        MBusWrite,
+        BeginVolumeWrite,
+        EntryImpulsWriten,
+        ArchiveTypeWrite,
+        ReadByFactoryNumber,
+        WriteByFactoryNumber,
+        RefreshConfiguration,
+        IdentifierDateWrite,
+        MetrologyParametersWrite,
+        MetrologyServiceParametersWrite,
+        ArchiveConfigurationWriten,
+        RegistersRead,
+        EventThresholdsWrite,
+        EnterHeatTestMode,
+        TemperatureCalibrationRead,
+        TemperatureCalibrationWrite,
+        FlowTransducerCharacteristicsRead,
+        FlowTransducerCharacteristicsWrite,
+        ReadingRaport,
+        ReadLogsSize,
+        ReadLogs,
+        ReadSerialNumber,
+        ReadArchiveRecords,
+        ReadArchiveRecordCount,
+        ReadEvents,
+        ReadEventMask,
+        ConfigureEvents,
+        OperatingModeSave,
+        ReadGlobalRegisters,
+        ReadInformationSegment
+    }
+}

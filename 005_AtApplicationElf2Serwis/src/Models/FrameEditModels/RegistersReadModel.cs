@@ -1,0 +1,13 @@
+using AT.Protocols.Pt012018.Frames.DataFrames.Models;
+
+
+namespace At.Application.Elf2Serwis.Models.FrameEditModels
+{
+    public class RegistersReadModel : ParameterCloneable
+    {
+        public override ParameterCloneable Clone()
+        {
+            return (RegistersReadModel)MemberwiseClone();
+        }
+    }
+}

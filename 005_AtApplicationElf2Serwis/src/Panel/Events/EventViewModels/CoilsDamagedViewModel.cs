@@ -1,0 +1,22 @@
+using At.Application.Elf2Serwis.Languages;
+using Elf2.Core.EventArgs;
+using AT.Protocols.Pt012018.Data.Events;
+
+namespace At.Application.Elf2Serwis.Panel.Events.EventViewModels
+{
+    internal class CoilsDamagedViewModel : EventViewModelBase<CoilDamagedEvent>
+    {
+        public override string Name => LanguageManager.String("Event_CoilsDamaged_Header");
+
+        public override EventProperty[] EventProperties => new[]
+        {
+            new EventProperty(LanguageManager.String("Event_Occurrence_Label"), ConvertToLocalTime(EventDetails.OccurrenceDateTime)?.ToString(DateFormat)),
+            new EventProperty(LanguageManager.String("Event_ErrorType_Label"), EventDetails.ErrorType.ToString()),
+        };
+
+        internal override void OnEventDetailsReceivedWithoutError(EventsReadEventArgs eventDetails)
+        {
+            EventDetails = eventDetails.CoilDamagedEvent;
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using At.Application.Elf2Serwis.Controls.EditControls;
+using At.Application.Elf2Serwis.Manager;
+using At.Application.Elf2Serwis.Panel.EditControl;
+
+namespace At.Application.Elf2Serwis.Panel.RefreshControl
+{
+    /// <summary>
+    /// Interaction logic for ArchiveControl.xaml
+    /// </summary>
+    public partial class ArchiveControl : FrameControl
+    {
+        public ArchiveControl()
+        {
+            ViewModel = new ArchiveViewModel();
+            InitializeComponent();
+        }
+    }
+}

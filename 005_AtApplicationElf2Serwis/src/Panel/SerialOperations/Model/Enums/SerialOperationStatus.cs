@@ -1,0 +1,11 @@
+namespace At.Application.Elf2Serwis.Panel.SerialOperations.Model.Enums
+{
+    public enum SerialOperationStatus
+    {
+        None,
+        Ready,
+        Progress,
+        Done,
+        Fail,
+    }
+}

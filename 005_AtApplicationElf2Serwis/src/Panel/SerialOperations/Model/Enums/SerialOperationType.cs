@@ -1,0 +1,9 @@
+namespace At.Application.Elf2Serwis.Panel.SerialOperations.Model.Enums
+{
+    public enum SerialOperationType
+    {
+        ChangeNetworkAddress,
+        ChangeCustomerNumber,
+        ChangeBeginState,
+    }
+}

@@ -1,0 +1,11 @@
+namespace At.Application.Model
+{
+    public enum ApplicationCoreStates
+    {
+        Waiting,
+        Initialized,
+        Ready,
+        FatalError,
+        Quit
+    }
+}

@@ -1,0 +1,29 @@
+namespace At.Application.Model.Logs
+{
+    /// <summary>
+    /// Rodzaj fragmentacji pliku logu
+    /// </summary>
+    public enum LogFragmentationType
+    {
+        NoFragmentation,
+        ByDay,
+        ByMonth,
+        ByYear
+    }
+
+    /// <summary>
+    /// Definiuje interfejs wystawiający informacje na temat pliku logu źródłowego.
+    /// </summary>
+    public interface IDefinitionFileLog
+    {
+        /// <summary>
+        /// Katalog plików loga.
+        /// </summary>
+        string LogDirectoryPath { get; }
+
+        /// <summary>
+        /// Rodzaj fragmentacji pliku logu
+        /// </summary>
+        LogFragmentationType LogFragmentationType { get; }
+    }
+}

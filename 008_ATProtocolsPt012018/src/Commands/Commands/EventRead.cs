@@ -1,0 +1,23 @@
+using AT.Protocols.Pt012018.Commands.Addresses;
+using AT.Protocols.Pt012018.Commands.Bases;
+using AT.Protocols.Pt012018.Commands.Commands.Bases;
+
+namespace AT.Protocols.Pt012018.Commands.Commands
+{
+    public class EventRead : CommandBase
+    {
+        #region constructors
+
+        public EventRead()
+            : base(CommandCodes.EventRead)
+        {
+        }
+
+        public EventRead(byte[] data)
+            : base(data, CommandCodes.EventRead)
+        {
+        }
+
+        #endregion
+    }
+}

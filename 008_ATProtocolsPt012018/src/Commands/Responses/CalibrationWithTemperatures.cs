@@ -1,0 +1,25 @@
+using AT.Protocols.Pt012018.Commands.Responses.Bases;
+using AT.Protocols.Pt012018.Enums;
+
+namespace AT.Protocols.Pt012018.Commands.Responses
+{
+    public class CalibrationWithTemperatures : AutocalibrationBase
+    {
+        public CalibrationWithTemperatures()
+            : base(CommandCodes.CalibrationWithTemperatures)
+        {}
+
+        public CalibrationWithTemperatures(ErrorCodes errorCode)
+            : base(errorCode, CommandCodes.CalibrationWithTemperatures)
+        {}
+
+        public CalibrationWithTemperatures(byte[] data)
+            : base(data, CommandCodes.CalibrationWithTemperatures)
+        {}
+
+        public CalibrationWithTemperatures(uint thAdc, uint tlAdc, uint th, uint tl, uint temperatureSupply, uint temperatureReturn,
+                                           uint r1Adc, uint r2Adc, uint ca, int cb, uint refL, uint refH)
+            : base(thAdc, tlAdc, th, tl, temperatureSupply, temperatureReturn, r1Adc, r2Adc, ca, cb, refL, refH, CommandCodes.CalibrationWithTemperatures)
+        {}
+    }
+}

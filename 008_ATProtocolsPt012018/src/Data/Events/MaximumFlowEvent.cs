@@ -1,0 +1,128 @@
+using System;
+using AT.Protocols.Pt012018.Enums;
+using AT.Utils.Conversions;
+
+namespace AT.Protocols.Pt012018.Data.Events
+{
+    /// <summary>
+    ///     Represents a <see cref="EventFlags.MaximumFlow" /> event.
+    /// </summary>
+    public struct MaximumFlowEvent : IInternalEvent
+    {
+        /// <summary>
+        ///     Initializes a new instance of the <see cref="MaximumFlowEvent" /> struct.
+        /// </summary>
+        /// <param name="firstOccurrence">
+        ///     Specifies the date and time of the first occurrence of the event.
+        /// </param>
+        /// <param name="lastOccurrenceBeginning">
+        ///     Specifies the date and time of the last occurrence of the event.
+        /// </param>
+        /// <param name="lastOccurrenceEnd">
+        ///     Specifies the date and time of the end of the last occurrence of the event.
+        /// </param>
+        /// <param name="count">
+        ///     Specifies the number of occurrences of the event.
+        /// </param>
+        /// <param name="duration">
+        ///     Specifies the duration of the event in 2 minutes units.
+        /// </param>
+        /// <param name="peakFlowValue">
+        ///     Specifies the peak flow during the event.
+        /// </param>
+        public MaximumFlowEvent(
+            DateTime firstOccurrence,
+            DateTime lastOccurrenceBeginning,
+            DateTime lastOccurrenceEnd,
+            ushort count,
+            ushort duration,
+            ushort peakFlowValue)
+        {
+            FirstOccurrence = firstOccurrence;
+            LastOccurrenceBeginning = lastOccurrenceBeginning;
+            LastOccurrenceEnd = lastOccurrenceEnd;
+            Count = count;
+            Duration = duration;
+            PeakFlowValue = peakFlowValue;
+        }
+
+        /// <summary>
+        ///     Gets the date and time of the first occurrence of the event.
+        /// </summary>
+        public DateTime FirstOccurrence { get; private set; }
+
+        /// <summary>
+        ///     Gets the date and time of the last occurrence of the event.
+        /// </summary>
+        public DateTime LastOccurrenceBeginning { get; private set; }
+
+        /// <summary>
+        ///     Gets the date and time of the end of the last occurrence of the event.
+        /// </summary>
+        public DateTime LastOccurrenceEnd { get; private set; }
+
+        /// <summary>
+        ///     Gets the number of occurrences of the event.
+        /// </summary>
+        public ushort Count { get; private set; }
+
+        /// <summary>
+        ///     Gets the duration of the event in 2 minutes units.
+        /// </summary>
+        public ushort Duration { get; private set; }
+
+        /// <summary>
+        ///     Gets the peak flow during the event.
+        /// </summary>
+        public ushort PeakFlowValue { get; private set; }
+
+        /// <summary>
+        ///     Gets <see cref="EventFlags.MaximumFlow" />.
+        /// </summary>
+        public EventFlags EventType => EventFlags.MaximumFlow;
+
+        int IInternalEvent.Length => 15;
+
+        void IInternalEvent.Decode(byte[] data, int index)
+        {
+            // 24 bit; 0..2 bytes
+            FirstOccurrence = Timestamp2000.DecodeTwoMinuteTimestamp(data.ToUInt32(true, index, 3));
+
+            // 24 bit; 3..5 bytes
+            LastOccurrenceBeginning = Timestamp2000.DecodeTwoMinuteTimestamp(data.ToUInt32(true, index + 3, 3));
+
+            // 24 bit; 6..8 bytes
+            LastOccurrenceEnd = Timestamp2000.DecodeTwoMinuteTimestamp(data.ToUInt32(true, index + 6, 3));
+
+            // 16 bit; 9..10 bytes
+            Count = data.ToUInt16(true, index + 9);
+
+            // 16 bit; 11..12 bytes
+            Duration = data.ToUInt16(true, index + 11);
+
+            // 16 bit; 13..14 bytes
+            PeakFlowValue = data.ToUInt16(true, index + 13);
+        }
+
+        void IInternalEvent.Encode(byte[] data, int index)
+        {
+            // 24 bit; 0..2 bytes
+            Timestamp2000.GetTwoMinuteTimestamp(FirstOccurrence).GetBytes(true, 3, data, index);
+
+            // 24 bit; 3..5 bytes
+            Timestamp2000.GetTwoMinuteTimestamp(LastOccurrenceBeginning).GetBytes(true, 3, data, index + 3);
+
+            // 24 bit; 6..8 bytes
+            Timestamp2000.GetTwoMinuteTimestamp(LastOccurrenceEnd).GetBytes(true, 3, data, index + 6);
+
+            // 16 bit; 9..10 bytes
+            Count.GetBytes(true, data, index + 9);
+
+            // 16 bit; 11..12 bytes
+            Duration.GetBytes(true, data, index + 11);
+
+            // 16 bit; 13..14 bytes
+            PeakFlowValue.GetBytes(true, data, index + 13);
+        }
+    }
+}

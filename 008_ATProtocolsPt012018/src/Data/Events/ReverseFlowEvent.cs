@@ -1,0 +1,67 @@
+using System;
+using AT.Protocols.Pt012018.Enums;
+using AT.Utils.Conversions;
+
+namespace AT.Protocols.Pt012018.Data.Events
+{
+    /// <summary>
+    /// 0x44 - Reverse Flow  
+    /// </summary>
+    public struct ReverseFlowEvent : IInternalEvent
+    {
+        public ReverseFlowEvent(DateTime firstOccurrence, DateTime lastOccurrenceBeginning, 
+                               DateTime lastOccurrenceEnd, ushort count, uint volume)
+            :this()
+        {
+            FirstOccurrence = firstOccurrence;
+            LastOccurrenceBeginning = lastOccurrenceBeginning;
+            LastOccurrenceEnd = lastOccurrenceEnd;
+            Count = count;
+            Volume = volume;
+        }
+
+        public DateTime FirstOccurrence { get; private set; }
+
+        public DateTime LastOccurrenceBeginning { get; private set; }
+
+        public DateTime LastOccurrenceEnd { get; private set; }
+
+        /// <summary>
+        /// Limit Exceeding counter
+        /// </summary>
+        public ushort Count { get; private set; }
+
+        /// <summary>
+        /// Volume whilst return flow error event persisted
+        /// </summary>
+        public uint Volume { get; private set; }
+
+        public EventFlags EventType
+        {
+            get { return EventFlags.SupplyTemperatureError; }
+        }
+
+        int IInternalEvent.Length
+        {
+            get { return 15; }
+        }
+
+        void IInternalEvent.Decode(Byte[] data, int index)
+        {
+            FirstOccurrence = Timestamp2000.DecodeTwoMinuteTimestamp(BitConverterExtension.ToUInt32(data, true, index, 3));
+            LastOccurrenceBeginning = Timestamp2000.DecodeTwoMinuteTimestamp(BitConverterExtension.ToUInt32(data, true, index + 3, 3));
+            LastOccurrenceEnd = Timestamp2000.DecodeTwoMinuteTimestamp(BitConverterExtension.ToUInt32(data, true, index + 6, 3));
+            Count = BitConverterExtension.ToUInt16(data, true, index + 9);
+            Volume = BitConverterExtension.ToUInt32(data, true, index + 11);
+        }
+
+        void IInternalEvent.Encode(Byte[] data, int index)
+        {
+            BitConverterExtension.GetBytes(Timestamp2000.GetTwoMinuteTimestamp(FirstOccurrence), true, 3, data, index);
+            BitConverterExtension.GetBytes(Timestamp2000.GetTwoMinuteTimestamp(LastOccurrenceBeginning), true, 3, data, index + 3);
+            BitConverterExtension.GetBytes(Timestamp2000.GetTwoMinuteTimestamp(LastOccurrenceEnd), true, 3, data, index + 6);
+            BitConverterExtension.GetBytes(Count, true, data, index + 9);
+            BitConverterExtension.GetBytes(Volume, true, data, index + 11);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace AT.Protocols.Pt012018.Enums
+{
+    [Obsolete]
+    public enum CalibrationTemperatureCorrectionOptions : byte
+    {
+        TemperatureCorrectionTables = 1,
+        ApproximationCoefficientsFlowLToFlowM = 2,
+        ApproximationCoefficientsFlowMToFlowH = 3
+    }
+}

@@ -1,0 +1,8 @@
+namespace AT.Protocols.Pt012018.Enums
+{
+    public enum LesenseVolumeModes : byte
+    {
+        VolumeMode1000 = 0,
+        VolumeMode100 = 1
+    }
+}

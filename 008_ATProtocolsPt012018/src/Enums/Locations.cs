@@ -1,0 +1,8 @@
+namespace AT.Protocols.Pt012018.Enums
+{
+    public enum Locations : byte
+    {
+        Return = 0,
+        Supply = 1
+    }
+}

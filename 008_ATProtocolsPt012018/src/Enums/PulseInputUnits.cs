@@ -1,0 +1,8 @@
+namespace AT.Protocols.Pt012018.Enums
+{
+    public enum PulseInputUnits : byte
+    {
+        M3 = 0,
+        Kwh = 1,
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace AT.Protocols.Pt012018.Enums
+{
+    [Obsolete]
+    public enum RegisterReadOptions : byte
+    {
+        ReadVolume001 = 0
+    }
+}

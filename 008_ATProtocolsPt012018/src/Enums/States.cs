@@ -1,0 +1,8 @@
+namespace AT.Protocols.Pt012018.Enums
+{
+    public enum States
+    {
+        Open = 0,
+        Closed = 1
+    }
+}

@@ -1,0 +1,9 @@
+namespace Elf2.Core.Models
+{
+    public enum FailureCauses
+    {
+        CouldNotReadState,
+
+        HasNoJumper,
+    }
+}

@@ -1,0 +1,55 @@
+namespace ElfSerwis
+{
+    internal enum IndexA
+    {
+        Wartosc1litr,
+        wartosc001litr,
+        StalaImp,
+        WartoscImp,
+        NrFabr,
+        NieczuloscDT,
+        Flow1Max,
+        JednCiepla,
+        TypII,
+        ProgRozruchu,
+        zworka
+    }
+    internal enum IndexB1
+    {
+        StalaImp1,
+        StalaImp2,
+        StalaImp3,
+        StalaImp4,
+        WartoscImp1,
+        WartoscImp2,
+        WartoscImp3,
+        WartoscImp4,
+        RWartoscImp1,
+        RWartoscImp2,
+        RWartoscImp3,
+        RWartoscImp4,
+        TypImp1,
+        TypImp2,
+        TypImp3,
+        TypImp4
+    }
+    internal enum IndexB2
+    {
+        Err42h10C,
+        Czas42h,
+        NrUzytkownika,
+        AdresCykl1,
+        AdresCykl2,
+        AdresCykl3,
+        AdresCykl4,
+        PredkoscUART,
+        NrSieciowy,
+        GodzZapisDM,
+        DzienZapisM,
+        MiesZapisR,
+        OkresCykl1,
+        OkresCykl2,
+        WyjscieImp,
+        NrUzytkownika2
+    }
+}
