@@ -79,7 +79,7 @@ namespace AT.Utils.Conversions
 		/// <param name="array">The source array.</param>
 		/// <param name="pointer">The index of first item in the source array to be added to the result array</param>
 		/// <returns></returns>
-		public static byte[] TrimLeft(byte[] array, int pointer)
+		public static byte[] TrimLeft(this byte[] array, int pointer)
 		{
 			if (array == null)
 			{
@@ -105,7 +105,7 @@ namespace AT.Utils.Conversions
 		/// <param name="array">The source array.</param>
 		/// <param name="size">The new size.</param>
 		/// <returns></returns>
-		public static byte[] Resize(byte[] array, int size)
+		public static byte[] Resize(this byte[] array, int size)
 		{
 			return ArrayExtensions.Resize(array, size, 0);
 		}
@@ -119,7 +119,7 @@ namespace AT.Utils.Conversions
 		/// <returns></returns>
 		/// <exception cref="System.ArgumentNullException">array</exception>
 		/// <exception cref="System.Exception">Invalid size</exception>
-		public static byte[] Resize(byte[] array, int size, byte initializeValue)
+		public static byte[] Resize(this byte[] array, int size, byte initializeValue)
 		{
 
 			if (array == null)
@@ -209,7 +209,7 @@ namespace AT.Utils.Conversions
 		/// <exception cref="System.NullReferenceException"></exception>
 		/// <exception cref="System.ArgumentOutOfRangeException"></exception>
 		[DebuggerStepThrough]
-		public static byte[] GetSubArray(byte[] array, int index, int size)
+		public static byte[] GetSubArray(this byte[] array, int index, int size)
 		{
 			if (array == null)
 			{
@@ -234,7 +234,7 @@ namespace AT.Utils.Conversions
 		/// </summary>
 		/// <param name="array">The array.</param>
 		/// <returns></returns>
-		public static byte[] Clone(byte[] array)
+		public static byte[] Clone(this byte[] array)
 		{
 			var result = new byte[array.Length];
 			Array.Copy(array, result, (Int32)array.Length);
@@ -253,7 +253,7 @@ namespace AT.Utils.Conversions
 		/// <exception cref="System.ArgumentNullException"></exception>
 		/// <exception cref="System.ArgumentOutOfRangeException"></exception>
 		/// <exception cref="System.ArgumentException"></exception>
-		public static void Fill(byte[] array, int index, int length, byte value)
+		public static void Fill(this byte[] array, int index, int length, byte value)
 		{
 			if (array == null)
 			{

@@ -5,7 +5,7 @@ namespace AT.Utils.Conversions
 {
 	public static class BitConverterExtension
 	{
-		public static short ToInt16(byte[] arr, bool littleEndian, int index)
+		public static short ToInt16(this byte[] arr, bool littleEndian, int index)
 		{
 			if (BitConverter.IsLittleEndian == littleEndian)
 			{
@@ -20,7 +20,7 @@ namespace AT.Utils.Conversions
 			}
 		}
 
-		public static ushort ToUInt16(byte[] arr, bool littleEndian, int index)
+		public static ushort ToUInt16(this byte[] arr, bool littleEndian, int index)
 		{
 
 			if (BitConverter.IsLittleEndian == littleEndian)
@@ -36,7 +36,7 @@ namespace AT.Utils.Conversions
 			}
 		}
 
-		public static int ToInt24(byte[] arr, bool littleEndian, int index)
+		public static int ToInt24(this byte[] arr, bool littleEndian, int index)
 		{
 
 			if (littleEndian)
@@ -49,7 +49,7 @@ namespace AT.Utils.Conversions
 			}
 		}
 
-		public static int ToInt32(byte[] arr, bool littleEndian, int index)
+		public static int ToInt32(this byte[] arr, bool littleEndian, int index)
 		{
 			if (BitConverter.IsLittleEndian == littleEndian)
 			{
@@ -64,7 +64,7 @@ namespace AT.Utils.Conversions
 			}
 		}
 
-		public static uint ToUInt32(byte[] arr, bool littleEndian, int index)
+		public static uint ToUInt32(this byte[] arr, bool littleEndian, int index)
 		{
 			if (BitConverter.IsLittleEndian == littleEndian)
 			{
@@ -80,7 +80,7 @@ namespace AT.Utils.Conversions
 		}
 
 
-		public static long ToInt64(byte[] value, bool littleEndian, int startIndex)
+		public static long ToInt64(this byte[] value, bool littleEndian, int startIndex)
 		{
 			long buffer;
 
@@ -116,7 +116,7 @@ namespace AT.Utils.Conversions
 			}
 		}
 
-		public static float ToSingle(byte[] value, bool littleEndian, int startIndex)
+		public static float ToSingle(this byte[] value, bool littleEndian, int startIndex)
 		{
 			if (BitConverter.IsLittleEndian == littleEndian)
 			{
@@ -131,7 +131,7 @@ namespace AT.Utils.Conversions
 			}
 		}
 
-		public static double ToDouble(byte[] value, bool littleEndian, int startIndex)
+		public static double ToDouble(this byte[] value, bool littleEndian, int startIndex)
 		{
 			if (BitConverter.IsLittleEndian == littleEndian)
 			{
@@ -145,14 +145,14 @@ namespace AT.Utils.Conversions
 			}
 		}
 
-		public static byte[] GetBytes(float value, bool littleEndian)
+		public static byte[] GetBytes(this float value, bool littleEndian)
 		{
 			byte[] buffer = new byte[4];
 			GetBytes(value, littleEndian, buffer, 0);
 			return buffer;
 		}
 
-		public static byte[] GetBytes(double value, bool littleEndian)
+		public static byte[] GetBytes(this double value, bool littleEndian)
 		{
 			byte[] buffer = BitConverter.GetBytes(value);
 			if (BitConverter.IsLittleEndian != littleEndian)
@@ -196,7 +196,7 @@ namespace AT.Utils.Conversions
 		/// <summary>
 		/// Convert array of BCD codded byte to ulong value(with check of values)
 		/// </summary>
-		public static UInt64 BcdToUInt64IntWithCheck(byte[] bcd, bool littleEndian, int index, int length)
+		public static UInt64 BcdToUInt64IntWithCheck(this byte[] bcd, bool littleEndian, int index, int length)
 		{
 			UInt64 res = 0;
 			for (int i = index; i < index + length; i++)
@@ -215,7 +215,7 @@ namespace AT.Utils.Conversions
 			return res;
 		}
 
-		public static ulong ToUInt64(byte[] value, bool littleEndian, int startIndex) 
+		public static ulong ToUInt64(this byte[] value, bool littleEndian, int startIndex) 
 		{
 			ulong buffer;
 
@@ -251,7 +251,7 @@ namespace AT.Utils.Conversions
 			}
 		}
 
-		public static uint ToUInt32(byte[] data, bool littleEndian, int index, int size)
+		public static uint ToUInt32(this byte[] data, bool littleEndian, int index, int size)
 		{
 			if (data == null)
 			{
@@ -308,7 +308,7 @@ namespace AT.Utils.Conversions
 			}
 		}
 
-		public static int ToInt32(byte[] data, bool littleEndian, int index, int size)
+		public static int ToInt32(this byte[] data, bool littleEndian, int index, int size)
 		{
 			if (data == null)
 			{
@@ -363,7 +363,7 @@ namespace AT.Utils.Conversions
 		}
 
 
-		public static byte[] GetBytes(int value, bool littleEndian, int sizeInBytes)
+		public static byte[] GetBytes(this int value, bool littleEndian, int sizeInBytes)
 		{
 			byte[] buffer = new byte[sizeInBytes];
 			GetBytes(value, littleEndian, sizeInBytes, buffer, 0);
@@ -371,7 +371,7 @@ namespace AT.Utils.Conversions
 		}
 		
 
-		public static void GetBytes(int value, bool littleEndian, int sizeInBytes, byte[] destinationArray, int destinationIndex)
+		public static void GetBytes(this int value, bool littleEndian, int sizeInBytes, byte[] destinationArray, int destinationIndex)
 		{
 			if (destinationArray == null)
 			{
@@ -437,13 +437,13 @@ namespace AT.Utils.Conversions
 			throw new ArgumentOutOfRangeException("sizeInBytes", "sizeInBytes is out of range <1; 4>");
 		}
 
-		public static byte[] GetBytes(uint value, bool littleEndian, int sizeInBytes)
+		public static byte[] GetBytes(this uint value, bool littleEndian, int sizeInBytes)
 		{
 			byte[] buffer = new byte[sizeInBytes];
 			GetBytes(value, littleEndian, sizeInBytes, buffer, 0);
 			return buffer;
 		}
-		public static void GetBytes(uint value, bool littleEndian, int sizeInBytes, byte[] destinationArray, int destinationIndex)
+		public static void GetBytes(this uint value, bool littleEndian, int sizeInBytes, byte[] destinationArray, int destinationIndex)
 		{
 			if (destinationArray == null)
 			{
@@ -509,7 +509,7 @@ namespace AT.Utils.Conversions
 			throw new ArgumentOutOfRangeException("sizeInBytes", "sizeInBytes is out of range <1; 4>");
 		}
 
-		public static void GetBytes(uint value, bool littleEndian, byte[] destinationArray, int destinationIndex)
+		public static void GetBytes(this uint value, bool littleEndian, byte[] destinationArray, int destinationIndex)
 		{
 			if (destinationArray == null)
 			{
@@ -540,13 +540,13 @@ namespace AT.Utils.Conversions
 
 			}
 		}
-		public static byte[] GetBytes(uint value, bool littleEndian)
+		public static byte[] GetBytes(this uint value, bool littleEndian)
 		{
 			byte[] buffer = new byte[4];
 			GetBytes(value, littleEndian, buffer, 0);
 			return buffer;
 		}
-		public static void GetBytes(int value, bool littleEndian, byte[] destinationArray, int destinationIndex)
+		public static void GetBytes(this int value, bool littleEndian, byte[] destinationArray, int destinationIndex)
 		{
 			if (destinationArray == null)
 			{
@@ -578,13 +578,13 @@ namespace AT.Utils.Conversions
 			}
 		}
 
-		public static byte[] GetBytes(int value, bool littleEndian)
+		public static byte[] GetBytes(this int value, bool littleEndian)
 		{
 			byte[] buffer = new byte[4];
 			GetBytes(value, littleEndian, buffer, 0);
 			return buffer;
 		}
-		public static void GetBytes(short value, bool littleEndian, byte[] destinationArray, int destinationIndex)
+		public static void GetBytes(this short value, bool littleEndian, byte[] destinationArray, int destinationIndex)
 		{
 			if (destinationArray == null)
 			{
@@ -611,13 +611,13 @@ namespace AT.Utils.Conversions
 
 			}
 		}
-		public static byte[] GetBytes(short value, bool littleEndian)
+		public static byte[] GetBytes(this short value, bool littleEndian)
 		{
 			byte[] buffer = new byte[2];
 			GetBytes(value, littleEndian, buffer, 0);
 			return buffer;
 		}
-		public static void GetBytes(ushort value, bool littleEndian, byte[] destinationArray, int destinationIndex)
+		public static void GetBytes(this ushort value, bool littleEndian, byte[] destinationArray, int destinationIndex)
 		{
 			if (destinationArray == null)
 			{
@@ -644,13 +644,13 @@ namespace AT.Utils.Conversions
 
 			}
 		}
-		public static byte[] GetBytes(ushort value, bool littleEndian)
+		public static byte[] GetBytes(this ushort value, bool littleEndian)
 		{
 			byte[] buffer = new byte[2];
 			GetBytes(value, littleEndian, buffer, 0);
 			return buffer;
 		}
-		public static void GetBytes(ulong value, bool littleEndian, byte[] destinationArray, int destinationIndex)
+		public static void GetBytes(this ulong value, bool littleEndian, byte[] destinationArray, int destinationIndex)
 		{
 			if (destinationArray == null)
 				throw new System.ArgumentNullException("destinationArray");
@@ -677,14 +677,14 @@ namespace AT.Utils.Conversions
 				destinationArray[destinationIndex + 5] = (byte)value;
 			}
 		}
-		public static byte[] GetBytes(ulong value, bool littleEndian)
+		public static byte[] GetBytes(this ulong value, bool littleEndian)
 		{
 			byte[] buffer = new byte[8];
 			GetBytes(value, littleEndian, buffer, 0);
 			return buffer;
 		}
 
-		public static string ToIpAddressString(byte[] value, int startIndex)
+		public static string ToIpAddressString(this byte[] value, int startIndex)
 		{
 			
 			char[] ch = new Char[15];
@@ -725,7 +725,7 @@ namespace AT.Utils.Conversions
 			
 		}
 
-		public static void GetBytes(long value, bool littleEndian, byte[] destinationArray, int destinationIndex)
+		public static void GetBytes(this long value, bool littleEndian, byte[] destinationArray, int destinationIndex)
 		{
 			if (destinationArray == null)
 				throw new System.ArgumentNullException("destinationArray");
@@ -752,13 +752,13 @@ namespace AT.Utils.Conversions
 				destinationArray[destinationIndex + 5] = (byte)value;
 			}
 		}	
-		public static byte[] GetBytes(long value, bool littleEndian)
+		public static byte[] GetBytes(this long value, bool littleEndian)
 		{
 			byte[] buffer = new byte[8];
 			GetBytes(value, littleEndian, buffer, 0);
 			return buffer;
 		}
-		public static void GetBytes(float value, bool littleEndian, byte[] destinationArray, int destinationIndex)
+		public static void GetBytes(this float value, bool littleEndian, byte[] destinationArray, int destinationIndex)
 		{
 			byte[] tmp = BitConverter.GetBytes(value);
 
@@ -779,7 +779,7 @@ namespace AT.Utils.Conversions
 
 			}
 		}	
-		public static String ToAsciiString(byte[] arr, int index, int length)
+		public static String ToAsciiString(this byte[] arr, int index, int length)
 		{
 			int i = index;
 			int maxSizeIndex = index + length - 1;
@@ -844,7 +844,7 @@ namespace AT.Utils.Conversions
 
 			return System.Text.Encoding.UTF8.GetString(array, index, byteCount);
 		} 
-		public static String ToIPv4AddressString(byte[] arr, int index)
+		public static String ToIPv4AddressString(this byte[] arr, int index)
 		{
 			return String.Join(".", arr[index], arr[index + 1], arr[index + 2], arr[index + 3]);
 		}
