@@ -6,6 +6,8 @@ namespace At.Application.Model
         Initialized,
         Ready,
         FatalError,
-        Quit
+        Quit,
+        LockedAccess,
+        LockedService
     }
 }

@@ -8,7 +8,13 @@ namespace At.Application.Model.Logs
         NoFragmentation,
         ByDay,
         ByMonth,
-        ByYear
+        ByYear,
+        Day = ByDay,
+        Month = ByMonth,
+        Year = ByYear,
+        Daily = ByDay,
+        Monthly = ByMonth,
+        Annualy = ByYear
     }
 
     /// <summary>

@@ -23,7 +23,7 @@ namespace At.Application.Model.SettingsManager
             if (FilePath == null)
                 throw new InvalidOperationException("FilePath is not set");
 
-            return Helpers.Load<T>(_serializer, FilePath);
+            return Serialization.Helpers.Load<T>(_serializer, FilePath);
         }
 
         protected override void OnSave(T value)
@@ -31,7 +31,7 @@ namespace At.Application.Model.SettingsManager
             if (FilePath == null)
                 throw new InvalidOperationException("FilePath is not set");
 
-            Helpers.Save(_serializer, value, FilePath);
+            Serialization.Helpers.Save(_serializer, value, FilePath);
         }
     }
 }
