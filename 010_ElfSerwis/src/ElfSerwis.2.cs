@@ -253,7 +253,7 @@ namespace ElfSerwis
 		{
 			try
 			{
-				if (formTransmisja.typPolaczenia == TypKomunikacji.RS232SERW)
+				if (formTransmisja.typPolaczenia == TypKomunikacji.COM)
 				{
 					char p;
 					switch (formTransmisja.iParity)
@@ -265,18 +265,18 @@ namespace ElfSerwis
 					}
 					switch (formTransmisja.iSpeed)
 					{
-						case 0: libElfPortSet(formTransmisja.iPort, 300, p, formTransmisja.iWakeUp, formTransmisja.iChannel, formTransmisja.iSzyfrowanie, formTransmisja.iElroTec, formTransmisja.iTimeOut); break;
-						case 1: libElfPortSet(formTransmisja.iPort, 600, p, formTransmisja.iWakeUp, formTransmisja.iChannel, formTransmisja.iSzyfrowanie, formTransmisja.iElroTec, formTransmisja.iTimeOut); break;
-						case 2: libElfPortSet(formTransmisja.iPort, 1200, p, formTransmisja.iWakeUp, formTransmisja.iChannel, formTransmisja.iSzyfrowanie, formTransmisja.iElroTec, formTransmisja.iTimeOut); break;
-						case 3: libElfPortSet(formTransmisja.iPort, 2400, p, formTransmisja.iWakeUp, formTransmisja.iChannel, formTransmisja.iSzyfrowanie, formTransmisja.iElroTec, formTransmisja.iTimeOut); break;
-						case 4: libElfPortSet(formTransmisja.iPort, 4800, p, formTransmisja.iWakeUp, formTransmisja.iChannel, formTransmisja.iSzyfrowanie, formTransmisja.iElroTec, formTransmisja.iTimeOut); break;
-						case 5: libElfPortSet(formTransmisja.iPort, 9600, p, formTransmisja.iWakeUp, formTransmisja.iChannel, formTransmisja.iSzyfrowanie, formTransmisja.iElroTec, formTransmisja.iTimeOut); break;
+						case 0: libElfPortSet(formTransmisja.iPort, 300, p, formTransmisja.iWakeUp, formTransmisja.iChannel, formTransmisja.iSzyfrowanie, formTransmisja.iPoWoGaz, formTransmisja.iTimeOut); break;
+						case 1: libElfPortSet(formTransmisja.iPort, 600, p, formTransmisja.iWakeUp, formTransmisja.iChannel, formTransmisja.iSzyfrowanie, formTransmisja.iPoWoGaz, formTransmisja.iTimeOut); break;
+						case 2: libElfPortSet(formTransmisja.iPort, 1200, p, formTransmisja.iWakeUp, formTransmisja.iChannel, formTransmisja.iSzyfrowanie, formTransmisja.iPoWoGaz, formTransmisja.iTimeOut); break;
+						case 3: libElfPortSet(formTransmisja.iPort, 2400, p, formTransmisja.iWakeUp, formTransmisja.iChannel, formTransmisja.iSzyfrowanie, formTransmisja.iPoWoGaz, formTransmisja.iTimeOut); break;
+						case 4: libElfPortSet(formTransmisja.iPort, 4800, p, formTransmisja.iWakeUp, formTransmisja.iChannel, formTransmisja.iSzyfrowanie, formTransmisja.iPoWoGaz, formTransmisja.iTimeOut); break;
+						case 5: libElfPortSet(formTransmisja.iPort, 9600, p, formTransmisja.iWakeUp, formTransmisja.iChannel, formTransmisja.iSzyfrowanie, formTransmisja.iPoWoGaz, formTransmisja.iTimeOut); break;
 					}
 				}
 				else if (formTransmisja.typPolaczenia == TypKomunikacji.IP)
 				{
 					s = formTransmisja.sAdresIP + ":" + formTransmisja.sPortIP;
-					libElfTcpipSet(s.ToCharArray(), formTransmisja.iChannel, formTransmisja.iSzyfrowanie, formTransmisja.iWakeUp, formTransmisja.iElroTec, formTransmisja.iTimeOut);
+					libElfTcpipSet(s.ToCharArray(), formTransmisja.iChannel, formTransmisja.iSzyfrowanie, formTransmisja.iWakeUp, formTransmisja.iPoWoGaz, formTransmisja.iTimeOut);
 				}
 			}
 			catch (Exception ex)
@@ -542,7 +542,7 @@ namespace ElfSerwis
 				case 2: s = "O"; break;
 				default: s = "E"; break;
 			}
-			if (formTransmisja.typPolaczenia == TypKomunikacji.RS232SERW)
+			if (formTransmisja.typPolaczenia == TypKomunikacji.COM)
 			{
 				toolStripStatusLabelPort.Text = "COM" + formTransmisja.iPort + " " + predkoscKonwertuj(formTransmisja.iSpeed) + " " + s;
 			}

@@ -663,27 +663,27 @@ namespace ElfSerwis
             {
                 case 0:
                     formOperacjeSeryjne.ustawParametryPolaczenia(formTransmisja.iPort, 300, formTransmisja.iParity, formTransmisja.iWakeUp, formTransmisja.iChannel,
-                        formTransmisja.iSzyfrowanie, formTransmisja.iElroTec, formTransmisja.iTimeOut, formTransmisja.iInterwal);
+                        formTransmisja.iSzyfrowanie, formTransmisja.iPoWoGaz, formTransmisja.iTimeOut, formTransmisja.iInterwal);
                     break;
                 case 1:
                     formOperacjeSeryjne.ustawParametryPolaczenia(formTransmisja.iPort, 600, formTransmisja.iParity, formTransmisja.iWakeUp, formTransmisja.iChannel,
-                        formTransmisja.iSzyfrowanie, formTransmisja.iElroTec, formTransmisja.iTimeOut, formTransmisja.iInterwal);
+                        formTransmisja.iSzyfrowanie, formTransmisja.iPoWoGaz, formTransmisja.iTimeOut, formTransmisja.iInterwal);
                     break;
                 case 2:
                     formOperacjeSeryjne.ustawParametryPolaczenia(formTransmisja.iPort, 1200, formTransmisja.iParity, formTransmisja.iWakeUp, formTransmisja.iChannel,
-                        formTransmisja.iSzyfrowanie, formTransmisja.iElroTec, formTransmisja.iTimeOut, formTransmisja.iInterwal);
+                        formTransmisja.iSzyfrowanie, formTransmisja.iPoWoGaz, formTransmisja.iTimeOut, formTransmisja.iInterwal);
                     break;
                 case 3:
                     formOperacjeSeryjne.ustawParametryPolaczenia(formTransmisja.iPort, 2400, formTransmisja.iParity, formTransmisja.iWakeUp, formTransmisja.iChannel,
-                        formTransmisja.iSzyfrowanie, formTransmisja.iElroTec, formTransmisja.iTimeOut, formTransmisja.iInterwal);
+                        formTransmisja.iSzyfrowanie, formTransmisja.iPoWoGaz, formTransmisja.iTimeOut, formTransmisja.iInterwal);
                     break;
                 case 4:
                     formOperacjeSeryjne.ustawParametryPolaczenia(formTransmisja.iPort, 4800, formTransmisja.iParity, formTransmisja.iWakeUp, formTransmisja.iChannel,
-                        formTransmisja.iSzyfrowanie, formTransmisja.iElroTec, formTransmisja.iTimeOut, formTransmisja.iInterwal);
+                        formTransmisja.iSzyfrowanie, formTransmisja.iPoWoGaz, formTransmisja.iTimeOut, formTransmisja.iInterwal);
                     break;
                 case 5:
                     formOperacjeSeryjne.ustawParametryPolaczenia(formTransmisja.iPort, 9600, formTransmisja.iParity, formTransmisja.iWakeUp, formTransmisja.iChannel,
-                        formTransmisja.iSzyfrowanie, formTransmisja.iElroTec, formTransmisja.iTimeOut, formTransmisja.iInterwal);
+                        formTransmisja.iSzyfrowanie, formTransmisja.iPoWoGaz, formTransmisja.iTimeOut, formTransmisja.iInterwal);
                     break;
             }
 

@@ -383,7 +383,7 @@ namespace ElfSerwis
                     s = "E";
                     break;
             }
-            if (formTransmisja.typPolaczenia == FormTrybPolaczenia.szeregowe) toolStripStatusLabelPort.Text = "COM" + formTransmisja.iPort + " " + predkoscKonwertuj(formTransmisja.iSpeed) + " " + s;
+            if (formTransmisja.typPolaczenia == TypKomunikacji.COM) toolStripStatusLabelPort.Text = "COM" + formTransmisja.iPort + " " + predkoscKonwertuj(formTransmisja.iSpeed) + " " + s;
             else toolStripStatusLabelPort.Text = "IP " + formTransmisja.sAdresIP + ":" + formTransmisja.sPortIP;
         }
 

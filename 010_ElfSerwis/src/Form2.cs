@@ -96,7 +96,7 @@ namespace ElfSerwis
                 // still set from the file in Form2_Load and still saved by the OK handler.
                 this.checkBoxWakeUp.Enabled = false;
             }
-            if (opcje.PoWoGaz == KonfiguracjaElfSerwis.nieaktywne)
+            if (opcje.ElroTec == KonfiguracjaElfSerwis.nieaktywne)
             {
                 this.checkBoxPoWoGaz.Enabled = false;
             }
@@ -251,7 +251,7 @@ namespace ElfSerwis
             this.label8.Text = _res.GetString("formTransmisjaInterwal");
 
             this.checkBoxSzyfrowanie.Text = _res.GetString("formTransmisjaSzyfrowanie");
-            this.checkBoxPoWoGaz.Text = _res.GetString("formTransmisjaPowogaz");
+            this.checkBoxPoWoGaz.Text = _res.GetString("formTransmisjaElrotec");
             this.checkBoxWakeUp.Text = _res.GetString("formTransmisjaBudzenieOpto");
             this.toolTip1.SetToolTip(this.buttonUstaw, _res.GetString("formTransmisjaZapis"));
             this.toolTip1.SetToolTip(this.buttonAnuluj, _res.GetString("btnAnuluj"));

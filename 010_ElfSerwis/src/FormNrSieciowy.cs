@@ -287,7 +287,7 @@ namespace ElfSerwis
             // buttonZapis
             // 
             this.buttonZapis.Enabled = false;
-            this.buttonZapis.Image = ElfSerwis.ElfSerwisRes.zapis16;
+            this.buttonZapis.Image = global::ElfSerwis.ElfSerwisRes.zapis16;
             this.buttonZapis.Location = new System.Drawing.Point(168, 74);
             this.buttonZapis.Name = "buttonZapis";
             this.buttonZapis.Size = new System.Drawing.Size(70, 24);
@@ -308,7 +308,7 @@ namespace ElfSerwis
             // buttonOdczyt
             // 
             this.buttonOdczyt.Enabled = false;
-            this.buttonOdczyt.Image = ElfSerwis.ElfSerwisRes.odczyt16;
+            this.buttonOdczyt.Image = global::ElfSerwis.ElfSerwisRes.odczyt16;
             this.buttonOdczyt.Location = new System.Drawing.Point(92, 74);
             this.buttonOdczyt.Name = "buttonOdczyt";
             this.buttonOdczyt.Size = new System.Drawing.Size(70, 24);
@@ -328,7 +328,7 @@ namespace ElfSerwis
             // 
             // buttonWyjdz
             // 
-            this.buttonWyjdz.Image = ElfSerwis.ElfSerwisRes.cancel16;
+            this.buttonWyjdz.Image = global::ElfSerwis.ElfSerwisRes.cancel16;
             this.buttonWyjdz.Location = new System.Drawing.Point(142, 200);
             this.buttonWyjdz.Name = "buttonWyjdz";
             this.buttonWyjdz.Size = new System.Drawing.Size(70, 24);

@@ -115,7 +115,7 @@ namespace ElfSerwis
             // 
             // buttonOdczytNrWersji
             // 
-            this.buttonOdczytNrWersji.Image = ElfSerwis.ElfSerwisRes.odczyt16;
+            this.buttonOdczytNrWersji.Image = global::ElfSerwis.ElfSerwisRes.odczyt16;
             this.buttonOdczytNrWersji.Location = new System.Drawing.Point(68, 78);
             this.buttonOdczytNrWersji.Name = "buttonOdczytNrWersji";
             this.buttonOdczytNrWersji.Size = new System.Drawing.Size(70, 24);
@@ -127,7 +127,7 @@ namespace ElfSerwis
             // buttonWyjscie
             // 
             this.buttonWyjscie.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.buttonWyjscie.Image = ElfSerwis.ElfSerwisRes.cancel16;
+            this.buttonWyjscie.Image = global::ElfSerwis.ElfSerwisRes.cancel16;
             this.buttonWyjscie.Location = new System.Drawing.Point(144, 78);
             this.buttonWyjscie.Name = "buttonWyjscie";
             this.buttonWyjscie.Size = new System.Drawing.Size(70, 24);
