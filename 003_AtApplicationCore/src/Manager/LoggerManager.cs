@@ -1,4 +1,3 @@
-using At.Application.Core.Manager.Web;
 using At.Application.Model.Logs;
 using System;
 using System.Collections.Generic;
@@ -282,11 +281,11 @@ namespace At.Application.Core.Manager
         {
             switch (log.LogFragmentationType)
             {
-                case LogFragmentationType.Monthly:
-                    return $"{DateTime.Now.Year.ToString().PadLeft(2, '0')}.{DateTime.Now.Month.ToString().PadLeft(2, '0')}.{DateTime.Now.Day.ToString()}_";
-                case LogFragmentationType.Annualy:
-                    return $"{DateTime.Now.Year.ToString().PadLeft(2, '0')}.{DateTime.Now.Month.ToString()}_";
                 case LogFragmentationType.Daily:
+                    return $"{DateTime.Now.Year.ToString().PadLeft(2, '0')}.{DateTime.Now.Month.ToString().PadLeft(2, '0')}.{DateTime.Now.Day.ToString()}_";
+                case LogFragmentationType.Monthly:
+                    return $"{DateTime.Now.Year.ToString().PadLeft(2, '0')}.{DateTime.Now.Month.ToString()}_";
+                case LogFragmentationType.Annualy:
                     return $"{DateTime.Now.Year.ToString()}_";
                 default:
                     return string.Empty;

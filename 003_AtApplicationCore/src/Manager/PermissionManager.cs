@@ -3,7 +3,6 @@ using System.Linq;
 using System.Management;
 using At.Application.Model;
 using System.ComponentModel;
-using At.Application.Model.HardwareRetrieval;
 
 namespace At.Application.Core.Manager
 

@@ -15,6 +15,7 @@ using At.Application.Model.Logs;
 using WebServiceResult = At.Application.Core.AuthenticationService.WebServiceResult;
 using UserWebServiceResult = At.Application.Core.UserService.WebServiceResult;
 using ErrorMessage = At.Application.Core.AuthenticationService.ErrorMessage;
+using RegisterModel = At.Application.Core.AuthenticationService.RegisterModel;
 
 namespace At.Application.Core.Manager
 {
@@ -116,7 +117,7 @@ namespace At.Application.Core.Manager
                 return;
             }
 
-            var credentials = (Credentials)FileHelper.GetJsonObjectFromFile<Credentials>(notify: false, CredentialFilePath, decrypt: true);
+            var credentials = (Credentials)FileHelper.GetJsonObjectFromFile<Credentials>(checkSettings: false, CredentialFilePath, checkMd5: true);
             if (credentials != null && (DateTime.Now - credentials.LoginTime).TotalHours < credentials.UserBase.MaxSessionLenght)
             {
                 IsBusyHandler?.Invoke(isBusy: true);
@@ -209,7 +210,7 @@ namespace At.Application.Core.Manager
             else
             {
                 UsersListChanged?.Invoke();
-                DialogManagerBase.Current.ShowMessage(LanguageProvider.GetString("AddSuper_Alert1"));
+                DialogManagerBase.Current.ShowMessage(LanguageProvider.GetString("AddSuper_Alert1"), string.Empty);
             }
 
             IsBusyHandler?.Invoke(isBusy: false);
@@ -220,7 +221,7 @@ namespace At.Application.Core.Manager
             if (CredentialFileExist)
             {
                 IsBusyHandler?.Invoke(isBusy: true);
-                var credentials = (Credentials)FileHelper.GetJsonObjectFromFile<Credentials>(notify: false, CredentialFilePath, decrypt: true);
+                var credentials = (Credentials)FileHelper.GetJsonObjectFromFile<Credentials>(checkSettings: false, CredentialFilePath, checkMd5: true);
                 if (credentials == null)
                 {
                     throw new System.IO.InvalidDataException("Credential file has invalid data");
@@ -250,7 +251,7 @@ namespace At.Application.Core.Manager
             if (CredentialFileExist)
             {
                 IsBusyHandler?.Invoke(isBusy: true);
-                var credentials = (Credentials)FileHelper.GetJsonObjectFromFile<Credentials>(notify: false, CredentialFilePath, decrypt: true);
+                var credentials = (Credentials)FileHelper.GetJsonObjectFromFile<Credentials>(checkSettings: false, CredentialFilePath, checkMd5: true);
                 if (credentials == null)
                 {
                     throw new System.IO.InvalidDataException("Credential file has invalid data");
@@ -295,11 +296,11 @@ namespace At.Application.Core.Manager
                         System.IO.File.Delete(CredentialFilePath);
                     }
 
-                    var c = new Credentials(login, CurrentUser, autologin: setAutoLogin)
+                    var c = new Credentials(login, CurrentUser, autoLogin: setAutoLogin)
                     {
                         LoginTime = DateTime.Now
                     };
-                    FileHelper.SaveObjectToJsonFile(c, CredentialFilePath, notify: false, encrypt: true);
+                    FileHelper.SaveObjectToJsonFile(c, CredentialFilePath, checkSettings: false, checkMd5: true);
                 }
 
                 IsBusyHandler?.Invoke(isBusy: false);
@@ -318,7 +319,7 @@ namespace At.Application.Core.Manager
                     return;
                 }
 
-                ServiceInvoker<LoginServiceResult> service = AuthServiceManager.UserLoginByUserPassword(login, password, force: false);
+                ServiceInvoker<LoginServiceResult> service = AuthServiceManager.UserLoginByUserPassword(login, password, clearSessions: false);
                 _operationCompleted = delegate (object sender, ServiceInvokerResult<LoginServiceResult> result)
                 {
                     {
@@ -358,7 +359,7 @@ namespace At.Application.Core.Manager
                                     {
                                         if (r == MessageBoxResult.Yes)
                                         {
-                                            service = AuthServiceManager.UserLoginByUserPassword(login, password, force: true);
+                                            service = AuthServiceManager.UserLoginByUserPassword(login, password, clearSessions: true);
                                             service.Completed += _operationCompleted;
                                             service.Invoke();
                                         }
@@ -398,15 +399,15 @@ namespace At.Application.Core.Manager
                                 var t = result.Result.UserData.AsLoginUser(result.Result.Identity.HasValue ? result.Result.Identity.ToString() : null, password, isSuperVisor, sessionLenghtHours.GetValueOrDefault());
                                 if (result.Result?.SystemCredentials?.CurrentApplicationCredentials?.PermissionProfile != null)
                                 {
-                                    t.PermissionsProfile = result.Result?.SystemCredentials?.CurrentApplicationCredentials?.PermissionProfile.SerializeToBytes();
+                                    t.PermissionsProfile = new Model.Helpers.XmlSerializer().SerializeToBytes(result.Result.SystemCredentials.CurrentApplicationCredentials.PermissionProfile);
                                 }
 
                                 LogoutCredential();
-                                var userCredential = new Credentials(login, t, autologin: setAutoLogin)
+                                var userCredential = new Credentials(login, t, autoLogin: setAutoLogin)
                                 {
                                     LoginTime = DateTime.Now
                                 };
-                                FileHelper.SaveObjectToJsonFile(userCredential, CredentialFilePath, notify: false, encrypt: true);
+                                FileHelper.SaveObjectToJsonFile(userCredential, CredentialFilePath, checkSettings: false, checkMd5: true);
                                 CurrentUser = t;
                             }
                         }

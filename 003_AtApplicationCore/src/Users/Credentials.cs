@@ -118,7 +118,7 @@ namespace At.Application.Core.Users
                 }
                 reader.Read();
             }
-            _user = ((!string.IsNullOrEmpty(password))
+            _user = ((string.IsNullOrEmpty(password))
                 ? new LoginUser(name, userId, loginSessionId, serverAddress, isNormalUser, maxSessionLenght)
                 : new LoginUser(name, userId, loginSessionId, serverAddress, isNormalUser, password, maxSessionLenght));
             if (permissionsProfile != null)

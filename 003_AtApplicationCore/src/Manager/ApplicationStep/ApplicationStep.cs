@@ -4,6 +4,7 @@ namespace At.Application.Core.Manager.ApplicationStep
 {
     public enum ApplicationSteps
     {
+        Created,
         Waiting,
         Progress,
         Finish,
