@@ -9,6 +9,10 @@ namespace AT.Protocols.Pt012018
     /// </summary>
     public class Header : FrameHeaderBase
     {
+        public Header()
+        {
+        }
+
         /// <summary>
         /// Конструктор класса заголовка пакета
         /// </summary>

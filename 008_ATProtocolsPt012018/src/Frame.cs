@@ -354,6 +354,7 @@ namespace AT.Protocols.Pt012018
 				case CommandCodes.WorkModeRead:											    return new Commands.Commands.WorkModeRead(commandData);
 				case CommandCodes.DisplayTest:											    return new Commands.Commands.DisplayTest(commandData);
 				case CommandCodes.DisplayTimeoutReadWrite:								    return new Commands.Commands.DisplayTimeoutReadWrite(commandData);
+				case CommandCodes.ModulesDataRead:											return new Commands.Commands.ModulesDataRead(commandData);
 				case CommandCodes.EventRead:											    return new Commands.Commands.EventRead(commandData);
 				case CommandCodes.EventReset:											    return new Commands.Commands.EventReset(commandData);
 				case CommandCodes.LogSizeRead:											    return new Commands.Commands.LogSizeRead(commandData);
@@ -480,6 +481,7 @@ namespace AT.Protocols.Pt012018
 				case CommandCodes.WorkModeRead:												return new Commands.Responses.WorkModeRead(responseData);
 				case CommandCodes.DisplayTest:												return new Commands.Responses.DisplayTest(responseData);
 				case CommandCodes.DisplayTimeoutReadWrite:									return new Commands.Responses.DisplayTimeoutReadWrite(responseData);
+				case CommandCodes.ModulesDataRead:											return new Commands.Responses.ModulesDataRead(responseData);
 				case CommandCodes.EventRead:												return new Commands.Responses.EventRead(responseData);
 				case CommandCodes.EventReset:												return new Commands.Responses.EventReset(responseData);
 				case CommandCodes.LogSizeRead:												return new Commands.Responses.LogSizeRead(responseData);

@@ -6,6 +6,11 @@ namespace AT.Protocols.Pt012018.Data
     public class InformationSegment
     {
         /// <summary>
+        /// Length of the encoded segment, its CRC included.
+        /// </summary>
+        public const int DataLength = 29;
+
+        /// <summary>
         /// Initializes new instance of InformationSegment class
         /// </summary>
         public InformationSegment(DateTime dateWz, bool resultWz, short eqiWz, short eq01QiWz, short eqpWz,

@@ -6,12 +6,12 @@ namespace AT.Protocols.Pt012018.Data
     {
         private static DateTime _dateTimeBase = new DateTime(2000, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
-        internal static uint GetTimestamp(DateTime dateTime)
+        internal static uint GetTimestamp(this DateTime dateTime)
         {
             return (uint) (dateTime.ToUniversalTime() - _dateTimeBase).TotalSeconds;
         }
 
-        internal static DateTime DecodeTimestamp(uint timestamp)
+        internal static DateTime DecodeTimestamp(this uint timestamp)
         {
             return _dateTimeBase.AddSeconds(timestamp).ToUniversalTime();
         }

@@ -7,6 +7,8 @@ namespace AT.Protocols.Pt012018.Enums
     {
         TemperatureCorrectionTables = 1,
         ApproximationCoefficientsFlowLToFlowM = 2,
-        ApproximationCoefficientsFlowMToFlowH = 3
+        ApproximationCoefficientsFlowMToFlowH = 3,
+        ZeroFlowCorrection = ApproximationCoefficientsFlowLToFlowM,
+        FlowMaxCorrection = ApproximationCoefficientsFlowMToFlowH
     }
 }

@@ -5,82 +5,82 @@ namespace AT.Utils.Conversions
 {
 	public static class BitConverterExtension
 	{
-		public static short ToInt16(this byte[] arr, bool littleEndian, int index)
+		public static short ToInt16(this byte[] arr, bool isLittleEndian, int startIndex = 0)
 		{
-			if (BitConverter.IsLittleEndian == littleEndian)
+			if (BitConverter.IsLittleEndian == isLittleEndian)
 			{
-				return BitConverter.ToInt16(arr, index);
+				return BitConverter.ToInt16(arr, startIndex);
 			}
 			else
 			{
 				byte[] buffer = new byte[2];
-				Array.Copy(arr, index, buffer, 0, buffer.Length);
+				Array.Copy(arr, startIndex, buffer, 0, buffer.Length);
 				Array.Reverse(buffer);
 				return BitConverter.ToInt16(buffer, 0);
 			}
 		}
 
-		public static ushort ToUInt16(this byte[] arr, bool littleEndian, int index)
+		public static ushort ToUInt16(this byte[] arr, bool isLittleEndian, int startIndex = 0)
 		{
 
-			if (BitConverter.IsLittleEndian == littleEndian)
+			if (BitConverter.IsLittleEndian == isLittleEndian)
 			{
-				return BitConverter.ToUInt16(arr, index);
+				return BitConverter.ToUInt16(arr, startIndex);
 			}
 			else
 			{
 				byte[] buffer = new byte[2];
-				Array.Copy(arr, index, buffer, 0, buffer.Length);
+				Array.Copy(arr, startIndex, buffer, 0, buffer.Length);
 				Array.Reverse(buffer);
 				return BitConverter.ToUInt16(buffer, 0);
 			}
 		}
 
-		public static int ToInt24(this byte[] arr, bool littleEndian, int index)
+		public static int ToInt24(this byte[] arr, bool isLittleEndian, int startIndex = 0)
 		{
 
-			if (littleEndian)
+			if (isLittleEndian)
 			{
-				return (((arr[index + 2] << 8) | arr[index + 1]) << 8) | arr[index];
+				return (((arr[startIndex + 2] << 8) | arr[startIndex + 1]) << 8) | arr[startIndex];
 			}
 			else
 			{
-				return (((arr[index] << 8) | arr[index + 1]) << 8) | arr[index + 2];
+				return (((arr[startIndex] << 8) | arr[startIndex + 1]) << 8) | arr[startIndex + 2];
 			}
 		}
 
-		public static int ToInt32(this byte[] arr, bool littleEndian, int index)
+		public static int ToInt32(this byte[] arr, bool isLittleEndian, int startIndex = 0)
 		{
-			if (BitConverter.IsLittleEndian == littleEndian)
+			if (BitConverter.IsLittleEndian == isLittleEndian)
 			{
-				return BitConverter.ToInt32(arr, index);
+				return BitConverter.ToInt32(arr, startIndex);
 			}
 			else
 			{
 				byte[] buffer = new byte[4];
-				Array.Copy(arr, index, buffer, 0, buffer.Length);
+				Array.Copy(arr, startIndex, buffer, 0, buffer.Length);
 				Array.Reverse(buffer);
 				return BitConverter.ToInt32(buffer, 0);
 			}
 		}
 
-		public static uint ToUInt32(this byte[] arr, bool littleEndian, int index)
+		public static uint ToUInt32(this byte[] arr, bool isLittleEndian, int startIndex = 0)
 		{
-			if (BitConverter.IsLittleEndian == littleEndian)
+			if (BitConverter.IsLittleEndian == isLittleEndian)
 			{
-				return BitConverter.ToUInt32(arr, index);
+				return BitConverter.ToUInt32(arr, startIndex);
 			}
 			else
 			{
 				byte[] buffer = new byte[4];
-				Array.Copy(arr, index, buffer, 0, buffer.Length);
+				Array.Copy(arr, startIndex, buffer, 0, buffer.Length);
 				Array.Reverse(buffer);
 				return BitConverter.ToUInt32(buffer, 0);
 			}
 		}
 
 
-		public static long ToInt64(this byte[] value, bool littleEndian, int startIndex)
+		public static long ToInt64(this byte[] value, bool isLittleEndian, int startIndex)
 		{
 			long buffer;
 
@@ -90,7 +90,7 @@ namespace AT.Utils.Conversions
 			if (startIndex > value.Length - 8 || startIndex < 0)
 				throw new ArgumentOutOfRangeException("startIndex");
 
-			if (BitConverter.IsLittleEndian == littleEndian)
+			if (BitConverter.IsLittleEndian == isLittleEndian)
 			{
 				buffer = (long)value[startIndex + 7] << 24 | 
 							(long)value[startIndex + 6] << 16 | 
@@ -116,9 +116,9 @@ namespace AT.Utils.Conversions
 			}
 		}
 
-		public static float ToSingle(this byte[] value, bool littleEndian, int startIndex)
+		public static float ToSingle(this byte[] value, bool isLittleEndian, int startIndex)
 		{
-			if (BitConverter.IsLittleEndian == littleEndian)
+			if (BitConverter.IsLittleEndian == isLittleEndian)
 			{
 				return BitConverter.ToSingle(value, startIndex);
 			}
@@ -131,9 +131,9 @@ namespace AT.Utils.Conversions
 			}
 		}
 
-		public static double ToDouble(this byte[] value, bool littleEndian, int startIndex)
+		public static double ToDouble(this byte[] value, bool isLittleEndian, int startIndex)
 		{
-			if (BitConverter.IsLittleEndian == littleEndian)
+			if (BitConverter.IsLittleEndian == isLittleEndian)
 			{
 				return BitConverter.ToDouble(value, startIndex);
 			}
@@ -145,45 +145,45 @@ namespace AT.Utils.Conversions
 			}
 		}
 
-		public static byte[] GetBytes(this float value, bool littleEndian)
+		public static byte[] GetBytes(this float value, bool isLittleEndian)
 		{
 			byte[] buffer = new byte[4];
-			GetBytes(value, littleEndian, buffer, 0);
+			GetBytes(value, isLittleEndian, buffer, 0);
 			return buffer;
 		}
 
-		public static byte[] GetBytes(this double value, bool littleEndian)
+		public static byte[] GetBytes(this double value, bool isLittleEndian)
 		{
 			byte[] buffer = BitConverter.GetBytes(value);
-			if (BitConverter.IsLittleEndian != littleEndian)
+			if (BitConverter.IsLittleEndian != isLittleEndian)
 			{
 				Array.Reverse(buffer);
 			}
 			return buffer;
 		}
 
-		public static void StringToIpAddressBytes(String ipString, byte[] destinationArray, int destinationIndex)
+		public static void StringToIpAddressBytes(String ipString, byte[] bytes, int startIndex)
 		{
-			if (destinationArray == null)
-				throw new System.ArgumentNullException("destinationArray");
+			if (bytes == null)
+				throw new System.ArgumentNullException("bytes");
 
-			if (destinationIndex > destinationArray.Length - 4 || destinationIndex < 0)
-				throw new ArgumentOutOfRangeException("destinationIndex");
+			if (startIndex > bytes.Length - 4 || startIndex < 0)
+				throw new ArgumentOutOfRangeException("startIndex");
 
 			String[] parts = ipString.Split('.');
 			if (BitConverter.IsLittleEndian)
 			{				
-				destinationArray[destinationIndex] = byte.Parse(parts[0]);
-				destinationArray[destinationIndex+1] = byte.Parse(parts[1]);
-				destinationArray[destinationIndex+2] = byte.Parse(parts[2]);
-				destinationArray[destinationIndex+3] = byte.Parse(parts[3]);
+				bytes[startIndex] = byte.Parse(parts[0]);
+				bytes[startIndex+1] = byte.Parse(parts[1]);
+				bytes[startIndex+2] = byte.Parse(parts[2]);
+				bytes[startIndex+3] = byte.Parse(parts[3]);
 			}
 			else
 			{
-				destinationArray[destinationIndex] = byte.Parse(parts[3]);
-				destinationArray[destinationIndex + 1] = byte.Parse(parts[2]);
-				destinationArray[destinationIndex + 2] = byte.Parse(parts[1]);
-				destinationArray[destinationIndex + 3] = byte.Parse(parts[0]);
+				bytes[startIndex] = byte.Parse(parts[3]);
+				bytes[startIndex + 1] = byte.Parse(parts[2]);
+				bytes[startIndex + 2] = byte.Parse(parts[1]);
+				bytes[startIndex + 3] = byte.Parse(parts[0]);
 			}			
 		}
 		public static Byte ReverseBits(Byte value)
@@ -196,12 +196,12 @@ namespace AT.Utils.Conversions
 		/// <summary>
 		/// Convert array of BCD codded byte to ulong value(with check of values)
 		/// </summary>
-		public static UInt64 BcdToUInt64IntWithCheck(this byte[] bcd, bool littleEndian, int index, int length)
+		public static UInt64 BcdToUInt64IntWithCheck(this byte[] bcd, bool isLittleEndian, int index, int length)
 		{
 			UInt64 res = 0;
 			for (int i = index; i < index + length; i++)
 			{
-				int indexRev = littleEndian ? index + length - 1 - (i - index) : i;
+				int indexRev = isLittleEndian ? index + length - 1 - (i - index) : i;
 				byte lowPart = bcd[indexRev];
 				UInt64 high = (UInt64)(lowPart >> 4);
 				UInt64 low = (UInt64)(lowPart & 0x0F);
@@ -215,7 +215,7 @@ namespace AT.Utils.Conversions
 			return res;
 		}
 
-		public static ulong ToUInt64(this byte[] value, bool littleEndian, int startIndex) 
+		public static ulong ToUInt64(this byte[] value, bool isLittleEndian, int startIndex) 
 		{
 			ulong buffer;
 
@@ -225,7 +225,7 @@ namespace AT.Utils.Conversions
 			if(startIndex > value.Length - 8 || startIndex < 0)
 				throw new ArgumentOutOfRangeException("startIndex");
 
-			if (BitConverter.IsLittleEndian == littleEndian)
+			if (BitConverter.IsLittleEndian == isLittleEndian)
 			{
 				buffer = (ulong)value[startIndex + 7] << 24 | 
 							(ulong)value[startIndex + 6] << 16 | 
@@ -251,436 +251,436 @@ namespace AT.Utils.Conversions
 			}
 		}
 
-		public static uint ToUInt32(this byte[] data, bool littleEndian, int index, int size)
+		public static uint ToUInt32(this byte[] data, bool isLittleEndian, int startIndex, int length)
 		{
 			if (data == null)
 			{
 				throw new ArgumentNullException("data");
 			}
-			if (index < 0)
+			if (startIndex < 0)
 			{
-				throw new ArgumentOutOfRangeException("index", "index can't be less than 0");
+				throw new ArgumentOutOfRangeException("startIndex", "startIndex can't be less than 0");
 			}
-			if (size < 0)
+			if (length < 0)
 			{
-				throw new ArgumentOutOfRangeException("size", "size can't be less than 0");
+				throw new ArgumentOutOfRangeException("length", "length can't be less than 0");
 			}
-			if (size > 4)
+			if (length > 4)
 			{
-				throw new ArgumentOutOfRangeException("size", "size can't be greater than 4");
+				throw new ArgumentOutOfRangeException("length", "length can't be greater than 4");
 			}
-			if (index + size > data.Length)
+			if (startIndex + length > data.Length)
 			{
 				throw new ArgumentException("array is too short", "data");
 			}
-			if (size == 0)
+			if (length == 0)
 				return 0;
 			
 			UInt32 res = 0;
 
-			if (BitConverter.IsLittleEndian != littleEndian)
+			if (BitConverter.IsLittleEndian != isLittleEndian)
 			{
-				int end = index + size;
+				int end = startIndex + length;
 
 				do
 				{
 					res <<= 8;
-					res |= data[index];
-					index++;
-				} while (index < end);
+					res |= data[startIndex];
+					startIndex++;
+				} while (startIndex < end);
 
 				return res;
 			}
 			else
 			{
 
-				int end = index;
-				index += (size - 1);
+				int end = startIndex;
+				startIndex += (length - 1);
 
 				do
 				{
 					res <<= 8;
-					res |= data[index];
-					index--;
-				} while (index >= end);
+					res |= data[startIndex];
+					startIndex--;
+				} while (startIndex >= end);
 
 				return res;
 			}
 		}
 
-		public static int ToInt32(this byte[] data, bool littleEndian, int index, int size)
+		public static int ToInt32(this byte[] data, bool isLittleEndian, int startIndex, int length)
 		{
 			if (data == null)
 			{
 				throw new ArgumentNullException("data");
 			}
-			if (index < 0)
+			if (startIndex < 0)
 			{
-				throw new ArgumentOutOfRangeException("index", "index can't be less than 0");
+				throw new ArgumentOutOfRangeException("startIndex", "startIndex can't be less than 0");
 			}
-			if (size < 0)
+			if (length < 0)
 			{
-				throw new ArgumentOutOfRangeException("size", "size can't be less than 0");
+				throw new ArgumentOutOfRangeException("length", "length can't be less than 0");
 			}
-			if (size > 4)
+			if (length > 4)
 			{
-				throw new ArgumentOutOfRangeException("size", "size can't be greater than 4");
+				throw new ArgumentOutOfRangeException("length", "length can't be greater than 4");
 			}
-			if (index + size > data.Length)
+			if (startIndex + length > data.Length)
 			{
 				throw new ArgumentException("array is too short", "data");
 			}
 			int res = 0;
 
-			if (BitConverter.IsLittleEndian != littleEndian)
+			if (BitConverter.IsLittleEndian != isLittleEndian)
 			{
-				int end = index + size;
+				int end = startIndex + length;
 
 				do
 				{
 					res <<= 8;
-					res |= data[index];
-					index++;
-				} while (index < end);
+					res |= data[startIndex];
+					startIndex++;
+				} while (startIndex < end);
 
 				return res;
 			}
 			else
 			{
 
-				int end = index;
-				index += (size - 1);
+				int end = startIndex;
+				startIndex += (length - 1);
 
 				do
 				{
 					res <<= 8;
-					res |= data[index];
-					index--;
-				} while (index >= end);
+					res |= data[startIndex];
+					startIndex--;
+				} while (startIndex >= end);
 
 				return res;
 			}
 		}
 
 
-		public static byte[] GetBytes(this int value, bool littleEndian, int sizeInBytes)
+		public static byte[] GetBytes(this int value, bool isLittleEndian, int length)
 		{
-			byte[] buffer = new byte[sizeInBytes];
-			GetBytes(value, littleEndian, sizeInBytes, buffer, 0);
+			byte[] buffer = new byte[length];
+			GetBytes(value, isLittleEndian, length, buffer, 0);
 			return buffer;
 		}
 		
 
-		public static void GetBytes(this int value, bool littleEndian, int sizeInBytes, byte[] destinationArray, int destinationIndex)
+		public static void GetBytes(this int value, bool isLittleEndian, int length, byte[] bytes, int startIndex)
 		{
-			if (destinationArray == null)
+			if (bytes == null)
 			{
-				throw new ArgumentNullException("destinationArray");
+				throw new ArgumentNullException("bytes");
 			}
-			if (destinationIndex < 0)
+			if (startIndex < 0)
 			{
-				throw new ArgumentOutOfRangeException("destinationIndex", "startIndex can't be less than 0");
+				throw new ArgumentOutOfRangeException("startIndex", "startIndex can't be less than 0");
 			}
-			if (destinationIndex + sizeInBytes > destinationArray.Length)
+			if (startIndex + length > bytes.Length)
 			{
-				throw new ArgumentException("array is too short", "destinationArray");
+				throw new ArgumentException("array is too short", "bytes");
 			}
 
-			if (BitConverter.IsLittleEndian == littleEndian)
+			if (BitConverter.IsLittleEndian == isLittleEndian)
 			{
-				switch (sizeInBytes)
+				switch (length)
 				{
 					case 4:
-						destinationArray[destinationIndex] = (byte)value;
-						destinationArray[destinationIndex + 1] = (byte)(value >> 8);
-						destinationArray[destinationIndex + 2] = (byte)(value >> 16);
-						destinationArray[destinationIndex + 3] = (byte)(value >> 24);
+						bytes[startIndex] = (byte)value;
+						bytes[startIndex + 1] = (byte)(value >> 8);
+						bytes[startIndex + 2] = (byte)(value >> 16);
+						bytes[startIndex + 3] = (byte)(value >> 24);
 					return;
 					case 3:
-						destinationArray[destinationIndex] = (byte)value;
-						destinationArray[destinationIndex + 1] = (byte)(value >> 8);
-						destinationArray[destinationIndex + 2] = (byte)(value >> 16);
+						bytes[startIndex] = (byte)value;
+						bytes[startIndex + 1] = (byte)(value >> 8);
+						bytes[startIndex + 2] = (byte)(value >> 16);
 					return;
 					case 2:
-						destinationArray[destinationIndex] = (byte)value;
-						destinationArray[destinationIndex + 1] = (byte)(value >> 8);
+						bytes[startIndex] = (byte)value;
+						bytes[startIndex + 1] = (byte)(value >> 8);
 					return;
 					case 1:
-						destinationArray[destinationIndex] = (byte)value;
+						bytes[startIndex] = (byte)value;
 					return;
 				}
 			}
 			else
 			{
-				switch (sizeInBytes)
+				switch (length)
 				{
 					case 4:
-						destinationArray[destinationIndex] = (byte)(value >> 24);
-						destinationArray[destinationIndex + 1] = (byte)(value >> 16);
-						destinationArray[destinationIndex + 2] = (byte)(value >> 8);
-						destinationArray[destinationIndex + 3] = (byte)value;
+						bytes[startIndex] = (byte)(value >> 24);
+						bytes[startIndex + 1] = (byte)(value >> 16);
+						bytes[startIndex + 2] = (byte)(value >> 8);
+						bytes[startIndex + 3] = (byte)value;
 					return;
 					case 3:
-						destinationArray[destinationIndex] = (byte)(value >> 16);
-						destinationArray[destinationIndex + 1] = (byte)(value >> 8);
-						destinationArray[destinationIndex + 2] = (byte)value;
+						bytes[startIndex] = (byte)(value >> 16);
+						bytes[startIndex + 1] = (byte)(value >> 8);
+						bytes[startIndex + 2] = (byte)value;
 					return;
 					case 2:
-						destinationArray[destinationIndex] = (byte)(value >> 8);
-						destinationArray[destinationIndex + 1] = (byte)value;
+						bytes[startIndex] = (byte)(value >> 8);
+						bytes[startIndex + 1] = (byte)value;
 					return;
 					case 1:
-						destinationArray[destinationIndex] = (byte)value;
+						bytes[startIndex] = (byte)value;
 					return;
 				}
 			}
-			throw new ArgumentOutOfRangeException("sizeInBytes", "sizeInBytes is out of range <1; 4>");
+			throw new ArgumentOutOfRangeException("length", "length is out of range <1; 4>");
 		}
 
-		public static byte[] GetBytes(this uint value, bool littleEndian, int sizeInBytes)
+		public static byte[] GetBytes(this uint value, bool isLittleEndian, int length)
 		{
-			byte[] buffer = new byte[sizeInBytes];
-			GetBytes(value, littleEndian, sizeInBytes, buffer, 0);
+			byte[] buffer = new byte[length];
+			GetBytes(value, isLittleEndian, length, buffer, 0);
 			return buffer;
 		}
-		public static void GetBytes(this uint value, bool littleEndian, int sizeInBytes, byte[] destinationArray, int destinationIndex)
+		public static void GetBytes(this uint value, bool isLittleEndian, int length, byte[] bytes, int startIndex)
 		{
-			if (destinationArray == null)
+			if (bytes == null)
 			{
-				throw new ArgumentNullException("destinationArray");
+				throw new ArgumentNullException("bytes");
 			}
-			if (destinationIndex < 0)
+			if (startIndex < 0)
 			{
-				throw new ArgumentOutOfRangeException("destinationIndex", "startIndex can't be less than 0");
+				throw new ArgumentOutOfRangeException("startIndex", "startIndex can't be less than 0");
 			}
-			if (destinationIndex + sizeInBytes > destinationArray.Length)
+			if (startIndex + length > bytes.Length)
 			{
-				throw new ArgumentException("array is too short", "destinationArray");
+				throw new ArgumentException("array is too short", "bytes");
 			}
 
-			if (BitConverter.IsLittleEndian == littleEndian)
+			if (BitConverter.IsLittleEndian == isLittleEndian)
 			{
-				switch (sizeInBytes)
+				switch (length)
 				{
 					case 4:
-						destinationArray[destinationIndex] = (byte)value;
-						destinationArray[destinationIndex + 1] = (byte)(value >> 8);
-						destinationArray[destinationIndex + 2] = (byte)(value >> 16);
-						destinationArray[destinationIndex + 3] = (byte)(value >> 24);
+						bytes[startIndex] = (byte)value;
+						bytes[startIndex + 1] = (byte)(value >> 8);
+						bytes[startIndex + 2] = (byte)(value >> 16);
+						bytes[startIndex + 3] = (byte)(value >> 24);
 						return;
 					case 3:
-						destinationArray[destinationIndex] = (byte)value;
-						destinationArray[destinationIndex + 1] = (byte)(value >> 8);
-						destinationArray[destinationIndex + 2] = (byte)(value >> 16);
+						bytes[startIndex] = (byte)value;
+						bytes[startIndex + 1] = (byte)(value >> 8);
+						bytes[startIndex + 2] = (byte)(value >> 16);
 						return;
 					case 2:
-						destinationArray[destinationIndex] = (byte)value;
-						destinationArray[destinationIndex + 1] = (byte)(value >> 8);
+						bytes[startIndex] = (byte)value;
+						bytes[startIndex + 1] = (byte)(value >> 8);
 						return;
 					case 1:
-						destinationArray[destinationIndex] = (byte)value;
+						bytes[startIndex] = (byte)value;
 						return;
 				}
 			}
 			else
 			{
-				switch (sizeInBytes)
+				switch (length)
 				{
 					case 4:
-						destinationArray[destinationIndex] = (byte)(value >> 24);
-						destinationArray[destinationIndex + 1] = (byte)(value >> 16);
-						destinationArray[destinationIndex + 2] = (byte)(value >> 8);
-						destinationArray[destinationIndex + 3] = (byte)value;
+						bytes[startIndex] = (byte)(value >> 24);
+						bytes[startIndex + 1] = (byte)(value >> 16);
+						bytes[startIndex + 2] = (byte)(value >> 8);
+						bytes[startIndex + 3] = (byte)value;
 						return;
 					case 3:
-						destinationArray[destinationIndex] = (byte)(value >> 16);
-						destinationArray[destinationIndex + 1] = (byte)(value >> 8);
-						destinationArray[destinationIndex + 2] = (byte)value;
+						bytes[startIndex] = (byte)(value >> 16);
+						bytes[startIndex + 1] = (byte)(value >> 8);
+						bytes[startIndex + 2] = (byte)value;
 						return;
 					case 2:
-						destinationArray[destinationIndex] = (byte)(value >> 8);
-						destinationArray[destinationIndex + 1] = (byte)value;
+						bytes[startIndex] = (byte)(value >> 8);
+						bytes[startIndex + 1] = (byte)value;
 						return;
 					case 1:
-						destinationArray[destinationIndex] = (byte)value;
+						bytes[startIndex] = (byte)value;
 						return;
 				}
 			}
-			throw new ArgumentOutOfRangeException("sizeInBytes", "sizeInBytes is out of range <1; 4>");
+			throw new ArgumentOutOfRangeException("length", "length is out of range <1; 4>");
 		}
 
-		public static void GetBytes(this uint value, bool littleEndian, byte[] destinationArray, int destinationIndex)
+		public static void GetBytes(this uint value, bool isLittleEndian, byte[] bytes, int startIndex = 0)
 		{
-			if (destinationArray == null)
+			if (bytes == null)
 			{
-				throw new ArgumentNullException("destinationArray");
+				throw new ArgumentNullException("bytes");
 			}
-			if (destinationIndex < 0)
+			if (startIndex < 0)
 			{
-				throw new ArgumentOutOfRangeException("destinationIndex", "startIndex can't be less than 0");
+				throw new ArgumentOutOfRangeException("startIndex", "startIndex can't be less than 0");
 			}
-			if (destinationIndex + 4 > destinationArray.Length)
+			if (startIndex + 4 > bytes.Length)
 			{
-				throw new ArgumentException("array is too short", "destinationArray");
+				throw new ArgumentException("array is too short", "bytes");
 			}
 
-			if (BitConverter.IsLittleEndian == littleEndian)
+			if (BitConverter.IsLittleEndian == isLittleEndian)
 			{
-				destinationArray[destinationIndex] = (byte)value;
-				destinationArray[destinationIndex + 1] = (byte)(value >> 8);
-				destinationArray[destinationIndex + 2] = (byte)(value >> 16);
-				destinationArray[destinationIndex + 3] = (byte)(value >> 24);
+				bytes[startIndex] = (byte)value;
+				bytes[startIndex + 1] = (byte)(value >> 8);
+				bytes[startIndex + 2] = (byte)(value >> 16);
+				bytes[startIndex + 3] = (byte)(value >> 24);
 			}
 			else
 			{
-				destinationArray[destinationIndex] = (byte)(value >> 24);
-				destinationArray[destinationIndex + 1] = (byte)(value >> 16);
-				destinationArray[destinationIndex + 2] = (byte)(value >> 8);
-				destinationArray[destinationIndex + 3] = (byte)value;
+				bytes[startIndex] = (byte)(value >> 24);
+				bytes[startIndex + 1] = (byte)(value >> 16);
+				bytes[startIndex + 2] = (byte)(value >> 8);
+				bytes[startIndex + 3] = (byte)value;
 
 			}
 		}
-		public static byte[] GetBytes(this uint value, bool littleEndian)
+		public static byte[] GetBytes(this uint value, bool isLittleEndian)
 		{
 			byte[] buffer = new byte[4];
-			GetBytes(value, littleEndian, buffer, 0);
+			GetBytes(value, isLittleEndian, buffer, 0);
 			return buffer;
 		}
-		public static void GetBytes(this int value, bool littleEndian, byte[] destinationArray, int destinationIndex)
+		public static void GetBytes(this int value, bool isLittleEndian, byte[] bytes, int startIndex = 0)
 		{
-			if (destinationArray == null)
+			if (bytes == null)
 			{
-				throw new ArgumentNullException("destinationArray");
+				throw new ArgumentNullException("bytes");
 			}
-			if (destinationIndex < 0)
+			if (startIndex < 0)
 			{
-				throw new ArgumentOutOfRangeException("destinationIndex", "startIndex can't be less than 0");
+				throw new ArgumentOutOfRangeException("startIndex", "startIndex can't be less than 0");
 			}
-			if (destinationIndex + 4 > destinationArray.Length)
+			if (startIndex + 4 > bytes.Length)
 			{
-				throw new ArgumentException("array is too short", "destinationArray");
+				throw new ArgumentException("array is too short", "bytes");
 			}
 
-			if (BitConverter.IsLittleEndian == littleEndian)
+			if (BitConverter.IsLittleEndian == isLittleEndian)
 			{
-				destinationArray[destinationIndex] = (byte)value;
-				destinationArray[destinationIndex + 1] = (byte)(value >> 8);
-				destinationArray[destinationIndex + 2] = (byte)(value >> 16);
-				destinationArray[destinationIndex + 3] = (byte)(value >> 24);
+				bytes[startIndex] = (byte)value;
+				bytes[startIndex + 1] = (byte)(value >> 8);
+				bytes[startIndex + 2] = (byte)(value >> 16);
+				bytes[startIndex + 3] = (byte)(value >> 24);
 			}
 			else
 			{
-				destinationArray[destinationIndex] = (byte)(value >> 24);
-				destinationArray[destinationIndex + 1] = (byte)(value >> 16);
-				destinationArray[destinationIndex + 2] = (byte)(value >> 8);
-				destinationArray[destinationIndex + 3] = (byte)value;
+				bytes[startIndex] = (byte)(value >> 24);
+				bytes[startIndex + 1] = (byte)(value >> 16);
+				bytes[startIndex + 2] = (byte)(value >> 8);
+				bytes[startIndex + 3] = (byte)value;
 
 			}
 		}
 
-		public static byte[] GetBytes(this int value, bool littleEndian)
+		public static byte[] GetBytes(this int value, bool isLittleEndian)
 		{
 			byte[] buffer = new byte[4];
-			GetBytes(value, littleEndian, buffer, 0);
+			GetBytes(value, isLittleEndian, buffer, 0);
 			return buffer;
 		}
-		public static void GetBytes(this short value, bool littleEndian, byte[] destinationArray, int destinationIndex)
+		public static void GetBytes(this short value, bool isLittleEndian, byte[] bytes, int startIndex = 0)
 		{
-			if (destinationArray == null)
+			if (bytes == null)
 			{
-				throw new ArgumentNullException("destinationArray");
+				throw new ArgumentNullException("bytes");
 			}
-			if (destinationIndex < 0)
+			if (startIndex < 0)
 			{
-				throw new ArgumentOutOfRangeException("destinationIndex", "startIndex can't be less than 0");
+				throw new ArgumentOutOfRangeException("startIndex", "startIndex can't be less than 0");
 			}
-			if (destinationIndex + 2 > destinationArray.Length)
+			if (startIndex + 2 > bytes.Length)
 			{
-				throw new ArgumentException("array is too short", "destinationArray");
+				throw new ArgumentException("array is too short", "bytes");
 			}
 
-			if (BitConverter.IsLittleEndian == littleEndian)
+			if (BitConverter.IsLittleEndian == isLittleEndian)
 			{
-				destinationArray[destinationIndex] = (byte)(value);
-				destinationArray[destinationIndex + 1] = (byte)(value >> 8);
+				bytes[startIndex] = (byte)(value);
+				bytes[startIndex + 1] = (byte)(value >> 8);
 			}
 			else
 			{
-				destinationArray[destinationIndex] = (byte)(value >> 8);
-				destinationArray[destinationIndex + 1] = (byte)(value);
+				bytes[startIndex] = (byte)(value >> 8);
+				bytes[startIndex + 1] = (byte)(value);
 
 			}
 		}
-		public static byte[] GetBytes(this short value, bool littleEndian)
+		public static byte[] GetBytes(this short value, bool isLittleEndian)
 		{
 			byte[] buffer = new byte[2];
-			GetBytes(value, littleEndian, buffer, 0);
+			GetBytes(value, isLittleEndian, buffer, 0);
 			return buffer;
 		}
-		public static void GetBytes(this ushort value, bool littleEndian, byte[] destinationArray, int destinationIndex)
+		public static void GetBytes(this ushort value, bool isLittleEndian, byte[] bytes, int startIndex = 0)
 		{
-			if (destinationArray == null)
+			if (bytes == null)
 			{
-				throw new ArgumentNullException("destinationArray");
+				throw new ArgumentNullException("bytes");
 			}
-			if (destinationIndex < 0)
+			if (startIndex < 0)
 			{
-				throw new ArgumentOutOfRangeException("destinationIndex", "startIndex can't be less than 0");
+				throw new ArgumentOutOfRangeException("startIndex", "startIndex can't be less than 0");
 			}
-			if (destinationIndex + 2 > destinationArray.Length)
+			if (startIndex + 2 > bytes.Length)
 			{
-				throw new ArgumentException("array is too short", "destinationArray");
+				throw new ArgumentException("array is too short", "bytes");
 			}
 
-			if (BitConverter.IsLittleEndian == littleEndian)
+			if (BitConverter.IsLittleEndian == isLittleEndian)
 			{
-				destinationArray[destinationIndex] = (byte)(value);
-				destinationArray[destinationIndex + 1] = (byte)(value >> 8);
+				bytes[startIndex] = (byte)(value);
+				bytes[startIndex + 1] = (byte)(value >> 8);
 			}
 			else
 			{
-				destinationArray[destinationIndex] = (byte)(value >> 8);
-				destinationArray[destinationIndex + 1] = (byte)(value);
+				bytes[startIndex] = (byte)(value >> 8);
+				bytes[startIndex + 1] = (byte)(value);
 
 			}
 		}
-		public static byte[] GetBytes(this ushort value, bool littleEndian)
+		public static byte[] GetBytes(this ushort value, bool isLittleEndian)
 		{
 			byte[] buffer = new byte[2];
-			GetBytes(value, littleEndian, buffer, 0);
+			GetBytes(value, isLittleEndian, buffer, 0);
 			return buffer;
 		}
-		public static void GetBytes(this ulong value, bool littleEndian, byte[] destinationArray, int destinationIndex)
+		public static void GetBytes(this ulong value, bool isLittleEndian, byte[] bytes, int startIndex = 0)
 		{
-			if (destinationArray == null)
-				throw new System.ArgumentNullException("destinationArray");
+			if (bytes == null)
+				throw new System.ArgumentNullException("bytes");
 
-			if (destinationIndex > destinationArray.Length - 8 || destinationIndex < 0)
-				throw new ArgumentOutOfRangeException("destinationIndex");
+			if (startIndex > bytes.Length - 8 || startIndex < 0)
+				throw new ArgumentOutOfRangeException("startIndex");
 
-			if (BitConverter.IsLittleEndian == littleEndian)
+			if (BitConverter.IsLittleEndian == isLittleEndian)
 			{
-				destinationArray[destinationIndex] = (byte)value;
-				destinationArray[destinationIndex + 1] = (byte)(value >> 8);
-				destinationArray[destinationIndex + 2] = (byte)(value >> 16);
-				destinationArray[destinationIndex + 3] = (byte)(value >> 24);
-				destinationArray[destinationIndex + 4] = (byte)(value >> 32);
-				destinationArray[destinationIndex + 5] = (byte)(value >> 40);
+				bytes[startIndex] = (byte)value;
+				bytes[startIndex + 1] = (byte)(value >> 8);
+				bytes[startIndex + 2] = (byte)(value >> 16);
+				bytes[startIndex + 3] = (byte)(value >> 24);
+				bytes[startIndex + 4] = (byte)(value >> 32);
+				bytes[startIndex + 5] = (byte)(value >> 40);
 			}
 			else
 			{
-				destinationArray[destinationIndex] = (byte)(value >> 40);
-				destinationArray[destinationIndex + 1] = (byte)(value >> 32);
-				destinationArray[destinationIndex + 2] = (byte)(value >> 24);
-				destinationArray[destinationIndex + 3] = (byte)(value >> 16);
-				destinationArray[destinationIndex + 4] = (byte)(value >> 8);
-				destinationArray[destinationIndex + 5] = (byte)value;
+				bytes[startIndex] = (byte)(value >> 40);
+				bytes[startIndex + 1] = (byte)(value >> 32);
+				bytes[startIndex + 2] = (byte)(value >> 24);
+				bytes[startIndex + 3] = (byte)(value >> 16);
+				bytes[startIndex + 4] = (byte)(value >> 8);
+				bytes[startIndex + 5] = (byte)value;
 			}
 		}
-		public static byte[] GetBytes(this ulong value, bool littleEndian)
+		public static byte[] GetBytes(this ulong value, bool isLittleEndian)
 		{
 			byte[] buffer = new byte[8];
-			GetBytes(value, littleEndian, buffer, 0);
+			GetBytes(value, isLittleEndian, buffer, 0);
 			return buffer;
 		}
 
@@ -725,57 +725,57 @@ namespace AT.Utils.Conversions
 			
 		}
 
-		public static void GetBytes(this long value, bool littleEndian, byte[] destinationArray, int destinationIndex)
+		public static void GetBytes(this long value, bool isLittleEndian, byte[] bytes, int startIndex = 0)
 		{
-			if (destinationArray == null)
-				throw new System.ArgumentNullException("destinationArray");
+			if (bytes == null)
+				throw new System.ArgumentNullException("bytes");
 
-			if (destinationIndex > destinationArray.Length - 8 || destinationIndex < 0)
-				throw new ArgumentOutOfRangeException("destinationIndex");
+			if (startIndex > bytes.Length - 8 || startIndex < 0)
+				throw new ArgumentOutOfRangeException("startIndex");
 
-			if (BitConverter.IsLittleEndian == littleEndian)
+			if (BitConverter.IsLittleEndian == isLittleEndian)
 			{
-				destinationArray[destinationIndex + 0] = (byte)(value >> 0);
-				destinationArray[destinationIndex + 1] = (byte)(value >> 8);
-				destinationArray[destinationIndex + 2] = (byte)(value >> 16);
-				destinationArray[destinationIndex + 3] = (byte)(value >> 24);
-				destinationArray[destinationIndex + 4] = (byte)(value >> 32);
-				destinationArray[destinationIndex + 5] = (byte)(value >> 40);
+				bytes[startIndex + 0] = (byte)(value >> 0);
+				bytes[startIndex + 1] = (byte)(value >> 8);
+				bytes[startIndex + 2] = (byte)(value >> 16);
+				bytes[startIndex + 3] = (byte)(value >> 24);
+				bytes[startIndex + 4] = (byte)(value >> 32);
+				bytes[startIndex + 5] = (byte)(value >> 40);
 			}
 			else
 			{
-				destinationArray[destinationIndex] = (byte)(value >> 40);
-				destinationArray[destinationIndex + 1] = (byte)(value >> 32);
-				destinationArray[destinationIndex + 2] = (byte)(value >> 24);
-				destinationArray[destinationIndex + 3] = (byte)(value >> 16);
-				destinationArray[destinationIndex + 4] = (byte)(value >> 8);
-				destinationArray[destinationIndex + 5] = (byte)value;
+				bytes[startIndex] = (byte)(value >> 40);
+				bytes[startIndex + 1] = (byte)(value >> 32);
+				bytes[startIndex + 2] = (byte)(value >> 24);
+				bytes[startIndex + 3] = (byte)(value >> 16);
+				bytes[startIndex + 4] = (byte)(value >> 8);
+				bytes[startIndex + 5] = (byte)value;
 			}
 		}	
-		public static byte[] GetBytes(this long value, bool littleEndian)
+		public static byte[] GetBytes(this long value, bool isLittleEndian)
 		{
 			byte[] buffer = new byte[8];
-			GetBytes(value, littleEndian, buffer, 0);
+			GetBytes(value, isLittleEndian, buffer, 0);
 			return buffer;
 		}
-		public static void GetBytes(this float value, bool littleEndian, byte[] destinationArray, int destinationIndex)
+		public static void GetBytes(this float value, bool isLittleEndian, byte[] bytes, int startIndex = 0)
 		{
 			byte[] tmp = BitConverter.GetBytes(value);
 
-			if (BitConverter.IsLittleEndian == littleEndian)
+			if (BitConverter.IsLittleEndian == isLittleEndian)
 			{
 
-				destinationArray[destinationIndex] = tmp[0];
-				destinationArray[destinationIndex + 1] = tmp[1];
-				destinationArray[destinationIndex + 2] = tmp[2];
-				destinationArray[destinationIndex + 3] = tmp[3];
+				bytes[startIndex] = tmp[0];
+				bytes[startIndex + 1] = tmp[1];
+				bytes[startIndex + 2] = tmp[2];
+				bytes[startIndex + 3] = tmp[3];
 			}
 			else
 			{
-				destinationArray[destinationIndex] = tmp[3];
-				destinationArray[destinationIndex + 1] = tmp[2];
-				destinationArray[destinationIndex + 2] = tmp[1];
-				destinationArray[destinationIndex + 3] = tmp[0];
+				bytes[startIndex] = tmp[3];
+				bytes[startIndex + 1] = tmp[2];
+				bytes[startIndex + 2] = tmp[1];
+				bytes[startIndex + 3] = tmp[0];
 
 			}
 		}	
@@ -794,26 +794,26 @@ namespace AT.Utils.Conversions
 			} while (i <= maxSizeIndex);
 			return System.Text.Encoding.UTF8.GetString(arr, index, length);
 		}
-		public static void GetBytes(String value, int charIndex, int charCount, byte[] destinationArray, int destinationIndex)
+		public static void GetBytes(String value, int charIndex, int charCount, byte[] bytes, int startIndex)
 		{
-			if (destinationArray == null)
-				throw new ArgumentNullException("destinationArray");
+			if (bytes == null)
+				throw new ArgumentNullException("bytes");
 
-			if (destinationIndex > destinationArray.Length - charCount || destinationIndex < 0)
-				throw new ArgumentOutOfRangeException("destinationIndex");
+			if (startIndex > bytes.Length - charCount || startIndex < 0)
+				throw new ArgumentOutOfRangeException("startIndex");
 
-			System.Text.Encoding.UTF8.GetBytes(value, charIndex, charCount, destinationArray, destinationIndex);
+			System.Text.Encoding.UTF8.GetBytes(value, charIndex, charCount, bytes, startIndex);
 		}
-		public static void GetBytes(String value, int charIndex, int charCount, byte[] destinationArray, int destinationIndex, int length)
+		public static void GetBytes(String value, int charIndex, int charCount, byte[] bytes, int startIndex, int length)
 		{
-			if (destinationArray == null)
-				throw new ArgumentNullException("destinationArray");
+			if (bytes == null)
+				throw new ArgumentNullException("bytes");
 
-			if (destinationIndex > destinationArray.Length - charCount || destinationIndex < 0)
-				throw new ArgumentOutOfRangeException("destinationIndex");
+			if (startIndex > bytes.Length - charCount || startIndex < 0)
+				throw new ArgumentOutOfRangeException("startIndex");
 			byte[] buffer = new byte[length];
 			System.Text.Encoding.UTF8.GetBytes(value, charIndex, charCount, buffer, 0);
-			Array.Copy(buffer, 0, destinationArray, destinationIndex, buffer.Length);
+			Array.Copy(buffer, 0, bytes, startIndex, buffer.Length);
 		}
 
 		public static String ToString(byte[] array)
@@ -823,20 +823,20 @@ namespace AT.Utils.Conversions
 			return ToString(array, 0, array.Length, false);
 		}
 
-		public static String ToString(byte[] array, bool littleEndian)
+		public static String ToString(byte[] array, bool isLittleEndian)
 		{
 			if (array == null)
 				throw new ArgumentNullException("array");
-			return ToString(array, 0, array.Length, littleEndian);
+			return ToString(array, 0, array.Length, isLittleEndian);
 		}
 
-		public static String ToString(byte[] array, int index, int byteCount, bool littleEndian)
+		public static String ToString(byte[] array, int index, int byteCount, bool isLittleEndian)
 		{
 			if (array == null)
 				throw new ArgumentNullException("array");
 
 
-			if (littleEndian)
+			if (isLittleEndian)
 			{
 				array = ArrayExtensions.Clone(array);
 				Array.Reverse(array);

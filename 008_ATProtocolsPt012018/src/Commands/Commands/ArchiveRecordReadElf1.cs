@@ -1,5 +1,4 @@
 using System;
-using AT.Protocols.Controller.Framework.Commands;
 using AT.Protocols.Pt012018.Enums;
 
 namespace AT.Protocols.Pt012018.Commands.Commands

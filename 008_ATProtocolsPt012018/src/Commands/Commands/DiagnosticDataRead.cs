@@ -1,6 +1,4 @@
-using AT.Protocols.Pt012018.Commands.Addresses;
 using AT.Protocols.Pt012018.Commands.Commands.Bases;
-using AT.Protocols.Pt012018.Exceptions;
 using AT.Protocols.Pt012018.Enums;
 using AT.Utils.Conversions;
 

@@ -1,8 +1,5 @@
 #region using
-using AT.Protocols.Pt012018.Commands.Addresses;
-using AT.Protocols.Pt012018.Commands.Bases;
 using AT.Protocols.Pt012018.Commands.Commands.Bases;
-using AT.Protocols.Pt012018.Exceptions;
 #endregion
 
 namespace AT.Protocols.Pt012018.Commands.Commands

@@ -1,5 +1,3 @@
-using AT.Protocols.Pt012018.Commands.Addresses;
-using AT.Protocols.Pt012018.Commands.Bases;
 using AT.Protocols.Pt012018.Commands.Commands.Bases;
 using AT.Utils.Conversions;
 using System;

@@ -1,7 +1,6 @@
 #region using
 using System;
 using System.Text;
-using AT.Protocols.Pt012018.Commands.Bases;
 using AT.Protocols.Pt012018.Commands.Commands.Bases;
 using AT.Utils.Conversions;
 #endregion

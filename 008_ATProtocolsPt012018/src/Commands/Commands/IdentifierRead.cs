@@ -1,6 +1,4 @@
 #region using
-using AT.Protocols.Pt012018.Commands.Addresses;
-using AT.Protocols.Pt012018.Commands.Bases;
 using AT.Protocols.Pt012018.Commands.Commands.Bases;
 using AT.Utils.Conversions;
 using System;

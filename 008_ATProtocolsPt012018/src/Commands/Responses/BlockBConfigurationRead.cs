@@ -1,3 +1,4 @@
+using StatusCodes = AT.Protocols.Pt012018.ErrorCodes;
 using System;
 using AT.Protocols.Pt012018.Data;
 using AT.Protocols.Pt012018.Enums;

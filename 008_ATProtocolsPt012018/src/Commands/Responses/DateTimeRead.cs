@@ -3,6 +3,7 @@
  * Timestamp2000 value, byte 4 a signed time zone and byte 5 a 0 or 1 saving-time flag. Error
  * replies carry only a status and are left to the base class.
  */
+using ReceiveStatusCodes = AT.Protocols.Pt012018.ErrorCodes;
 using System;
 
 using AT.Utils.Conversions;

@@ -3,6 +3,7 @@
  * hold minute, hour, day, month, the low two digits of the year, the year's hundreds and the day
  * of week. Short error replies carry only a status.
  */
+using ReceiveStatusCodes = AT.Protocols.Pt012018.ErrorCodes;
 using System;
 
 namespace AT.Protocols.Pt012018.Commands.Responses

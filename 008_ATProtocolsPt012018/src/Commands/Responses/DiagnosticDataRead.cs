@@ -6,6 +6,7 @@
  * and calls EncodeContent. Decoding fills the same properties from received bytes. Both directions
  * use the same offsets, so a change to one offset must be made in OnDecode and OnEncode together.
  */
+using ReceiveStatusCodes = AT.Protocols.Pt012018.ErrorCodes;
 using System;
 
 using AT.Utils.Conversions;

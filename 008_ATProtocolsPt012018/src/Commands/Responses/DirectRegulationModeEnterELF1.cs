@@ -3,6 +3,7 @@
  * An empty payload decodes to no values, four or more bytes set both values, and one to three
  * bytes are read as a status reply.
  */
+using ReceiveStatusCodes = AT.Protocols.Pt012018.ErrorCodes;
 using System;
 
 using AT.Utils.Conversions;

@@ -2,6 +2,7 @@
  * Reply to the display timeout read or write command, carrying a single timeout byte. Error
  * replies carry only a status.
  */
+using ReceiveStatusCodes = AT.Protocols.Pt012018.ErrorCodes;
 using System;
 
 namespace AT.Protocols.Pt012018.Commands.Responses

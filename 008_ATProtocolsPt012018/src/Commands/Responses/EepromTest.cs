@@ -2,6 +2,7 @@
  * Decodes and encodes the EEPROM test reply as a single result byte cast to EepromTestResults.
  * Error replies are left to the base class.
  */
+using ReceiveStatusCodes = AT.Protocols.Pt012018.ErrorCodes;
 using System;
 
 using AT.Protocols.Pt012018.Enums;

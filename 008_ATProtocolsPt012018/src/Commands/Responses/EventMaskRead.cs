@@ -5,6 +5,7 @@
  * OnDecode all set the masks, derive or apply those flags, and then encode. Error replies carry
  * only a status.
  */
+using ReceiveStatusCodes = AT.Protocols.Pt012018.ErrorCodes;
 using System;
 
 using AT.Utils.Conversions;

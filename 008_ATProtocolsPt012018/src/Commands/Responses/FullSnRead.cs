@@ -5,6 +5,7 @@
  * class. OnDecode reads the 23-byte body and OnEncode builds it. The serial and client numbers
  * travel as BCD and the factory number and PID as plain 32-bit integers.
  */
+using StatusCodes = AT.Protocols.Pt012018.ErrorCodes;
 using AT.Protocols.Pt012018.Data;
 using AT.Protocols.Pt012018.Enums;
 using System;

@@ -3,6 +3,7 @@
  * 16-byte reply body. The value constructor stores them and calls EncodeContent. OnDecode and
  * OnEncode use the same offsets, 0, 4, 8 and 12.
  */
+using StatusCodes = AT.Protocols.Pt012018.ErrorCodes;
 using AT.Protocols.Pt012018.Enums;
 using System;
 using AT.Utils.Conversions;

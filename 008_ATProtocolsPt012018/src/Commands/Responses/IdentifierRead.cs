@@ -4,8 +4,10 @@
  * at offsets 0, 4, 8 and 12 in both directions. The value constructor encodes at once, so the BCD
  * range checks in OnEncode run during construction.
  */
+using StatusCodes = AT.Protocols.Pt012018.ErrorCodes;
 using AT.Protocols.Pt012018.Enums;
 using System;
+using AT.Utils.Conversions;
 
 
 namespace AT.Protocols.Pt012018.Commands.Responses

@@ -3,6 +3,7 @@
  * and builds the segment from the leading InformationSegment.DataLength bytes. Encoding writes the
  * segment's EncodedData followed by 25 zero bytes.
  */
+using StatusCodes = AT.Protocols.Pt012018.ErrorCodes;
 using AT.Protocols.Pt012018.Data;
 using AT.Protocols.Pt012018.Enums;
 using System;

@@ -4,6 +4,7 @@
  * MetrologicalTest as a 32-bit value. The value constructor stores all eight fields and calls
  * EncodeContent. OnDecode and OnEncode share the same offsets, so the two directions round-trip.
  */
+using StatusCodes = AT.Protocols.Pt012018.ErrorCodes;
 using AT.Protocols.Pt012018.Enums;
 using System;
 using AT.Utils.Conversions;

@@ -6,6 +6,7 @@
  * offsets 21 and 26. Every constructor uses the command code
  * LastDeviceConfigurationInformationArchivRead.
  */
+using StatusCodes = AT.Protocols.Pt012018.ErrorCodes;
 using AT.Protocols.Pt012018.Data;
 using AT.Protocols.Pt012018.Enums;
 using System;

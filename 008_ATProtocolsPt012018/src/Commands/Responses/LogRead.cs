@@ -3,6 +3,7 @@
  * and exactly 1024 data bytes, 1029 bytes in all. Every constructor leaves Data as a 1024-byte
  * array, so OnEncode can copy it to offset 5 without size checks.
  */
+using StatusCodes = AT.Protocols.Pt012018.ErrorCodes;
 using AT.Protocols.Pt012018.Enums;
 using System;
 using AT.Utils.Conversions;

@@ -3,6 +3,7 @@
  * OnDecode reads offsets 0 and 2, and OnEncode writes them in the same order. The value
  * constructor calls EncodeContent only after both counts are set.
  */
+using StatusCodes = AT.Protocols.Pt012018.ErrorCodes;
 using AT.Protocols.Pt012018.Enums;
 using System;
 using AT.Utils.Conversions;

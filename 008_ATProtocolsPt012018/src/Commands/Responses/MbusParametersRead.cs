@@ -3,6 +3,7 @@
  * constructor encodes them straight away. Decoding checks only the parity byte, which must be Even
  * or Odd, and rejects any other value.
  */
+using StatusCodes = AT.Protocols.Pt012018.ErrorCodes;
 using AT.Protocols.Pt012018.Enums;
 using System;
 

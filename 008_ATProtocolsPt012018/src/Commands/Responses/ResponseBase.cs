@@ -76,6 +76,22 @@ namespace AT.Protocols.Pt012018.Commands.Responses
             return ArrayExtensions.Empty;
         }
 
+        /// <summary>
+        /// Reads the 2-byte error form [0xEF, code] into StatusCode and tells whether the data is one;
+        /// any other data shorter than the reply's payload length is rejected.
+        /// </summary>
+        protected bool IsErrorReply(Byte[] encodedData, int length)
+        {
+            if (encodedData == null) throw new ArgumentNullException("encodedData");
+            if (encodedData.Length == 2 && encodedData[0] == ErrorPrefix)
+            {
+                StatusCode = (ErrorCodes)encodedData[1];
+                return true;
+            }
+            if (encodedData.Length < length) throw new ArgumentOutOfRangeException("encodedData");
+            return false;
+        }
+
         #endregion
 
         #region Constructors

@@ -219,25 +219,25 @@ namespace AT.Protocols.Pt012018.Commands.Responses.Bases
       }
 
       // Уровень АЦП резистивного термометра:
-      this.ThAdc = BitConverterExtension.ToUInt32(encodedData, bigEndian: true, startIndex: 0);
+      this.ThAdc = BitConverterExtension.ToUInt32(encodedData, isLittleEndian: true, startIndex: 0);
       // Each field takes 4 bytes with the most significant byte first; for example, bytes 00 00 01
       // 00 at offset 4 give TlAdc 256.
-      this.TlAdc = BitConverterExtension.ToUInt32(encodedData, bigEndian: true, startIndex: 4);
+      this.TlAdc = BitConverterExtension.ToUInt32(encodedData, isLittleEndian: true, startIndex: 4);
       // Верхний предел определения сопротивления резистивного термометра:
-      this.Th = BitConverterExtension.ToUInt32(encodedData, bigEndian: true, startIndex: 8);
-      this.Tl = BitConverterExtension.ToUInt32(encodedData, bigEndian: true, startIndex: 12);
+      this.Th = BitConverterExtension.ToUInt32(encodedData, isLittleEndian: true, startIndex: 8);
+      this.Tl = BitConverterExtension.ToUInt32(encodedData, isLittleEndian: true, startIndex: 12);
       // Температура подающего и обратного трубопровода в условных единицах:
-      this.TemperatureSupply = BitConverterExtension.ToUInt32(encodedData, bigEndian: true, startIndex: 16);
-      this.TemperatureReturn = BitConverterExtension.ToUInt32(encodedData, bigEndian: true, startIndex: 20);
+      this.TemperatureSupply = BitConverterExtension.ToUInt32(encodedData, isLittleEndian: true, startIndex: 16);
+      this.TemperatureReturn = BitConverterExtension.ToUInt32(encodedData, isLittleEndian: true, startIndex: 20);
       // Давление на подающем и обратном трубопроводах в условных единицах:
-      this.R1Adc = BitConverterExtension.ToUInt32(encodedData, bigEndian: true, startIndex: 24);
-      this.R2Adc = BitConverterExtension.ToUInt32(encodedData, bigEndian: true, startIndex: 28);
+      this.R1Adc = BitConverterExtension.ToUInt32(encodedData, isLittleEndian: true, startIndex: 24);
+      this.R2Adc = BitConverterExtension.ToUInt32(encodedData, isLittleEndian: true, startIndex: 28);
       // Калибровочные коэффициенты:
-      this.Ca = BitConverterExtension.ToUInt32(encodedData, bigEndian: true, startIndex: 32);
-      this.Cb = BitConverterExtension.ToInt32(encodedData, bigEndian: true, startIndex:36);
+      this.Ca = BitConverterExtension.ToUInt32(encodedData, isLittleEndian: true, startIndex: 32);
+      this.Cb = BitConverterExtension.ToInt32(encodedData, isLittleEndian: true, startIndex:36);
       // Опорное сопротивление:
-      this.RefL = BitConverterExtension.ToUInt32(encodedData, bigEndian: true, startIndex: 40);
-      this.RefH = BitConverterExtension.ToUInt32(encodedData, bigEndian: true, startIndex: 44);
+      this.RefL = BitConverterExtension.ToUInt32(encodedData, isLittleEndian: true, startIndex: 40);
+      this.RefH = BitConverterExtension.ToUInt32(encodedData, isLittleEndian: true, startIndex: 44);
       // Параметр команды - отсутствует
       return null;
     }
