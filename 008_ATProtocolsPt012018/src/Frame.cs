@@ -225,6 +225,8 @@ namespace AT.Protocols.Pt012018
 
 			for(; i < data.Count; i++) maskedFrame[k++] = data[i];
 
+			// The buffer may have grown past the escaped frame: keep only what was written.
+			Array.Resize(ref maskedFrame, k);
 			return maskedFrame;
 		}
 

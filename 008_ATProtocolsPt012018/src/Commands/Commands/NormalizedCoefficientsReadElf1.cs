@@ -13,7 +13,7 @@ namespace AT.Protocols.Pt012018.Commands.Commands
             : base(encodedData, CommandCodes.NormalizedCoefficientsReadELF1)
         { }
 
-        public NormalizedCoefficientsReadElf1(byte? command) : base(CommandCodes.NormalizedCoefficientsRead)
+        public NormalizedCoefficientsReadElf1(byte? command) : base(CommandCodes.NormalizedCoefficientsReadELF1)
         {
             Command = command;
 

@@ -117,28 +117,17 @@ namespace AT.Protocols.Pt012018.Commands.Responses
 
 		protected override object OnDecode(byte[] encodedData)
 		{
-			if (encodedData == null)
-				throw new ArgumentNullException("encodedData");
+			if (IsErrorReply(encodedData, 41))
+				return null;
 
 			// Заполняем свойства.
-			this.Pid = BitConverterExtension.ToUInt32(encodedData, false, 0);
+			this.Pid = BitConverterExtension.ToUInt32(encodedData, true, 0);
 			this.Quartz = BitConverterExtension.ToInt32(encodedData, true, 4);
 			this.TempOffset = (sbyte)encodedData[8];
 			this.CRC = BitConverterExtension.ToUInt32(encodedData, true, 9);
 			this.JumperPassword = BitConverterExtension.ToUInt32(encodedData, true, 13);
-
-			var aes = new AesManaged();
-			aes.Key = this.AES;
-			var encrypted = new byte[16];
-			Array.Copy(encodedData, 17, encrypted, 0, 16);
-			byte[] decryptedBytes;
-			using (var ms = new MemoryStream())
-			{
-				using (var cs = new CryptoStream(ms, aes.CreateDecryptor(), CryptoStreamMode.Write))
-					cs.Write(encrypted, 0, encrypted.Length);
-				decryptedBytes = ms.ToArray();
-			}
-			Array.Copy(decryptedBytes, 0, this.AES, 17, decryptedBytes.Length);
+			// The AES key: 16 bytes at 17-32.
+			this.AES = encodedData.GetSubArray(17, 16);
 
 			this.LesenseExtime = (sbyte)encodedData[33];
 			this.LesenseThres = BitConverterExtension.ToUInt16(encodedData, true, 34);
@@ -147,7 +136,7 @@ namespace AT.Protocols.Pt012018.Commands.Responses
 				(byte)(encodedData[40] & 0x3F),
 				(encodedData[40] & 0x80) > 0);
 
-			return base.OnDecode(encodedData);
+			return null;
 		}
 
 		protected override byte[] OnEncode(object value)
@@ -163,16 +152,7 @@ namespace AT.Protocols.Pt012018.Commands.Responses
 			BitConverterExtension.GetBytes(this.CRC, true, encodedData, 9);
 			BitConverterExtension.GetBytes(this.JumperPassword, true, encodedData, 13);
 
-			var aes = new AesManaged();
-			aes.Key = this.AES;
-			byte[] encryptedBytes;
-			using (var ms = new MemoryStream())
-			{
-				using (var cs = new CryptoStream(ms, aes.CreateEncryptor(), CryptoStreamMode.Write))
-					cs.Write(this.AES, 0, this.AES.Length);
-				encryptedBytes = ms.ToArray();
-			}
-			Array.Copy(encryptedBytes, 0, encodedData, 17, encryptedBytes.Length);
+			Array.Copy(this.AES, 0, encodedData, 17, 16);
 
 			encodedData[33] = (byte)this.LesenseExtime;
 			BitConverterExtension.GetBytes(this.LesenseThres, true, encodedData, 34);

@@ -1,6 +1,6 @@
 /*
  * Holds one autocalibration reply for the t1–t4 thermometer sensors as twelve 32-bit values and
- * converts it to and from a fixed 48-byte big-endian buffer. Each value sits at offset 4 × its
+ * converts it to and from a fixed 48-byte little-endian buffer. Each value sits at offset 4 × its
  * position, from ThAdc at 0 to RefH at 44. OnDecode and OnEncode use the same layout, so a buffer
  * survives a round trip. Buffers shorter than 48 bytes are treated as status replies, and an error
  * status in the object makes OnEncode defer to ResponseBase. The value constructor fills every
@@ -106,7 +106,7 @@ namespace AT.Protocols.Pt012018.Commands.Responses.Bases
     /// </summary>
     public Int32 Cb
     {
-      // Cb is the only signed field and is read with ToInt32, so bytes FF FF FF FE give -2 rather
+      // Cb is the only signed field and is read with ToInt32, so bytes FE FF FF FF give -2 rather
       // than 4294967294.
       get;
       private set;
