@@ -68,9 +68,9 @@ static struct {
     int trybRegulacji, trybTestCiepla, testObjetosc, testCykle, regUsrednianie, usypianie;
     int cewka1, cewka2, przeplyw;
 } m = {
-    /* A: 1 l, 0.01 l, impulse constant 2.500 (BCD), impulse value, factory no. (BCD), dT 50 mK,
-       flow 1500 l/h, kWh, TypII 17, start threshold 1024 samples, jumper set */
-    .a = { 100, 1, 0x2500, 2, 0x12345678, 50, 1500, 0, 17, 1024, 1 },
+    /* A: body JS90-1,5-NI (1 l and 0.01 l values, impulse constant 50.000 in BCD, impulse value),
+       factory no. (BCD), dT 50 mK, flow 3000 l/h, kWh, TypII 17, start threshold 4.5 l/h, jumper set */
+    .a = { 390645, 3906, 0x50000, 7813, 0x12345678, 50, 3000, 0, 17, 2048, 1 },
     .b1 = { 0x100, 0, 0, 0, 10, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0 },
     /* B2: 3.00 K, 42 h, user no. low word, addresses, 2400 E, network no. 1, archive times,
        pulse output 0, user no. high word */
@@ -583,12 +583,12 @@ int libElfCalibRecvTab(int *tab, short *rozmiar)
 /* Standard table n of a body type (PrzeplywTab in korpusy.xml): a correction falling with the flow. */
 int libElfCalibSendTab(int n)
 {
-    if (n < 1 || n > 99)
+    if (n < 0 || n > 99)
         return wynik(ELF_PARAMETR);
     if (!odpowiada(2))
         return wynik(ELF_BRAK_ODPOWIEDZI);
     for (int i = 0; i < KAL_ROZMIAR; i++)
-        m.kal[i] = 1000 + n * 10 * (KAL_ROZMIAR - i) / KAL_ROZMIAR;
+        m.kal[i] = 1000 + (n + 1) * 10 * (KAL_ROZMIAR - i) / KAL_ROZMIAR;
     return wynik(ELF_OK);
 }
 

@@ -1,0 +1,83 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ElfSerwis.Tests
+{
+    /// <summary>Drives ElfSerwis's forms: private members by name, modal message boxes closed and recorded.</summary>
+    static class Pomoc
+    {
+        const BindingFlags Wszystkie = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
+
+        public static T Pole<T>(object o, string nazwa) => (T)o.GetType().GetField(nazwa, Wszystkie).GetValue(o);
+        public static void Ustaw(object o, string nazwa, object w) => o.GetType().GetField(nazwa, Wszystkie).SetValue(o, w);
+        public static object Wywolaj(object o, string nazwa, params object[] a) => o.GetType().GetMethod(nazwa, Wszystkie).Invoke(o, a);
+        public static string Tekst(object o, string kontrolka)
+        {
+            var k = Pole<object>(o, kontrolka);
+            return (string)k.GetType().GetProperty("Text").GetValue(k);
+        }
+
+        /// <summary>Runs a handler; every message box it shows is answered and its text returned.</summary>
+        public static List<string> Kliknij(object o, string handler, DialogResult odpowiedz = DialogResult.OK) =>
+            Komunikaty(() => Wywolaj(o, handler, null, EventArgs.Empty), odpowiedz);
+
+        public static List<string> Komunikaty(Action akcja, DialogResult odpowiedz = DialogResult.OK)
+        {
+            var teksty = new List<string>();
+            var zegar = new System.Windows.Forms.Timer { Interval = 30 };
+            zegar.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    if (f.GetType().Name == "MessageBoxForm" && f.Visible)
+                    {
+                        teksty.Add(f.GetType().GetField("msgbox_text", Wszystkie)?.GetValue(f) as string);
+                        f.DialogResult = odpowiedz;
+                    }
+            };
+            zegar.Start();
+            try { akcja(); }
+            finally { zegar.Dispose(); }
+            return teksty;
+        }
+
+        public static string Res(string klucz) => new System.Resources.ResourceManager("ElfSerwis.ElfSerwisRes", typeof(ElfSerwis).Assembly).GetString(klucz);
+
+        /// <summary>The main window, loaded as Program starts it: without konfiguracja.bin, behind the permission message.</summary>
+        public static ElfSerwis Otworz(List<string> komunikaty = null)
+        {
+            Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("pl-PL");
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo("pl");
+            var f = new ElfSerwis();
+            var m = Komunikaty(() => f.Show());
+            komunikaty?.AddRange(m);
+            return f;
+        }
+
+        /// <summary>
+        /// The main window given an in-memory permission set from KonfiguracjaElfSerwis's own constructor,
+        /// with the lists that Elfik_Load fills for permitted tabs.
+        /// </summary>
+        public static ElfSerwis OtworzZUprawnieniami()
+        {
+            var f = Otworz();
+            Ustaw(f, "konfiguracja", new KonfiguracjaElfSerwis());
+            Pole<ComboBox>(f, "comboBoxJednCiepla").Items.AddRange(new object[] { "kWh", "GJ", "Gcal" });
+            foreach (var n in new[] { "comboBoxTypImp1", "comboBoxTypImp2", "comboBoxTypImp3", "comboBoxTypImp4" })
+                Pole<ComboBox>(f, n).Items.AddRange(new object[] { "m3 [l/imp]", "m3 [imp/l]", "kWh [imp/kWh]" });
+            Pole<ComboBox>(f, "comboBoxGodzZapisDM").Items.AddRange(Enumerable.Range(0, 24).Select(i => (object)i.ToString()).ToArray());
+            Pole<ComboBox>(f, "comboBoxDzienZapisM").Items.AddRange(Enumerable.Range(1, 28).Select(i => (object)i.ToString()).ToArray());
+            Pole<ComboBox>(f, "comboBoxMiesiacZapisR").Items.AddRange(Enumerable.Range(1, 12).Select(i => (object)i.ToString()).ToArray());
+            Kliknij(f, "buttonOdswiezKorpus_Click");
+            return f;
+        }
+    }
+}
