@@ -14,7 +14,6 @@ using AT.Protocols.Pt012018;
 using AT.Protocols.Pt012018.Commands.Commands;
 using AT.Protocols.Pt012018.Data;
 using AT.Protocols.Pt012018.Enums;
-using AT.Protocols.Pt012018.Exceptions;
 using Elf2.Core.EventArgs;
 using Elf2.Core.Managers;
 using Elf2.Core.Models;
@@ -2771,7 +2770,7 @@ namespace Elf2.Core
                     Responses.ProgramVersionAndCrcRead elfVersionAndCrcRead = response as Responses.ProgramVersionAndCrcRead;
                     if (elfVersionAndCrcRead == null)
                         break;
-                    ProgramVersionAndCrcRead?.Invoke(this, new ProgramVersionAndCrcReadEventArgs(elfVersionAndCrcRead.FirmwareVersion, elfVersionAndCrcRead.CalculatedCrc, elfVersionAndCrcRead.CalculatedCrc, elfVersionAndCrcRead.StatusCode, elfVersionAndCrcRead.Exception));
+                    ProgramVersionAndCrcRead?.Invoke(this, new ProgramVersionAndCrcReadEventArgs(elfVersionAndCrcRead.FirmwareVersion, elfVersionAndCrcRead.CalculatedCrc, elfVersionAndCrcRead.FlashCrc, elfVersionAndCrcRead.StatusCode, elfVersionAndCrcRead.Exception));
                     break;
                 case CommandCodes.MinThresholdTemperatureReadResponse:
                     Responses.MinThresholdTemperatureRead temperatureRead = response as Responses.MinThresholdTemperatureRead;
@@ -3089,7 +3088,7 @@ namespace Elf2.Core
                     Responses.ProgramVersionAndCrc32Read version2AndCrcRead = response as Responses.ProgramVersionAndCrc32Read;
                     if (version2AndCrcRead == null)
                         break;
-                    ProgramVersionAndCrc32Read?.Invoke(this, new ProgramVersionAndCrc32ReadEventArgs(version2AndCrcRead.FirmwareVersion, version2AndCrcRead.CalculatedCrc, version2AndCrcRead.CalculatedCrc, response.StatusCode, response.Exception));
+                    ProgramVersionAndCrc32Read?.Invoke(this, new ProgramVersionAndCrc32ReadEventArgs(version2AndCrcRead.FirmwareVersion, version2AndCrcRead.CalculatedCrc, version2AndCrcRead.FlashCrc, response.StatusCode, response.Exception));
                     break;
                 case CommandCodes.StateReadResponse:
                     Responses.StateRead stateRead = response as Responses.StateRead;

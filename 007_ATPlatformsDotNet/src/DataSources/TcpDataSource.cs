@@ -218,6 +218,7 @@ namespace AT.Platforms.DotNet.DataSources
 
         public override void SendData(byte[] data)
         {
+            var acquired = false;
             try
             {
                 if (Interlocked.CompareExchange(ref _beginWriteCounter, 1, 0) != 0)
@@ -225,10 +226,16 @@ namespace AT.Platforms.DotNet.DataSources
                     throw new Exception(string.Format("Can't run '{0}' method twice in parallel", "SendData"));
                 }
 
+                acquired = true;
                 GetNetworkStream().BeginWrite(data, 0, data.Length, SendDataCallback, data);
             }
             catch (Exception exc)
             {
+                if (acquired)
+                {
+                    Interlocked.Decrement(ref _beginWriteCounter);
+                }
+
                 if (IsDisposed)
                 {
                     return;

@@ -17,13 +17,10 @@ using System.Net.Sockets;
 using System.Threading.Tasks;
 using AT.Core;
 using AT.DataSources;
-using AT.MDDataBase;
 using AT.Platforms.DotNet.DataSources;
-using AT.Platforms.DotNet.Threading;
 using AT.Protocols.Command;
 using AT.Protocols.Pt012018;
 using AT.Utils.Conversions;
-using Elf2.Core.DataSource;
 using Elf2.Core.EventArgs;
 using Frame = AT.Protocols.Pt012018.Frame;
 
@@ -62,6 +59,10 @@ namespace Elf2.Core.Managers
         /// CloseSerialPortOnTick, so a close never lands in the middle of a write.
         /// </summary>
         readonly object _sendLock = new object();
+        /// <summary>
+        /// Keeps the USB module's one-shot flush timer reachable until it fires.
+        /// </summary>
+        System.Threading.Timer _txLineLowTimer;
 
         AT.Platforms.DotNet.DataSources.SerialPort _serialPort;
         TcpDataSource _tcpDataSource;
@@ -236,7 +237,7 @@ namespace Elf2.Core.Managers
                         {
                             // One-shot timer: due in 300 ms, period -1 means no repeat. It flushes
                             // the queue if the module has not answered with 0xFF by then.
-                            new System.Threading.Timer(TxLineLowCallbackTimeout, serialPort, 300, -1);
+                            _txLineLowTimer = new System.Threading.Timer(TxLineLowCallbackTimeout, serialPort, 300, -1);
 
                             lock (_serialPortQueue)
                             {
@@ -290,9 +291,9 @@ namespace Elf2.Core.Managers
                     {
                         tcpDataSource.SendData(frame.RawBytes);
                     }
-                }
 
-                result = true;
+                    result = true;
+                }
             }
 
             var otherDataSource = _otherDataSource;
@@ -316,7 +317,7 @@ namespace Elf2.Core.Managers
             return result;
         }
 
-        void CloseSerialPortOnTick(object sender, EventArgs args)
+        void CloseSerialPortOnTick(object sender, System.EventArgs args)
         {
             // Runs once: the timer is stopped and the handler removed before the port is closed
             // under _sendLock.
@@ -334,7 +335,7 @@ namespace Elf2.Core.Managers
             }
         }
 
-        void CloseTcpDataSourceOnTick(object sender, EventArgs args)
+        void CloseTcpDataSourceOnTick(object sender, System.EventArgs args)
         {
             var timer = ((AT.Threading.Timer) sender);
             timer.Stop();
@@ -346,7 +347,7 @@ namespace Elf2.Core.Managers
                 tcpDataSource.TcpClient.Close();
         }
 
-        void CloseOtherDataSourceOnTick(object sender, EventArgs args)
+        void CloseOtherDataSourceOnTick(object sender, System.EventArgs args)
         {
             var timer = ((AT.Threading.Timer) sender);
             timer.Stop();
@@ -477,7 +478,7 @@ namespace Elf2.Core.Managers
                     var port = _port;
 
                     if (!string.IsNullOrEmpty(host) || port == 0)
-                        SetHost(host, port, true);
+                        return SetHost(host, port, true);
                 }
             }
             catch (ArgumentException e)

@@ -97,7 +97,7 @@ namespace Elf2.Core.Managers
 
                 var dateTime = (time ?? DateTime.Now).ToString(DateFormat);
 
-                if (frame.Value.CommandType == CommandType.Send)
+                if (frame.Value.CommandType == CommandType.Request)
                 {
                     // The payload starting at index 1 is decoded in place and logged, followed by
                     // the raw encrypted bytes on two lines.
