@@ -330,6 +330,7 @@ namespace ElfSerwis
 
         private void buttonZapisB2_Click(object sender, EventArgs e)
         {
+            if(sprawdzZapisKonfiguracjiArchiwum() > 0) return;
             UstawGuiPolaczono();
             toolStripProgressBar1.Value = 12;
             if(box2dataKonfiguracjaArchiw() != 0) { UstawGuiNiepolaczono(); return; }

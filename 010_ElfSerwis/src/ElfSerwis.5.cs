@@ -198,23 +198,23 @@ namespace ElfSerwis
 
         /// <summary>
         /// Builds the cooling-register segment and sends it as the fourth argument of
-        /// libElfSegmentSend. Entry 0 is the active flag (1 or 0). Entry 1 is the threshold times
-        /// ten, truncated, so 1.25 becomes 12. Entry 2 is always 0.
+        /// libElfSegmentSend, laid out as odczytChlod reads it (IndexB3): entry 0 is TypII, entry 1
+        /// the active flag (1 or 0), entry 2 the threshold times ten, truncated, so 1.25 becomes 12.
         /// </summary>
         private int zapisChlod()
         {
             ElfDane.ustawPredkoscParzystosc();
 
-            iSegment[0] = 0;
+            iSegment[0] = ElfDane.TypII;
             iSegment[1] = 0;
             iSegment[2] = 0;
             // progPomiaruChlodu comes from a NumericUpDown.Value; the cast to int drops any digits
             // beyond one decimal place.
-            iSegment[1] = (int)(ElfDane.progPomiaruChlodu * 10); // składowa jednostki
+            iSegment[2] = (int)(ElfDane.progPomiaruChlodu * 10); // składowa jednostki
             if (ElfDane.czyRejestrChloduAktywny)
-                iSegment[0] = 1;
+                iSegment[1] = 1;
             else
-                iSegment[0] = 0;
+                iSegment[1] = 0;
 
             if (libElfSegmentSend(null, null, null, iSegment) != 0)
             {

@@ -134,7 +134,7 @@ namespace ElfSerwis
                     libElfGetLastError(out s);
                     this.blad = true;
                     myIcon = MessageBoxIcon.Exclamation;
-                    MessageBox.Show("formDataGodzZapisGodzAutoUstBlad\r\n" + s, _res.GetString("program"), MessageBoxButtons.OK, myIcon);
+                    MessageBox.Show(_res.GetString("formDataGodzZapisGodzAutoUstBlad") + "\r\n" + s, _res.GetString("program"), MessageBoxButtons.OK, myIcon);
                 }
             }
             if (!this.blad)

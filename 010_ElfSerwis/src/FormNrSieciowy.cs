@@ -126,10 +126,10 @@ namespace ElfSerwis
                 else if (this.typ.Equals("nrKlienta"))
                 {
                     // In customer mode byte 4 is the network number, shown in the read-only
-                    // textBoxNrSiec, and bytes 0 to 3 are printed in index order as two hex digits
-                    // each; for example {0x12, 0xAB, 0x00, 0x05, 0x07} gives "12AB0005" and "7".
+                    // textBoxNrSiec, and bytes 0 to 3 hold the number low byte first, as the write
+                    // splits it; for example {0x05, 0x00, 0xAB, 0x12, 0x07} gives "12AB0005" and "7".
                     this.textBoxNrSiec.Text = this.nrSiec[4].ToString();
-                    this.textBox1.Text = this.nrSiec[0].ToString("X2") + this.nrSiec[1].ToString("X2") + this.nrSiec[2].ToString("X2") + this.nrSiec[3].ToString("X2");
+                    this.textBox1.Text = this.nrSiec[3].ToString("X2") + this.nrSiec[2].ToString("X2") + this.nrSiec[1].ToString("X2") + this.nrSiec[0].ToString("X2");
                 }
                 MessageBox.Show(this.resource.GetString("formNrSieciowyOdczytSukces"), this.resource.GetString("program"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
