@@ -16,7 +16,13 @@ namespace ElfSerwis.Tests
     {
         const BindingFlags Wszystkie = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
 
-        public static T Pole<T>(object o, string nazwa) => (T)o.GetType().GetField(nazwa, Wszystkie).GetValue(o);
+        public static T Pole<T>(object o, string nazwa)
+        {
+            var t = o.GetType();
+            while (t.GetField(nazwa, Wszystkie) == null)
+                t = t.BaseType;
+            return (T)t.GetField(nazwa, Wszystkie).GetValue(o);
+        }
         public static void Ustaw(object o, string nazwa, object w) => o.GetType().GetField(nazwa, Wszystkie).SetValue(o, w);
         public static object Wywolaj(object o, string nazwa, params object[] a) => o.GetType().GetMethod(nazwa, Wszystkie).Invoke(o, a);
         public static string Tekst(object o, string kontrolka)
@@ -29,12 +35,18 @@ namespace ElfSerwis.Tests
         public static List<string> Kliknij(object o, string handler, DialogResult odpowiedz = DialogResult.OK) =>
             Komunikaty(() => Wywolaj(o, handler, null, EventArgs.Empty), odpowiedz);
 
-        public static List<string> Komunikaty(Action akcja, DialogResult odpowiedz = DialogResult.OK)
+        /// <summary>Runs an action; message boxes are answered and their texts returned, a file dialog is given `plik`.</summary>
+        public static List<string> Komunikaty(Action akcja, DialogResult odpowiedz = DialogResult.OK, FileDialog dialog = null, string plik = null)
         {
             var teksty = new List<string>();
             var zegar = new System.Windows.Forms.Timer { Interval = 30 };
             zegar.Tick += (s, e) =>
             {
+                if (dialog != null && Pole<Form>(dialog, "form").Visible)
+                {
+                    Pole<Control>(dialog, "fileNameComboBox").Text = plik;
+                    Pole<Button>(dialog, "openSaveButton").PerformClick();
+                }
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                     if (f.GetType().Name == "MessageBoxForm" && f.Visible)
                     {
@@ -46,6 +58,27 @@ namespace ElfSerwis.Tests
             try { akcja(); }
             finally { zegar.Dispose(); }
             return teksty;
+        }
+
+        public static T Nowy<T>(params object[] a) => (T)Activator.CreateInstance(typeof(T), Wszystkie, null, a, null);
+
+        /// <summary>Shows a dialog modelessly, so that its Load runs.</summary>
+        public static T Pokaz<T>(T f) where T : Form
+        {
+            Komunikaty(() => f.Show());
+            return f;
+        }
+
+        public static string Plik(string nazwa, params string[] linie)
+        {
+            var katalog = Path.Combine(Path.GetTempPath(), "ElfSerwis.Tests");
+            Directory.CreateDirectory(katalog);
+            var sciezka = Path.Combine(katalog, nazwa);
+            if (linie.Length > 0)
+                File.WriteAllLines(sciezka, linie);
+            else
+                File.Delete(sciezka);
+            return sciezka;
         }
 
         public static string Res(string klucz) => new System.Resources.ResourceManager("ElfSerwis.ElfSerwisRes", typeof(ElfSerwis).Assembly).GetString(klucz);
