@@ -1,0 +1,115 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using At.Application.Core.Helpers;
+using At.Application.Core.Users;
+using At.Application.Model;
+using At.Application.Model.Serialization;
+using At.Application.Model.SettingsManager;
+using Xunit;
+
+namespace Shell.Tests
+{
+    public class FilesTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "shell-tests-" + Guid.NewGuid().ToString("N"));
+
+        public void Dispose()
+        {
+            if (Directory.Exists(_dir))
+            {
+                Directory.Delete(_dir, true);
+            }
+        }
+
+        public class WindowSettings
+        {
+            public double Height { get; set; }
+            public string Theme { get; set; }
+        }
+
+        public class PluginProfile
+        {
+            public string Name { get; set; }
+            public bool IsReadOnly { get; set; }
+        }
+
+        [Fact]
+        public void Settings_file_round_trip_creates_its_folder()
+        {
+            var path = Path.Combine(_dir, "sub", "settings.xml");
+            var writer = new SettingFileManager<WindowSettings>(new AppXmlSerializer(), path)
+            {
+                Value = new WindowSettings { Height = 612.5, Theme = "Light" }
+            };
+            writer.Save();
+
+            var reader = new SettingFileManager<WindowSettings>(new AppXmlSerializer(), path);
+            reader.Load();
+
+            Assert.False(reader.HasError);
+            Assert.Equal(612.5, reader.Value.Height);
+            Assert.Equal("Light", reader.Value.Theme);
+        }
+
+        [Fact]
+        public void The_servers_permission_profile_reaches_the_plugin_as_its_own_type()
+        {
+            // UserManager stores the profile document it gets at login in LoginUser.PermissionsProfile;
+            // the plug-in reads it back as its own profile class.
+            var document = new XmlDocument();
+            document.LoadXml("<PluginProfile><Name>Serwis</Name><IsReadOnly>true</IsReadOnly></PluginProfile>");
+            var serializer = new At.Application.Model.Helpers.XmlSerializer();
+
+            var bytes = serializer.SerializeToBytes(document.DocumentElement);
+            var profile = serializer.DeserializeBytes<PluginProfile>(bytes);
+
+            Assert.Equal("Serwis", profile.Name);
+            Assert.True(profile.IsReadOnly);
+        }
+
+        [Fact]
+        public void Credentials_file_round_trip_keeps_the_user()
+        {
+            Directory.CreateDirectory(_dir);
+            var path = Path.Combine(_dir, "credits.txt");
+            var user = new LoginUser("Jan Kowalski", "7", Guid.NewGuid().ToString(), null, true, "tajne", 24)
+            {
+                PermissionsProfile = new byte[] { 1, 2, 3, 250 }
+            };
+            var credentials = new Credentials("jank", user, autoLogin: true) { LoginTime = new DateTime(2024, 5, 6, 7, 8, 9) };
+
+            FileHelper.SaveObjectToJsonFile(credentials, path, checkSettings: false, checkMd5: true);
+            Assert.DoesNotContain("jank", File.ReadAllText(path));
+            var read = (Credentials)FileHelper.GetJsonObjectFromFile<Credentials>(checkSettings: false, path, checkMd5: true);
+
+            Assert.Equal("jank", read.LoginName);
+            Assert.True(read.AutoLogin);
+            Assert.Equal(credentials.LoginTime, read.LoginTime);
+            Assert.Equal(user.Name, read.UserBase.Name);
+            Assert.Equal(user.UserId, read.UserBase.UserId);
+            Assert.Equal(user.LoginSessionId, read.UserBase.LoginSessionId);
+            Assert.Equal("tajne", read.UserBase.Password);
+            Assert.True(read.UserBase.IsNormalUser);
+            Assert.Equal(24, read.UserBase.MaxSessionLenght);
+            Assert.Equal(user.PermissionsProfile, read.UserBase.PermissionsProfile);
+        }
+
+        [Fact]
+        public void A_damaged_or_short_file_is_refused()
+        {
+            Directory.CreateDirectory(_dir);
+            var path = Path.Combine(_dir, "credits.txt");
+            FileHelper.SaveObjectToJsonFile(new Credentials("jank", new LoginUser("J", "1", "s", null, false, 1), false), path, false, true);
+            var bytes = File.ReadAllBytes(path);
+            bytes[0] ^= 0xFF;
+            File.WriteAllBytes(path, bytes);
+
+            Assert.Throws<FormatException>(() => FileHelper.GetJsonObjectFromFile<Credentials>(false, path, true));
+
+            File.WriteAllBytes(path, bytes.Take(16).ToArray());
+            Assert.Throws<FormatException>(() => FileHelper.GetJsonObjectFromFile<Credentials>(false, path, true));
+        }
+    }
+}
