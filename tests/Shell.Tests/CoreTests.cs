@@ -39,6 +39,12 @@ namespace Shell.Tests
         }
 
         [Fact]
+        public void Without_the_licence_dongle_no_licence_data_is_read()
+        {
+            Assert.Null(At.Application.Core.HaspInfo.GetData());
+        }
+
+        [Fact]
         public void Plugin_logs_go_to_files_named_by_their_fragmentation()
         {
             var dir = Path.Combine(Path.GetTempPath(), "shell-logs-" + Guid.NewGuid().ToString("N"));
