@@ -21,15 +21,13 @@ using At.Application.Elf2Serwis.Controls.ToolBars;
 using At.Application.Elf2Serwis.Controls.EditControls;
 using GalaSoft.MvvmLight.Command;
 
-using Languages = At.Application.Elf2Serwis.Languages.LanguageManager;
+using At.Application.Elf2Serwis.Languages;
 using At.Application.Elf2Serwis.Manager;
 using At.Application.Elf2Serwis.Models;
 using At.Application.Model;
 using At.Application.Model.Controls;
 using At.Application.Model.Logs;
-using At.Application.Model.Serial;
 using At.Application.Model.Themes;
-using At.Application.Elf2Serwis.Extensions;
 using At.Application.Elf2Serwis.Enums;
 using At.Application.Elf2Serwis.Panel.Calibration;
 using At.Application.Elf2Serwis.Panel.Archives;
@@ -80,8 +78,8 @@ namespace At.Application.Elf2Serwis
 
 
         public override ThemesTypes[] ThemesTypes { get; } = {
-            ThemesTypes.BlackGreen,
-            ThemesTypes.Blue,
+            At.Application.Model.Themes.ThemesTypes.Dark,
+            At.Application.Model.Themes.ThemesTypes.Light,
         };
 
         public Main(ApplicationInfo applicationInfo) : base(applicationInfo)
@@ -129,7 +127,7 @@ namespace At.Application.Elf2Serwis
         #region Override OnGet...
 
         public override string ApplicationDescription => "";
-        public override string ApplicationName => Languages.Current.GetString("ProductName", false);
+        public override string ApplicationName => LanguageManager.Current.GetString("ProductName", false);
         public override bool RequiresLogin => true;
         public override string[] CultureInfoNames { get; }
         public override Guid ApplicationGuid => new Guid("3A7E2C56-967C-401F-99D6-01089E1C1036");
@@ -145,7 +143,7 @@ namespace At.Application.Elf2Serwis
             // either entry point leaves it set.
             ApplicationManager.Current.ApplicatioContentPath = ApplicatioContentPath;
 
-            Languages.UiCulture = ApplicationInfo.CultureInfo;
+            LanguageManager.UiCulture = ApplicationInfo.CultureInfo;
 
             // OnClearResources matches this exact URI string to find the dictionary; changing it
             // here alone would leave the dictionary merged after the module unloads.
@@ -321,28 +319,28 @@ namespace At.Application.Elf2Serwis
             {
                 return new[]
                 {
-                    new MenuItemModel(Languages.String("Config_MenuItem"), _configurationCommand, "/At.Application.Elf2Serwis;component/Icon/Images/konfiguracja_24x24.png") { IsSelected =true },
+                    new MenuItemModel(LanguageManager.String("Config_MenuItem"), _configurationCommand, "/At.Application.Elf2Serwis;component/Icon/Images/konfiguracja_24x24.png") { IsSelected =true },
 
-                    new MenuItemModel(Languages.String("Diagnostic_MenuItem"), _diagnosticsCommand, "/At.Application.Elf2Serwis;component/Icon/Images/diagnostyka_24x24.png"),
+                    new MenuItemModel(LanguageManager.String("Diagnostic_MenuItem"), _diagnosticsCommand, "/At.Application.Elf2Serwis;component/Icon/Images/diagnostyka_24x24.png"),
 
-                    new MenuItemModel(Languages.String("Archive_MenuItem"), _archivePanelCommand, "/At.Application.Elf2Serwis;component/Icon/Images/archiwa_24x24.png"),
+                    new MenuItemModel(LanguageManager.String("Archive_MenuItem"), _archivePanelCommand, "/At.Application.Elf2Serwis;component/Icon/Images/archiwa_24x24.png"),
 
-                    new MenuItemModel(Languages.String("Events_MenuItem"), _eventCommand, "/At.Application.Elf2Serwis;component/Icon/Images/zdarzenia_24x24.png"),
+                    new MenuItemModel(LanguageManager.String("Events_MenuItem"), _eventCommand, "/At.Application.Elf2Serwis;component/Icon/Images/zdarzenia_24x24.png"),
 
-                    new MenuItemModel(Languages.String("SerialOperation_MenuItem"), _serialOperationsCommand, "/At.Application.Elf2Serwis;component/Icon/Images/operacje_seryjne_24x24.png"),
+                    new MenuItemModel(LanguageManager.String("SerialOperation_MenuItem"), _serialOperationsCommand, "/At.Application.Elf2Serwis;component/Icon/Images/operacje_seryjne_24x24.png"),
                 };
             }
             else
             {
                 return new[]
                 {
-                    new MenuItemModel(Languages.String("Config_MenuItem"), _configurationCommand, "/At.Application.Elf2Serwis;component/Icon/Images/konfiguracja_24x24.png") { IsSelected =true },
+                    new MenuItemModel(LanguageManager.String("Config_MenuItem"), _configurationCommand, "/At.Application.Elf2Serwis;component/Icon/Images/konfiguracja_24x24.png") { IsSelected =true },
 
-                    new MenuItemModel(Languages.String("Diagnostic_MenuItem"), _diagnosticsCommand, "/At.Application.Elf2Serwis;component/Icon/Images/diagnostyka_24x24.png"),
+                    new MenuItemModel(LanguageManager.String("Diagnostic_MenuItem"), _diagnosticsCommand, "/At.Application.Elf2Serwis;component/Icon/Images/diagnostyka_24x24.png"),
 
-                    new MenuItemModel(Languages.String("Archive_MenuItem"), _archivePanelCommand, "/At.Application.Elf2Serwis;component/Icon/Images/archiwa_24x24.png"),
+                    new MenuItemModel(LanguageManager.String("Archive_MenuItem"), _archivePanelCommand, "/At.Application.Elf2Serwis;component/Icon/Images/archiwa_24x24.png"),
 
-                    new MenuItemModel(Languages.String("Events_MenuItem"), _eventCommand, "/At.Application.Elf2Serwis;component/Icon/Images/zdarzenia_24x24.png"),
+                    new MenuItemModel(LanguageManager.String("Events_MenuItem"), _eventCommand, "/At.Application.Elf2Serwis;component/Icon/Images/zdarzenia_24x24.png"),
                 };
             }
         }
@@ -382,7 +380,7 @@ namespace At.Application.Elf2Serwis
         {
             LogManager.Current.OnTraceLogSend("Main.Current_StateChange", $"{state}");
 
-            var busy = !(state == HeatMeterManagerState.Wait);
+            var busy = !(state == HeatMeterManagerState.Waiting);
 
             if (_isBusy == busy)
                 return;

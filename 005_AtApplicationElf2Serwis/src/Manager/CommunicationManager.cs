@@ -52,7 +52,7 @@ namespace At.Application.Elf2Serwis.Manager
         [Range(1, 255)]
         public byte NetworkNumber {
             get {
-                if (TransmissionType == TransmissionTypes.Uart)  return _communicationSettings.NetworkNumber ;
+                if (TransmissionType == TransmissionTypes.SerialPort)  return _communicationSettings.NetworkNumber ;
                 return  254;
 
             }
@@ -67,7 +67,7 @@ namespace At.Application.Elf2Serwis.Manager
 
         }
         public uint UartSpeed { get {
-                if (TransmissionType == TransmissionTypes.Uart) return _communicationSettings.UartSpeed;
+                if (TransmissionType == TransmissionTypes.SerialPort) return _communicationSettings.UartSpeed;
                 return  9600;
 
             }

@@ -120,7 +120,7 @@ namespace At.Application.Elf2Serwis.Manager
         // With no shift known, the zones count as equal.
         if (this.TimeShift != null)
         {
-          if ( this.SelectedReadTimeFormat == ReadTimeFormat.Utc)
+          if ( this.SelectedReadTimeFormat == ReadTimeFormat.UTC)
           {
             // In Utc mode the zones match only when the computer's standard offset is zero.
             // BaseUtcOffset ignores daylight saving.

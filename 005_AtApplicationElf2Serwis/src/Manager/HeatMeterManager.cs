@@ -119,7 +119,7 @@ namespace At.Application.Elf2Serwis.Manager
                 typeof(IdentifierService)
             };
 
-            _readConfigurationService = new[]
+            _readConfigurationService = new BaseService[]
             {
                 CrcService,
                 ReceivedByteService,

@@ -71,7 +71,7 @@ namespace At.Application.Elf2Serwis.Manager
 
             model = ReplaceHeader(model);
 
-            TypeConverterOptionsFactory.AddOptions<decimal>(new TypeConverterOptions
+            var decimalOptions = (new TypeConverterOptions
             {
                 NumberStyle = NumberStyles.Any,
                 CultureInfo = CultureInfo.CurrentCulture
@@ -80,6 +80,7 @@ namespace At.Application.Elf2Serwis.Manager
             using (StringReader sr = new StringReader(model))
             using (CsvReader csvReader = new CsvReader(sr))
             {
+                csvReader.Configuration.TypeConverterOptionsCache.AddOptions<decimal>(decimalOptions);
                 csvReader.Configuration.Delimiter = "\t";
                 impulsList = csvReader.GetRecords<PulseInputComponent>().ToList();
 

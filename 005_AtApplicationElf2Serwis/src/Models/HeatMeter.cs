@@ -1,7 +1,6 @@
 using At.Application.Elf2Serwis.Manager.Interfaces;
 using AT.Protocols.Pt012018;
 using AT.Protocols.Pt012018.Enums;
-using AT.Protocols.Pt012018.EventArgs;
 using System.Runtime.CompilerServices;
 
 namespace At.Application.Elf2Serwis.Models

@@ -47,11 +47,11 @@ namespace At.Application.Elf2Serwis.Models
             string typeLog = "";
             switch (logType)
             {
-                case LogTypes.NonErasable:
+                case LogTypes.NonErasableLog:
                     typeLog = LanguageManager.Current.GetString("Logs_NonErasable");
                     break;
 
-                case LogTypes.Erasable:
+                case LogTypes.ErasableLog:
                     typeLog = LanguageManager.Current.GetString("Logs_Erasable");
                     break;
             }

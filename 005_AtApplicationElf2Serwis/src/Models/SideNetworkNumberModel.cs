@@ -1,6 +1,5 @@
 using At.Application.Elf2Serwis.Languages;
 using At.Application.Elf2Serwis.Manager;
-using AT.Protocols.Pt012018.EventArgs;
 using System.Text;
 
 namespace At.Application.Elf2Serwis.Models

@@ -30,23 +30,23 @@ namespace At.Application.Elf2Serwis.Services
             ElfController.ArchiveRecordCountRead -= ElfController_ArchiveRecordCountRead;
             switch (ArchiveRecordType)
             {
-                case ArchiveRecordTypes.Minute:
+                case ArchiveRecordTypes.MinuteArchive:
                     ReadSelectedArchiveRecords(e.MinuteArchiveRecordCount);
                     break;
 
-                case ArchiveRecordTypes.Hour:
+                case ArchiveRecordTypes.HourArchive:
                     ReadSelectedArchiveRecords(e.HourArchiveRecordCount);
                     break;
 
-                case ArchiveRecordTypes.Day:
+                case ArchiveRecordTypes.DayArchive:
                     ReadSelectedArchiveRecords(e.DayArchiveRecordCount);
                     break;
 
-                case ArchiveRecordTypes.Month:
+                case ArchiveRecordTypes.MonthArchive:
                     ReadSelectedArchiveRecords(e.MonthArchiveRecordCount);
                     break;
 
-                case ArchiveRecordTypes.Year:
+                case ArchiveRecordTypes.YearArchive:
                     ReadSelectedArchiveRecords(e.YearArchiveRecordCount);
                     break;
             }

@@ -27,7 +27,7 @@ namespace At.Application.Elf2Serwis.Services
             _wasWriten = false;
             ElfController.AutocalibrationWritten -= ElfController_AutocalibrationWritten;
             ElfController.AutocalibrationWritten += ElfController_AutocalibrationWritten;
-            if (ElfController.WriteAutocalibration(model.Ref1, model.Ref2, model.Ca, model.Cb))
+            if (ElfController.WriteAutocalibration(model.Ref1, model.Ref2, model.Ca, model.Cb, false))
             {
                 var startTime = DateTime.Now;
                 var delay = CommunicationManager.Current.ResponseTimeout;

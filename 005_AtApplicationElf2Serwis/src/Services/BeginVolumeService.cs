@@ -166,22 +166,22 @@ namespace At.Application.Elf2Serwis.Services
             if (model.VolumeOne.HasValue)
             {
                 Thread.Sleep((int)CommunicationManager.Current.SendingInterval);
-                WriteVolume(VolumeRegisters.VolumeOne, (decimal)model.VolumeOne.Value);
+                WriteVolume(VolumeRegisters.PulseInput1, (decimal)model.VolumeOne.Value);
             }
             if (model.VolumeTwo.HasValue)
             {
                 Thread.Sleep((int)CommunicationManager.Current.SendingInterval);
-                WriteVolume(VolumeRegisters.VolumeTwo, (decimal)model.VolumeTwo.Value);
+                WriteVolume(VolumeRegisters.PulseInput2, (decimal)model.VolumeTwo.Value);
             }
             if (model.VolumeThree.HasValue)
             {
                 Thread.Sleep((int)CommunicationManager.Current.SendingInterval);
-                WriteVolume(VolumeRegisters.VolumeThree, (decimal)model.VolumeThree.Value);
+                WriteVolume(VolumeRegisters.PulseInput3, (decimal)model.VolumeThree.Value);
             }
             if (model.VolumeFour.HasValue)
             {
                 Thread.Sleep((int)CommunicationManager.Current.SendingInterval);
-                WriteVolume(VolumeRegisters.VolumeFour, (decimal)model.VolumeFour.Value);
+                WriteVolume(VolumeRegisters.PulseInput4, (decimal)model.VolumeFour.Value);
             }
 
             System.Windows.Application.Current.Properties["BeginVolumeWritten"] = true;

@@ -77,7 +77,7 @@ namespace At.Application.Elf2Serwis.Services
 
         private PulseInputConfiguration GetPulseInputConfiguration(IEntryPulsInputModel impulsOne)
         {
-            if (impulsOne.State == EntryImpulsState.Inactive)
+            if (impulsOne.State == State.InActiv)
                 return GetInactiveImpulse();
 
             Int6 powerOfTen;

@@ -67,7 +67,7 @@ namespace At.Application.Elf2Serwis.Services
             }
 
             ElfController.WriteMbusParameters(model.UartSpeed.Value, model.NetworkNumber.Value,
-                model.Parity ? Parities.Even : Parities.None);
+                model.Parity ? Parities.Even : Parities.Off);
         }
     }
 }

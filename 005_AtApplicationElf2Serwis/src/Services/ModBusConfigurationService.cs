@@ -71,7 +71,7 @@ namespace At.Application.Elf2Serwis.Services
             }
 
             ElfController.WriteModbusParameters(model.UartSpeed.Value, model.NetworkNumber.Value,
-                model.Parity ? Parities.Even : Parities.None);
+                model.Parity ? Parities.Even : Parities.Off);
         }
     }
 }

@@ -24,7 +24,7 @@ namespace At.Application.Elf2Serwis.Services
             if (!ElfController.IsConnected)
                 ElfController.Connect();
 
-            ElfController.WriteEventMask(model.LcdErrorMask, model.WorkWithErrorMask, model.EnergyIsCountedWhenTemperatureIsTooLow, model.WorkWithEnergyMeasurementErrorWhenTemperatureIsTooLow);
+            ElfController.WriteEventMask(model.LcdErrorMask, model.WorkWithErrorMask, model.EnergyIsCountedWhenTemperatureIsTooLow, model.WorkWithEnergyMeasurementErrorWhenTemperatureIsTooLow, false);
         }
 
         private void ElfController_EventMaskRead(object sender, EventMaskReadEventArgs e)

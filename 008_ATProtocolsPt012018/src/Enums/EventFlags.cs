@@ -5,6 +5,7 @@ namespace AT.Protocols.Pt012018.Enums
     [Flags]
     public enum EventFlags
     {
+        NoEvents = 0,
         MinimumFlow = 1,
         FlowMeterDamaged = 2,
         ReturnTemperatureError = 4,

@@ -1,18 +1,11 @@
 using At.Application.Elf2Serwis.Controls.EditControls;
-using At.Application.Elf2Serwis.Frames;
-using At.Application.Elf2Serwis.Frames.Commands;
 using At.Application.Elf2Serwis.Languages;
-using At.Application.Elf2Serwis.Message;
 using At.Application.Elf2Serwis.Models.FrameEditModels;
-using At.Application.Elf2Serwis.Report;
-using At.Application.Elf2Serwis.Report.Csv;
 using At.Application.Elf2Serwis.ViewModels;
-using At.Application.Elf2Serwis.Views;
 using At.Application.Model;
 using System.Text;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Forms;
 
 namespace At.Application.Elf2Serwis.Controls.ToolBars
 {

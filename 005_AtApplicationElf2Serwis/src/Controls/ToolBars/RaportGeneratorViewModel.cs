@@ -121,6 +121,15 @@ namespace At.Application.Elf2Serwis.Controls.ToolBars
             }
         }
 
+        private void ArchiveTypeService_ReadParameter(ResponseEventArgs responseEventArgs)
+        {
+            if (!(responseEventArgs is LastArchivLastReadEventArgs lastArchive))
+            {
+                return;
+            }
+            _reportContent[LanguageManager.Current.GetString("Raport_LastArchiveType")] = lastArchive.Type.ToString();
+        }
+
         private void EntryImpulseService_ReadParameter(ResponseEventArgs responseEventArgs)
         {
             if (!(responseEventArgs is PulseInputConfigurationReadEventArgs pulseInputs))
@@ -128,8 +137,8 @@ namespace At.Application.Elf2Serwis.Controls.ToolBars
                 return;
             }
                 _reportContent.Add(LanguageManager.Current.GetString("Raport_EntryImpulsConst"), "");
-                _reportContent.Add(LanguageManager.Current.GetString("Raport_EntryTwoConst"),GetImpulseConst(pulseInputs.PulseInput1));               
-                _reportContent.Add(LanguageManager.Current.GetString("Raport_EntryOneConst"), GetImpulseConst(pulseInputs.PulseInput2));               
+                _reportContent.Add(LanguageManager.Current.GetString("Raport_EntryOneConst"),GetImpulseConst(pulseInputs.PulseInput1));               
+                _reportContent.Add(LanguageManager.Current.GetString("Raport_EntryTwoConst"), GetImpulseConst(pulseInputs.PulseInput2));               
                 _reportContent.Add(LanguageManager.Current.GetString("Raport_EntryThreeConst"), GetImpulseConst(pulseInputs.PulseInput3));               
                 _reportContent.Add(LanguageManager.Current.GetString("Raport_EntryFourConst"),GetImpulseConst(pulseInputs.PulseInput4));               
         }
@@ -263,7 +272,7 @@ namespace At.Application.Elf2Serwis.Controls.ToolBars
             {
                 _reportContent.Add(LanguageManager.Current.GetString("Raport_ModBusNetwork"), modBus.Address.ToString());
                 _reportContent.Add(LanguageManager.Current.GetString("Raport_ModBusSpeed"), GetSpeed((int)modBus.BaudRate));
-                _reportContent.Add(LanguageManager.Current.GetString("Label_ParityModBus"), modBus.Parity == Parities.ENABLE
+                _reportContent.Add(LanguageManager.Current.GetString("Label_ParityModBus"), modBus.Parity == Parities.Even
                     ? LanguageManager.Current.GetString("Raport_EvenOn")
                     : LanguageManager.Current.GetString("Raport_EvenOff"));
             }
@@ -277,7 +286,7 @@ namespace At.Application.Elf2Serwis.Controls.ToolBars
             }
             _reportContent.Add(LanguageManager.Current.GetString("Raport_MBusNetwork"), mbus.Address.ToString());
             _reportContent.Add(LanguageManager.Current.GetString("Raport_MBusSpeed"), GetSpeed((int)mbus.BaudRate));
-            _reportContent.Add(LanguageManager.Current.GetString("Label_ParityMBus"), mbus.Parity == Parities.ENABLE? LanguageManager.Current.GetString("Raport_EvenOn"): LanguageManager.Current.GetString("Raport_EvenOff"));
+            _reportContent.Add(LanguageManager.Current.GetString("Label_ParityMBus"), mbus.Parity == Parities.Even? LanguageManager.Current.GetString("Raport_EvenOn"): LanguageManager.Current.GetString("Raport_EvenOff"));
         
         }
 
@@ -361,11 +370,11 @@ namespace At.Application.Elf2Serwis.Controls.ToolBars
                 _reportContent.Add(LanguageManager.Current.GetString("Raport_CreateDate"), DateTime.Now.ToString(CultureInfo.CurrentCulture));
                 var korpusType = "??";
                 if (HeatMeterManager.GetAvailableTrunk().Any() && HeatMeterManager.GetAvailableTrunk().Any(trunk =>
-                    trunk.Dn == (response.Dn == DnValues.DEFAULT_15? 15:response.Dn ==DnValues.DN_20? 20: 69) &&
+                    trunk.Dn == (response.Dn == DnValues.Fifteen? 15:response.Dn ==DnValues.Twenty? 20: 69) &&
                     trunk.Qp == response.Qp && trunk.Qstart == response.QStart))
                 {
                     korpusType = HeatMeterManager.GetAvailableTrunk().First(trunk =>
-                        trunk.Dn == (response.Dn == DnValues.DEFAULT_15? 15: response.Dn == DnValues.DN_20 ? 20 : 69) &&
+                        trunk.Dn == (response.Dn == DnValues.Fifteen? 15: response.Dn == DnValues.Twenty ? 20 : 69) &&
                         trunk.Qp == response.Qp && trunk.Qstart == response.QStart).TrunkName;
                 }
                 _reportContent.Add(LanguageManager.Current.GetString("Label_KorpusType"), korpusType);
@@ -375,8 +384,8 @@ namespace At.Application.Elf2Serwis.Controls.ToolBars
                 _reportContent.Add(LanguageManager.Current.GetString("Raport_CoolnessThreshold"), string.Format($"{cooldeltaT} {LanguageManager.Current.GetString("Unit_C")}"));
                 _reportContent.Add(LanguageManager.Current.GetString("Raport_MinimumFlowThreshold"), string.Format($"{response.MinimumFlowThreshold} {LanguageManager.Current.GetString("Unit_lh")}"));
                 _reportContent.Add(LanguageManager.Current.GetString("Raport_Qs"), string.Format($"{response.Qs} {LanguageManager.Current.GetString("Unit_lh")}"));
-                _reportContent.Add(LanguageManager.Current.GetString("Label_WorkCogs"), $"{(response.WorkMode== WorkModes.HEAT_COLD_COUNTER? LanguageManager.Current.GetString("ColdMeater"): response.WorkMode == WorkModes.HEAT_COLD_DETACHABLE_COUNTER? LanguageManager.Current.GetString("Heat_Cold_Meater"): LanguageManager.Current.GetString("HeatMeater"))}");
-                _reportContent.Add(LanguageManager.Current.GetString("Raport_Lokalization"), $"{(response.Location == Locations.RETURN? LanguageManager.Current.GetString("Return"): LanguageManager.Current.GetString("Supply"))}");
+                _reportContent.Add(LanguageManager.Current.GetString("Label_WorkCogs"), $"{(response.WorkMode== WorkModes.CoolnessMeter? LanguageManager.Current.GetString("ColdMeater"): response.WorkMode == WorkModes.HeatAndCoolnessMeter? LanguageManager.Current.GetString("Heat_Cold_Meater"): LanguageManager.Current.GetString("HeatMeater"))}");
+                _reportContent.Add(LanguageManager.Current.GetString("Raport_Lokalization"), $"{(response.Location == Locations.Return? LanguageManager.Current.GetString("Return"): LanguageManager.Current.GetString("Supply"))}");
                 _unit = response.Unit;
                 _heatUnit = GetUnit(response.Unit);
                 _reportContent.Add(LanguageManager.Current.GetString("Label_HeatUnit"), _heatUnit);
@@ -398,11 +407,11 @@ namespace At.Application.Elf2Serwis.Controls.ToolBars
             string result = null;
             switch (unit)
             {
-                case PulseOutputUnits.GCAL:
+                case PulseOutputUnits.Gcal:
                     result = LanguageManager.Current.GetString("Unit_Gcal"); break;
-                case PulseOutputUnits.GJOUL:
+                case PulseOutputUnits.Gj:
                     result = LanguageManager.Current.GetString("Unit_GJ"); break;
-                case PulseOutputUnits.MWh:
+                case PulseOutputUnits.Kwh:
                     result = LanguageManager.Current.GetString("Unit_MWh"); break;
             }
             return result;
@@ -416,13 +425,13 @@ namespace At.Application.Elf2Serwis.Controls.ToolBars
 
             switch (unit)
             {
-                case PulseOutputUnits.GCAL:
+                case PulseOutputUnits.Gcal:
                     result = _gcalArray[(byte) pulseOutputType];
                     break;
-                case PulseOutputUnits.GJOUL:
+                case PulseOutputUnits.Gj:
                     result = _gjArray[(byte) pulseOutputType];
                     break;
-                case PulseOutputUnits.MWh:
+                case PulseOutputUnits.Kwh:
                     result = _kwhArray[(byte) pulseOutputType];
                     break;
             }
@@ -453,8 +462,8 @@ namespace At.Application.Elf2Serwis.Controls.ToolBars
                 _reportContent.Add(LanguageManager.Current.GetString("Label_ColdVolume"), GetNumber(registers.CoolnessVolume, 3, 0.001m, LanguageManager.Current.GetString("Unit_l")));
                 _reportContent.Add(LanguageManager.Current.GetString("Label_SupplyTemperature"), ((decimal)registers.SupplyTemperature * 0.001m) + " " + LanguageManager.Current.GetString("Unit_C")) ;
                 _reportContent.Add(LanguageManager.Current.GetString("Label_ReturnTemperature"), ((decimal)registers.ReturnTemperature * 0.001m) + " " + LanguageManager.Current.GetString("Unit_C"));
-                _reportContent.Add(LanguageManager.Current.GetString("Label_InstantaneousPower"), $"{GetValue((decimal)registers.InstantaneousPower, PulseOutputUnits.MWh,true)} {LanguageManager.Current.GetString("Unit_MW")}");
-                _reportContent.Add(LanguageManager.Current.GetString("Label_AveragePower"), $"{GetValue((decimal)registers.AveragePower, PulseOutputUnits.MWh,true)} {LanguageManager.Current.GetString("Unit_MW")}");
+                _reportContent.Add(LanguageManager.Current.GetString("Label_InstantaneousPower"), $"{GetValue((decimal)registers.InstantaneousPower, PulseOutputUnits.Kwh,true)} {LanguageManager.Current.GetString("Unit_MW")}");
+                _reportContent.Add(LanguageManager.Current.GetString("Label_AveragePower"), $"{GetValue((decimal)registers.AveragePower, PulseOutputUnits.Kwh,true)} {LanguageManager.Current.GetString("Unit_MW")}");
                 _reportContent.Add(LanguageManager.Current.GetString("Label_InstantaneousFlow"), $"{registers.InstantaneousFlow} {LanguageManager.Current.GetString("Unit_lh")}");
                 _reportContent.Add(LanguageManager.Current.GetString("Label_AverageFlow"), $"{registers.AverageFlow} {LanguageManager.Current.GetString("Unit_lh")}");
                 _reportContent.Add(LanguageManager.Current.GetString("Label_CA"), $"{registers.Ca}");
@@ -472,11 +481,11 @@ namespace At.Application.Elf2Serwis.Controls.ToolBars
             {
                 switch (unit)
                 {
-                    case PulseOutputUnits.GCAL:
+                    case PulseOutputUnits.Gcal:
                         return Math.Round(energy * GigaCaloriesConversion, 9);
-                    case PulseOutputUnits.GJOUL:
+                    case PulseOutputUnits.Gj:
                         return energy * 0.001m;
-                    case PulseOutputUnits.MWh:
+                    case PulseOutputUnits.Kwh:
                         return Math.Round(energy * MegaWattHoursConversion, 9);
                     default:
                         return 0;
@@ -486,11 +495,11 @@ namespace At.Application.Elf2Serwis.Controls.ToolBars
             {
                 switch (unit)
                 {
-                    case PulseOutputUnits.GCAL:
+                    case PulseOutputUnits.Gcal:
                         return Math.Round((energy * 0.00000001m) * GigaCaloriesConversion, 9);
-                    case PulseOutputUnits.GJOUL:
+                    case PulseOutputUnits.Gj:
                         return energy * 0.00000000001m;
-                    case PulseOutputUnits.MWh:
+                    case PulseOutputUnits.Kwh:
                         return Math.Round((energy * 0.00000000001m) * MegaWattHoursConversion, 9);
                     default:
                         return 0;

@@ -76,6 +76,14 @@ namespace At.Application.Elf2Serwis.Controls.ToolBars
             return LegalizationMode || CalibrationMode;
         }
 
+        protected override void OnCancelCommand()
+        {
+            RaisePropertyChanged(nameof(LegalizationMode));
+            RaisePropertyChanged(nameof(LegalizationState));
+            RaisePropertyChanged(nameof(CalibrationMode));
+            RaisePropertyChanged(nameof(CalibrationState));
+        }
+
         protected override void OnAcceptCommand()
         {
             new Thread(() =>

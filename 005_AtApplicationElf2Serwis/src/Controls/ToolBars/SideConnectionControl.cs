@@ -1,13 +1,9 @@
 using System.Windows;
 using System.Windows.Controls;
-using At.Application.Elf2Serwis.Constants;
 using At.Application.Elf2Serwis.Controls.EditControls;
-using At.Application.Elf2Serwis.Devices.Interfaces;
-using At.Application.Elf2Serwis.Extentions;
 using At.Application.Elf2Serwis.Languages;
 using At.Application.Elf2Serwis.Manager;
 using At.Application.Elf2Serwis.Models;
-using At.Application.Elf2Serwis.Models.CheckBoxItemsModel;
 using At.Application.Elf2Serwis.ViewModels.FramEdit;
 using At.Application.Model;
 using AT.Protocols.Pt012018;

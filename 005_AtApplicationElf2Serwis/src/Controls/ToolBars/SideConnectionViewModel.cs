@@ -1,7 +1,6 @@
 using At.Application.Elf2Serwis.Manager;
 using At.Application.Elf2Serwis.Manager.Interfaces;
 using At.Application.Elf2Serwis.Models;
-using At.Application.Elf2Serwis.Models.HeatMeters;
 using Elf2Serwis.Models;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Controls;
-using At.Application.Elf2Serwis.Constants;
 using At.Application.Elf2Serwis.Controls.EditControls;
-using At.Application.Elf2Serwis.Extentions;
 using At.Application.Elf2Serwis.Languages;
 using At.Application.Elf2Serwis.Manager;
 using At.Application.Elf2Serwis.Models;

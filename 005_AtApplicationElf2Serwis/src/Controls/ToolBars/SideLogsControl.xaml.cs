@@ -1,5 +1,4 @@
 using At.Application.Elf2Serwis.Languages;
-using At.Application.Elf2Serwis.Message;
 using At.Application.Elf2Serwis.ViewModels;
 using At.Application.Model;
 using System.Text;

@@ -185,8 +185,8 @@ namespace At.Application.Elf2Serwis.Controls.ToolBars
         {
             LogTypes = new Dictionary<LogTypes, string>()
             {
-                {AT.Protocols.Pt012018.Enums.LogTypes.Erasable,  LanguageManager.Current.GetString("Logs_Erasable", false) },
-                {AT.Protocols.Pt012018.Enums.LogTypes.NonErasable,  LanguageManager.Current.GetString("Logs_NonErasable", false) }
+                {AT.Protocols.Pt012018.Enums.LogTypes.ErasableLog,  LanguageManager.Current.GetString("Logs_Erasable", false) },
+                {AT.Protocols.Pt012018.Enums.LogTypes.NonErasableLog,  LanguageManager.Current.GetString("Logs_NonErasable", false) }
             };
 
 
@@ -201,7 +201,7 @@ namespace At.Application.Elf2Serwis.Controls.ToolBars
 
         private void Current_TransmisionTypeChanged(global::Elf2Serwis.Models.TransmissionTypes type)
         {
-            if (type == global::Elf2Serwis.Models.TransmissionTypes.Usb)
+            if (type == global::Elf2Serwis.Models.TransmissionTypes.SerialPort)
                 Error = string.Empty;
         }
 
@@ -264,7 +264,7 @@ namespace At.Application.Elf2Serwis.Controls.ToolBars
         private void RunCommand(Action acceptAction)
         {
             if (IsReadLogsActive
-                    && CommunicationManager.Current.TransmissionType != global::Elf2Serwis.Models.TransmissionTypes.Usb)
+                    && CommunicationManager.Current.TransmissionType != global::Elf2Serwis.Models.TransmissionTypes.SerialPort)
             {
                 Error = LanguageManager.String("WarningFeatureAvailableUsbConnect");
                 return;
@@ -349,7 +349,7 @@ namespace At.Application.Elf2Serwis.Controls.ToolBars
         }
         private void GetDefaultsForReportSection()
         {
-            SelectedLogType = AT.Protocols.Pt012018.Enums.LogTypes.Erasable;
+            SelectedLogType = AT.Protocols.Pt012018.Enums.LogTypes.ErasableLog;
             SelectedNumberOfLogs = 10;
             StartReadingValue = 0;
         }

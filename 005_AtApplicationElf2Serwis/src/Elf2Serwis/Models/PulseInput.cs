@@ -1,4 +1,3 @@
-using Protocol.Pt012018.Packets.PacketsDefinitions;
 
 namespace Elf2Serwis.Models
 {

@@ -29,11 +29,11 @@ namespace At.Application.Elf2Serwis.Models.FrameEditModels
 
             switch (pointCalibrationType)
             {
-                case PointCalibrationTypes.NotCalibratedAtThePoint:
+                case PointCalibrationTypes.NotCalibrated:
                     temp = Languages.LanguageManager.Current.GetString("Enum_NotCalibrated");
                     break;
 
-                case PointCalibrationTypes.CalibrartionAtPoint:
+                case PointCalibrationTypes.CalibrationAtPoint:
                     temp = Languages.LanguageManager.Current.GetString("Enum_CalibrartionAtPoint");
                     break;
 

@@ -43,8 +43,8 @@ namespace At.Application.Elf2Serwis.Models.FrameEditModels
         [XmlElement("Dn", Order = 10), EditorBrowsable(EditorBrowsableState.Never), Browsable(false)]
         public byte DnByte
         {
-            get { return Dn == DnValues.Dn15 ? (byte)15 : (Dn == DnValues.Dn20 ? (byte)20 : (byte)0); }
-            set { Dn = value == 20 ? DnValues.Dn20 : DnValues.Dn15; }
+            get { return Dn == DnValues.Fifteen ? (byte)15 : (Dn == DnValues.Twenty ? (byte)20 : (byte)0); }
+            set { Dn = value == 20 ? DnValues.Twenty : DnValues.Fifteen; }
         }
 
         [XmlElement("WorkMode", Order = 11), EditorBrowsable(EditorBrowsableState.Never), Browsable(false)]

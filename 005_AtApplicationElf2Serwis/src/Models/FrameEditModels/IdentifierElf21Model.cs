@@ -1,6 +1,5 @@
 using At.Application.Elf2Serwis.Languages;
 using At.Application.Elf2Serwis.Manager;
-using AT.Utils.WinApi;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text;

@@ -1,4 +1,3 @@
-using AT.Protocols.Pt012018.Frames.DataFrames.Models;
 
 
 namespace At.Application.Elf2Serwis.Models.FrameEditModels

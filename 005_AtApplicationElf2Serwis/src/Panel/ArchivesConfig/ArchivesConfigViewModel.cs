@@ -21,6 +21,10 @@ namespace At.Application.Elf2Serwis.Panel.ArchivesConfig
     {
         public override string Name { get; } = Languages.LanguageManager.Current.GetString("Control_ArchiveControl_Header");
 
+        public string Error => Frame?.Error;
+
+        public string this[string columnName] => Frame?[columnName];
+
         public ArchivesConfigViewModel()
         {
             // Removing the handler before adding it keeps one subscription per handler on this
@@ -200,7 +204,7 @@ namespace At.Application.Elf2Serwis.Panel.ArchivesConfig
                 // Settings are written only when the frame is valid and ShuldArchiveConfigBeSave
                 // approves it against FrameTemp. A checked clear then follows from the completion
                 // handler.
-                if (Frame.IsValid && Frame.ShuldArchiveConfigBeSave(FrameTemp))
+                if (Frame.IsValid && Frame.ShuldArchiveConfigBeSave((ArchivesConfigModel)FrameTemp))
                 {
                     HeatMeterManager.Current.SetArchiveModel(Frame).Completed += ArchivesConfigViewModel_Completed;
                 }

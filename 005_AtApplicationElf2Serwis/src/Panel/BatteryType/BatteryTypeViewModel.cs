@@ -26,6 +26,10 @@ namespace At.Application.Elf2Serwis.Panel.BatteryType
     {
         public override string Name { get; } = Languages.LanguageManager.Current.GetString("Control_BatteryType_Header");
 
+        public string Error => Frame?.Error;
+
+        public string this[string columnName] => Frame?[columnName];
+
         public BatteryTypeViewModel()
         {
 
@@ -140,7 +144,7 @@ namespace At.Application.Elf2Serwis.Panel.BatteryType
                 // selection change and the alert on the UI thread.
                 System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
-                    App.Current.Dispatcher.Invoke(new Action(() =>
+                    System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
                     {
                         // Setting null first makes the binding drop its old item before the
                         // unlisted model, which matches no list entry, is selected.

@@ -48,7 +48,7 @@ namespace At.Application.Elf2Serwis.Panel.Bus
             if (!(responseEventArgs is MbusParametersReadEventArgs frame)) return;
             SetDecorationsForFirmwareVersion();
             NetworkNumber = frame.Address == 0 ? (byte?)1 : frame.Address;
-            Parity = frame.Parity == Parities.Enabled;
+            Parity = frame.Parity == Parities.Even;
             SetViewModelSpeed(frame.BaudRate);
         }
 
@@ -62,7 +62,7 @@ namespace At.Application.Elf2Serwis.Panel.Bus
         {
             if (!(responseEventArgs is LastArchivLastReadEventArgs lastArchivLastRead)) return;
             SetDecorationsForFirmwareVersion();
-            _archiveType = lastArchivLastRead.Type;
+            _archiveType = (Enums.LastArchiveTypeExtended)lastArchivLastRead.Type;
             ArchiveType = _archiveType;
         }
 
@@ -90,25 +90,25 @@ namespace At.Application.Elf2Serwis.Panel.Bus
         {
             switch (value)
             {
-                case MbusBaudRates.Baud150:
+                case MbusBaudRates.BaudRate150:
                     UartSpeed = 150;
                     break;
-                case MbusBaudRates.Baud300:
+                case MbusBaudRates.BaudRate300:
                     UartSpeed = 300;
                     break;
-                case MbusBaudRates.Baud600:
+                case MbusBaudRates.BaudRate600:
                     UartSpeed = 600;
                     break;
-                case MbusBaudRates.Baud1200:
+                case MbusBaudRates.BaudRate1200:
                     UartSpeed = 1200;
                     break;
-                case MbusBaudRates.Baud2400:
+                case MbusBaudRates.BaudRate2400:
                     UartSpeed = 2400;
                     break;
-                case MbusBaudRates.Baud4800:
+                case MbusBaudRates.BaudRate4800:
                     UartSpeed = 4800;
                     break;
-                case MbusBaudRates.Baud9600:
+                case MbusBaudRates.BaudRate9600:
                     UartSpeed = 9600;
                     break;
                 default:
@@ -121,7 +121,7 @@ namespace At.Application.Elf2Serwis.Panel.Bus
             try
             {
                 // Zapisywany jest standardowo parametr MBus
-                if (Frame.IsValid && Frame.ShouldBeSave(FrameTemp))
+                if (Frame.IsValid && Frame.ShouldBeSave((MBusModel)FrameTemp))
                 {
                     HeatMeterManager.Current.SetMbusModel(Frame).Completed += MBusConfigViewModel_Completed;
                     while (!_saveCompleted) Thread.Sleep(100);
@@ -160,25 +160,25 @@ namespace At.Application.Elf2Serwis.Panel.Bus
             switch (value)
             {
                 case 150:
-                    Frame.UartSpeed = MbusBaudRates.Baud150;
+                    Frame.UartSpeed = MbusBaudRates.BaudRate150;
                     break;
                 case 300:
-                    Frame.UartSpeed = MbusBaudRates.Baud300;
+                    Frame.UartSpeed = MbusBaudRates.BaudRate300;
                     break;
                 case 600:
-                    Frame.UartSpeed = MbusBaudRates.Baud600;
+                    Frame.UartSpeed = MbusBaudRates.BaudRate600;
                     break;
                 case 1200:
-                    Frame.UartSpeed = MbusBaudRates.Baud1200;
+                    Frame.UartSpeed = MbusBaudRates.BaudRate1200;
                     break;
                 case 2400:
-                    Frame.UartSpeed = MbusBaudRates.Baud2400;
+                    Frame.UartSpeed = MbusBaudRates.BaudRate2400;
                     break;
                 case 4800:
-                    Frame.UartSpeed = MbusBaudRates.Baud4800;
+                    Frame.UartSpeed = MbusBaudRates.BaudRate4800;
                     break;
                 case 9600:
-                    Frame.UartSpeed = MbusBaudRates.Baud9600;
+                    Frame.UartSpeed = MbusBaudRates.BaudRate9600;
                     break;
             }
         }

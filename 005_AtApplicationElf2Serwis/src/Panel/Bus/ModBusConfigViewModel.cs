@@ -39,7 +39,7 @@ namespace At.Application.Elf2Serwis.Panel.Bus
             NetworkNumber = frame.Address == 0 ? (byte?) 1 : 
                 frame.Address > 247 ? (byte?) 247 : 
                 frame.Address;
-            Parity = frame.Parity == Parities.Enabled;
+            Parity = frame.Parity == Parities.Even;
             SetViewModelSpeed(frame.BaudRate);
         }
 
@@ -53,28 +53,28 @@ namespace At.Application.Elf2Serwis.Panel.Bus
         {
             switch (value)
             {
-                case ModbusBaudRates.Baud150:
+                case ModbusBaudRates.BaudRate150:
                     UartSpeed = 150;
                     break;
-                case ModbusBaudRates.Baud300:
+                case ModbusBaudRates.BaudRate300:
                     UartSpeed = 300;
                     break;
-                case ModbusBaudRates.Baud600:
+                case ModbusBaudRates.BaudRate600:
                     UartSpeed = 600;
                     break;
-                case ModbusBaudRates.Baud1200:
+                case ModbusBaudRates.BaudRate1200:
                     UartSpeed = 1200;
                     break;
-                case ModbusBaudRates.Baud2400:
+                case ModbusBaudRates.BaudRate2400:
                     UartSpeed = 2400;
                     break;
-                case ModbusBaudRates.Baud4800:
+                case ModbusBaudRates.BaudRate4800:
                     UartSpeed = 4800;
                     break;
-                case ModbusBaudRates.Baud9600:
+                case ModbusBaudRates.BaudRate9600:
                     UartSpeed = 9600;
                     break;
-                case ModbusBaudRates.Baud19200:
+                case ModbusBaudRates.BaudRate19200:
                     UartSpeed = 19200;
                     break;
                 default:
@@ -88,7 +88,7 @@ namespace At.Application.Elf2Serwis.Panel.Bus
 
             try
             {
-                if (Frame.ShouldBeSave(FrameTemp))
+                if (Frame.ShouldBeSave((ModBusModel)FrameTemp))
                 {
                     // Zapisywany jest standardowo parametr ModBus
                     HeatMeterManager.Current.SetModbusModel(Frame).Completed += ModBusConfigViewModel_Completed;
@@ -121,35 +121,35 @@ namespace At.Application.Elf2Serwis.Panel.Bus
             {
                 if (value == 150)
                 {
-                    Frame.UartSpeed = ModbusBaudRates.Baud150;
+                    Frame.UartSpeed = ModbusBaudRates.BaudRate150;
                 }
                 if (value == 300)
                 {
-                    Frame.UartSpeed = ModbusBaudRates.Baud300;
+                    Frame.UartSpeed = ModbusBaudRates.BaudRate300;
                 }
                 if (value == 600)
                 {
-                    Frame.UartSpeed = ModbusBaudRates.Baud600;
+                    Frame.UartSpeed = ModbusBaudRates.BaudRate600;
                 }
                 if (value == 1200)
                 {
-                    Frame.UartSpeed = ModbusBaudRates.Baud1200;
+                    Frame.UartSpeed = ModbusBaudRates.BaudRate1200;
                 }
                 if (value == 2400)
                 {
-                    Frame.UartSpeed = ModbusBaudRates.Baud2400;
+                    Frame.UartSpeed = ModbusBaudRates.BaudRate2400;
                 }
                 if (value == 4800)
                 {
-                    Frame.UartSpeed = ModbusBaudRates.Baud4800;
+                    Frame.UartSpeed = ModbusBaudRates.BaudRate4800;
                 }
                 if (value == 9600)
                 {
-                    Frame.UartSpeed = ModbusBaudRates.Baud9600;
+                    Frame.UartSpeed = ModbusBaudRates.BaudRate9600;
                 }
                 if (value == 19200)
                 {
-                    Frame.UartSpeed = ModbusBaudRates.Baud19200;
+                    Frame.UartSpeed = ModbusBaudRates.BaudRate19200;
                 }
             }
         }

@@ -362,7 +362,7 @@ namespace At.Application.Elf2Serwis.Panel.DataTime
 
                 // The frame is sent only when ShuldDataTimeBeSave against FrameTemp returns true.
                 // Any exception in this block is shown as an alert rather than propagated.
-                if (Frame.ShuldDataTimeBeSave(FrameTemp) == false)
+                if (Frame.ShuldDataTimeBeSave((DateTimeModel)FrameTemp) == false)
                 {
                     return;
                 }

@@ -15,7 +15,7 @@ namespace At.Application.Elf2Serwis.Panel.EntryImpuls
         /// </summary>
         public EntryImpulsControl()
         {
-            ViewModel = new EntryImpulsViewMoel();
+            ViewModel = (EntryImpulsViewMoel)IoC.IoCConteiner.Resolve<ViewModels.IEntryImpulsInfoViewModel>();
             InitializeComponent();
         }
     }

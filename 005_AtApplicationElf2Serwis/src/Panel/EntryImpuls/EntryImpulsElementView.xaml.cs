@@ -1,4 +1,3 @@
-using At.Protocols.Structures.KL;
 using System.Windows;
 using System.Windows.Controls;
 using Telerik.Windows.Controls;

@@ -264,7 +264,7 @@ namespace At.Application.Elf2Serwis.Panel.EntryImpuls
             if (_pulseInputManager.ImpulsList.Any(p => ((byte)p.Unit == SelectedImpulsType.Value) && (decimal)p.PulseInput.Constant == pulseConstant && p.PulseInput.Accuracy == SelectedAccurancy))
             {
 
-                Model = _pulseInputManager.ImpulsList.Where(p => ((byte)p.Unit == SelectedImpulsType.Value) && (decimal)p.PulseInput.Constant == pulseConstant && p.PulseInput.Accuracy == SelectedAccurancy).Select(p => p).First().Clone();
+                Model = _pulseInputManager.ImpulsList.Where(p => ((byte)p.Unit == SelectedImpulsType.Value) && (decimal)p.PulseInput.Constant == pulseConstant && p.PulseInput.Accuracy == SelectedAccurancy).Select(p => p).First().Clone() as IEntryPulsInputModel;
 
                 if (Model.State == State.InActiv)
                 {

@@ -1,5 +1,4 @@
 using System;
-using At.Application.Elf2Serwis.Interfaces;
 using At.Application.Elf2Serwis.Languages;
 using At.Application.Elf2Serwis.Manager;
 using At.Application.Elf2Serwis.Models;

@@ -438,11 +438,11 @@ namespace At.Application.Elf2Serwis.Panel.MetrologicParameters
             if (Frame.Dn != default &&
                    Frame.QStart != default &&
                    Frame.Qp != default &&
-                   AvailableTrunk.Any(trunk => trunk.Dn == (Frame.Dn == DnValues.I15 ? 15 : Frame.Dn == DnValues.I20 ? 20 : 100) &&
+                   AvailableTrunk.Any(trunk => trunk.Dn == (Frame.Dn == DnValues.Fifteen ? 15 : Frame.Dn == DnValues.Twenty ? 20 : 100) &&
                                        trunk.Qp == Frame.Qp &&
                                        trunk.Qstart == Frame.QStart))
             {
-                SelectTrunk = AvailableTrunk.First(trunk => trunk.Dn == (Frame.Dn == DnValues.I15 ? 15 : Frame.Dn == DnValues.I20 ? 20 : 69) &&
+                SelectTrunk = AvailableTrunk.First(trunk => trunk.Dn == (Frame.Dn == DnValues.Fifteen ? 15 : Frame.Dn == DnValues.Twenty ? 20 : 69) &&
                                                             trunk.Qp == Frame.Qp &&
                                                             trunk.Qstart == Frame.QStart);
             }
@@ -634,11 +634,11 @@ namespace At.Application.Elf2Serwis.Panel.MetrologicParameters
             if (!(responseEventArgs is MetrologicParametersReadEventArgs response))
                 return;
 
-            if (AvailableTrunk.Any(trunk => trunk.Dn == (response.Dn == DnValues.I15 ? 15 : response.Dn == DnValues.I20 ? 20 : 69)
+            if (AvailableTrunk.Any(trunk => trunk.Dn == (response.Dn == DnValues.Fifteen ? 15 : response.Dn == DnValues.Twenty ? 20 : 69)
                                                                           && trunk.Qp == response.Qp
                                                                           && trunk.Qstart == response.QStart))
             {
-                SelectTrunk = AvailableTrunk.First(trunk => trunk.Dn == (response.Dn == DnValues.I15 ? 15 : response.Dn == DnValues.I20 ? 20 : 69)
+                SelectTrunk = AvailableTrunk.First(trunk => trunk.Dn == (response.Dn == DnValues.Fifteen ? 15 : response.Dn == DnValues.Twenty ? 20 : 69)
                                                                           && trunk.Qp == response.Qp
                                                                           && trunk.Qstart == response.QStart);
                 _trunkNameValid = SelectTrunk.TrunkName;
@@ -667,12 +667,12 @@ namespace At.Application.Elf2Serwis.Panel.MetrologicParameters
             }
 
             Dn = response.Dn;
-            if (response.Dn == DnValues.I15 || response.Dn == DnValues.I20)
+            if (response.Dn == DnValues.Fifteen || response.Dn == DnValues.Twenty)
             {
                 SelectedDnIndex = (byte)response.Dn;
             }
 
-            if (response.WorkMode >= WorkModes.HeatMeter && response.WorkMode <= WorkModes.ColdMeater)
+            if (response.WorkMode >= WorkModes.HeatMeter && response.WorkMode <= WorkModes.CoolnessMeter)
             {
                 WorkModeSelectedIndex = (byte)response.WorkMode;
                 _workModeValid = WorkModeSelectedIndex;

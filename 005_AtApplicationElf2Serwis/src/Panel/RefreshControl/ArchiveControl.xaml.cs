@@ -1,6 +1,5 @@
 using At.Application.Elf2Serwis.Controls.EditControls;
 using At.Application.Elf2Serwis.Manager;
-using At.Application.Elf2Serwis.Panel.EditControl;
 
 namespace At.Application.Elf2Serwis.Panel.RefreshControl
 {

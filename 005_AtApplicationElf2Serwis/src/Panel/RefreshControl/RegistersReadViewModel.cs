@@ -3,8 +3,6 @@ using System;
 using AT.Protocols.Pt012018.Enums;
 using System.Globalization;
 using Elf2.Core.EventArgs;
-using Elf2.Core.ModelData;
-using At.Application.AwpCore.Configurations;
 using At.Application.Elf2Serwis.Enums;
 using At.Application.Elf2Serwis.IoC;
 using At.Application.Elf2Serwis.Languages;
@@ -57,7 +55,7 @@ namespace At.Application.Elf2Serwis.Panel.RefreshControl
 
         private string _heatMeterUnit = string.Empty;
 
-        private PulseOutputUnits _unit = PulseOutputUnits.Volume;
+        private PulseOutputUnits _unit = PulseOutputUnits.Gcal;
 
         public RegistersReadViewModel()
         {
@@ -91,9 +89,9 @@ namespace At.Application.Elf2Serwis.Panel.RefreshControl
 
                 ReturnTemperature = $"{string.Format(string.Format("{0}", (decimal)obj.ReturnTemperature * (decimal)0.001), string.Empty)} {LanguageManager.Current.GetString("Unit_C")}";
 
-                InstantaneousPower = $"{string.Format(string.Format("{0} {1}", GetValue(obj.InstantaneousPower, PulseOutputUnits.Mass, true), LanguageManager.Current.GetString("Unit_MW")), string.Empty)}";
+                InstantaneousPower = $"{string.Format(string.Format("{0} {1}", GetValue(obj.InstantaneousPower, PulseOutputUnits.Kwh, true), LanguageManager.Current.GetString("Unit_MW")), string.Empty)}";
 
-                AveragePower = $"{string.Format(string.Format("{0} {1}", GetValue(obj.AveragePower, PulseOutputUnits.Mass, true), LanguageManager.Current.GetString("Unit_MW")), string.Empty)}";
+                AveragePower = $"{string.Format(string.Format("{0} {1}", GetValue(obj.AveragePower, PulseOutputUnits.Kwh, true), LanguageManager.Current.GetString("Unit_MW")), string.Empty)}";
 
                 InstantaneousFlow = $"{string.Format(string.Format("{0} {1}", obj.InstantaneousFlow, LanguageManager.Current.GetString("Unit_lh")), string.Empty)}";
 
@@ -131,8 +129,8 @@ namespace At.Application.Elf2Serwis.Panel.RefreshControl
         private EntryImpulsElementInfo CreateEntryImpulsElementInfo(PulseInputUnits pulseInput1Unit, bool pulseInput1State,
             sbyte pulseInput1PowerOfTen, decimal constant)
         {
-            return new EntryImpulsElementInfo(pulseInput1Unit == PulseInputUnits.kWh ? Unit.kWh : Unit.m3,
-                pulseInput1State ? State.On : State.Off,
+            return new EntryImpulsElementInfo(pulseInput1Unit == PulseInputUnits.Kwh ? Unit.KwH : Unit.M3,
+                pulseInput1State ? State.Activ : State.InActiv,
                 GetPowerOfTenn(pulseInput1PowerOfTen),
                 constant);
         }
@@ -178,16 +176,16 @@ namespace At.Application.Elf2Serwis.Panel.RefreshControl
             {
                 switch (unit)
                 {
-                    case PulseOutputUnits.Volume:
+                    case PulseOutputUnits.Gcal:
                         return Math.Round(
                             energy * gigacaloriesConversion,
                             9
                         );
 
-                    case PulseOutputUnits.Energy:
+                    case PulseOutputUnits.Gj:
                         return (energy * (decimal)0.001);
 
-                    case PulseOutputUnits.Mass:
+                    case PulseOutputUnits.Kwh:
                         return Math.Round(energy * megawattHoursConversion, 9);
 
                     default:
@@ -197,16 +195,16 @@ namespace At.Application.Elf2Serwis.Panel.RefreshControl
 
             switch (unit)
             {
-                case PulseOutputUnits.Volume:
+                case PulseOutputUnits.Gcal:
                     return Math.Round(
                             energy * (decimal)0.00000001 * gigacaloriesConversion,
                             9
                         );
 
-                case PulseOutputUnits.Energy:
+                case PulseOutputUnits.Gj:
                     return (energy * (decimal)0.00000000001);
 
-                case PulseOutputUnits.Mass:
+                case PulseOutputUnits.Kwh:
                     return Math.Round(energy * (decimal)0.00000000001 * megawattHoursConversion, 9);
 
                 default:
@@ -230,13 +228,13 @@ namespace At.Application.Elf2Serwis.Panel.RefreshControl
 
             switch (unit)
             {
-                case PulseOutputUnits.Volume:
+                case PulseOutputUnits.Gcal:
                     result = LanguageManager.Current.GetString("Unit_Gcal");
                     break;
-                case PulseOutputUnits.Energy:
+                case PulseOutputUnits.Gj:
                     result = LanguageManager.Current.GetString("Unit_GJ");
                     break;
-                case PulseOutputUnits.Mass:
+                case PulseOutputUnits.Kwh:
                     result = LanguageManager.Current.GetString("Unit_MWh");
                     break;
                 default:

@@ -9,7 +9,6 @@ using System;
 using At.Application.Elf2Serwis.Controls.EditControls;
 using At.Application.Elf2Serwis.Languages;
 using At.Application.Elf2Serwis.Manager;
-using At.Application.Elf2Serwis.Manager.HeatMeter;
 using At.Application.Elf2Serwis.Models.FrameEditModels;
 using At.Application.Elf2Serwis.Resources;
 using At.Application.Elf2Serwis.Services;

@@ -12,7 +12,6 @@ using System.Collections.ObjectModel;
 using At.Application.Elf2Serwis.Controls.EditControls;
 using At.Application.Elf2Serwis.Languages;
 using At.Application.Elf2Serwis.Manager;
-using At.Application.Elf2Serwis.Manager.HeatMeter;
 using At.Application.Elf2Serwis.Models.FrameEditModels;
 using At.Application.Elf2Serwis.Resources;
 using At.Application.Elf2Serwis.Services;
@@ -475,15 +474,15 @@ public class VolumeDiagnosticDataViewModel : FrameViewModel<VolumeDiagnosticData
         // Matches by enum name text, such as "Off"; anything that matches none of the three modes,
         // including null, leaves the empty result.
         string result = "";
-        if (LesenseCalibrationModes.Off.ToString() == lesenseCalibrationMode)
+        if (LesenseCalibrationModes.CalibrationOff.ToString() == lesenseCalibrationMode)
         {
             result = LanguageManager.Current.GetString(nameof(ResStrings.Enum_CalibrationOff));
         }
-        else if (LesenseCalibrationModes.Auto.ToString() == lesenseCalibrationMode)
+        else if (LesenseCalibrationModes.CalibrationAuto.ToString() == lesenseCalibrationMode)
         {
             result = LanguageManager.Current.GetString(nameof(ResStrings.Enum_CalibrationAuto));
         }
-        else if (LesenseCalibrationModes.Preliminary.ToString() == lesenseCalibrationMode)
+        else if (LesenseCalibrationModes.CalibrationPreliminary.ToString() == lesenseCalibrationMode)
         {
             result = LanguageManager.Current.GetString(nameof(ResStrings.Enum_CalibrationPreliminary));
         }
@@ -500,24 +499,24 @@ public class VolumeDiagnosticDataViewModel : FrameViewModel<VolumeDiagnosticData
         // Five usage modes are recognised by name; any other text, including null, returns an
         // empty string.
         string result = "";
-        if (ImpUsageModes.ImpEnergy.ToString() == impUsageMode)
+        if (ImpUsageModes.Energy.ToString() == impUsageMode)
         {
             result = LanguageManager.Current.GetString(nameof(ResStrings.Enum_ImpEnergy));
         }
 
-        else if (ImpUsageModes.ImpOff.ToString() == impUsageMode)
+        else if (ImpUsageModes.Off.ToString() == impUsageMode)
         {
             result = LanguageManager.Current.GetString(nameof(ResStrings.Enum_ImpOff));
         }
-        else if (ImpUsageModes.ImpSingle.ToString() == impUsageMode)
+        else if (ImpUsageModes.Single.ToString() == impUsageMode)
         {
             result = LanguageManager.Current.GetString(nameof(ResStrings.Enum_ImpSingle));
         }
-        else if (ImpUsageModes.ImpVolumeFast.ToString() == impUsageMode)
+        else if (ImpUsageModes.VolumeFast.ToString() == impUsageMode)
         {
             result = LanguageManager.Current.GetString(nameof(ResStrings.Enum_ImpVolumeFast));
         }
-        else if (ImpUsageModes.ImpVolumeFilter.ToString() == impUsageMode)
+        else if (ImpUsageModes.VolumeFilter.ToString() == impUsageMode)
         {
             result = LanguageManager.Current.GetString(nameof(ResStrings.Enum_ImpVolumeFilter));
         }
@@ -557,12 +556,12 @@ public class VolumeDiagnosticDataViewModel : FrameViewModel<VolumeDiagnosticData
             result = LanguageManager.Current.GetString(nameof(ResStrings.Enum_SpecialModeNone));
         }
 
-        else if (ImpSpecialModeFlags.Calibration.ToString() == impSpecMode)
+        else if (ImpSpecialModeFlags.CalibrationMode.ToString() == impSpecMode)
         {
             result = LanguageManager.Current.GetString(nameof(ResStrings.Enum_SpecialModeCalibration));
         }
 
-        else if (ImpSpecialModeFlags.Legalization.ToString() == impSpecMode)
+        else if (ImpSpecialModeFlags.LegalizationMode.ToString() == impSpecMode)
         {
             result = LanguageManager.Current.GetString(nameof(ResStrings.Enum_SpecialModeLegalization));
         }
