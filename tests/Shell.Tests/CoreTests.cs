@@ -78,18 +78,19 @@ namespace Shell.Tests
         [Fact]
         public void Shell_strings_follow_the_culture_and_fall_back_to_the_key()
         {
+            var manager = LanguageManager.Current;
             var culture = LanguageManager.UiCulture;
             try
             {
                 LanguageManager.UiCulture = new CultureInfo("pl-PL");
-                Assert.Equal("Błąd krytyczny", LanguageManager.Current.GetString("FatalError"));
+                Assert.Equal("Błąd krytyczny", manager.GetString("FatalError"));
                 LanguageManager.UiCulture = new CultureInfo("en-US");
                 Assert.Equal("Fatal error", LanguageManager.String("FatalError"));
                 LanguageManager.UiCulture = new CultureInfo("ru-RU");
-                Assert.Equal("Критическая ошибка", LanguageManager.Current["FatalError"]);
+                Assert.Equal("Критическая ошибка", manager["FatalError"]);
 
-                Assert.Equal("NoSuchKey", LanguageManager.Current.GetString("NoSuchKey"));
-                Assert.Throws<Exception>(() => LanguageManager.Current.GetString("NoSuchKey", true));
+                Assert.Equal("NoSuchKey", manager.GetString("NoSuchKey"));
+                Assert.Throws<Exception>(() => manager.GetString("NoSuchKey", true));
             }
             finally
             {
