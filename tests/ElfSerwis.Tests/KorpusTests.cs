@@ -46,7 +46,6 @@ namespace ElfSerwis.Tests
                 Assert.Equal("JS90-2,5-NI", Pole<ComboBox>(f, "comboBoxTypKorpusu").SelectedItem);
                 Assert.Equal("00054321", Tekst(f, "textBoxNrFabr"));
                 Assert.Equal("7,5", Pole<DataGridView>(f, "dataGridViewKorpusInfo").Rows[4].Cells[1].Value);
-                Kliknij(f, "toolStripMenuItemSerialNrRestore_Click");
             }
         }
 
