@@ -50,7 +50,7 @@ namespace At.Application
             }
             catch (Exception ex)
             {
-                LogerManager.Current.ExeptionLogSend(this, ex);
+                LoggerManager.Current.ExeptionLogSend(this, ex);
             }
         }
 
@@ -129,7 +129,7 @@ namespace At.Application
                         var application = applications.FirstOrDefault(a => a.Main.ApplicationGuid.ToString().ToLower() == guid);
                         if (application == null)
                         {
-                            LogerManager.Current.TraceLogSend(this, "Inicjalizacja aplikacji", $"Brak aplikacji z Guid={guid}");
+                            LoggerManager.Current.TraceLogSend(this, "Inicjalizacja aplikacji", $"Brak aplikacji z Guid={guid}");
                             DialogManagerBase.Current.ShowAlert(LanguageManager.Current.GetString("Err_AplicationNotFound"), LanguageManager.Current.GetString("FatalError"));
                             this.Close();
                             return;
@@ -171,7 +171,7 @@ namespace At.Application
             }
             catch (Exception ex)
             {
-                LogerManager.Current.ExeptionLogSend(this, ex);
+                LoggerManager.Current.ExeptionLogSend(this, ex);
                 DialogManagerBase.Current.ShowAlert(LanguageManager.Current.GetString("MainWindowError"), LanguageManager.Current.GetString("FatalError"));
             }
         }

@@ -55,7 +55,7 @@ namespace At.Application.Controls
 
             _main = applicationMain.Main;
 
-            ApplicationContent applicationContent = _main.GetApplicationContent();
+            Model.ApplicationContent applicationContent = _main.GetApplicationContent();
             if (applicationContent != null)
             {
                 if (applicationContent.MenuModel != null)
@@ -78,7 +78,7 @@ namespace At.Application.Controls
                 WorkPlace.Content = applicationContent.Content;
             }
 
-            LogerManager.Current.RegistrationLog += Current_RegistrationLog;
+            LoggerManager.Current.RegistrationLog += Current_RegistrationLog;
             _main.ShowSubContent += _main_ShowSubContent;
 
             if (!applicationMain.Main.RequiresLogin && applicationMain != null)
@@ -95,8 +95,8 @@ namespace At.Application.Controls
 
 
             DialogManagerBase.Current?.Handled(_main.DialogSender);
-            LogerManager.Current.HandleLogerSender(_main.LogerSender, true);
-            LogerManager.Current.HandleLogerSender(applicationMain.Main?.LogerSender, true);
+            LoggerManager.Current.HandleLogerSender(_main.LogerSender, true);
+            LoggerManager.Current.HandleLogerSender(applicationMain.Main?.LogerSender, true);
 
 	        _main.DialogSender.ShowContentBottom += DialogSender_ShowContentBottom;
 
@@ -138,7 +138,7 @@ namespace At.Application.Controls
 	    public void Dispose()
         {
             WidgetPlace.SizeChanged -= WidgetPlace_SizeChanged;
-            LogerManager.Current.RegistrationLog -= Current_RegistrationLog;
+            LoggerManager.Current.RegistrationLog -= Current_RegistrationLog;
 
             if (_main != null)
             {

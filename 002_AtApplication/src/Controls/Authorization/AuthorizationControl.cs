@@ -32,6 +32,18 @@ namespace At.Application.Controls.Authorization
             viewModel.LicenceIsValidated += LicenceIsValidated;
         }
 
+        private void SupervisorPassword1_Changed(object sender, RoutedEventArgs e)
+        {
+            if (AddSupervisorControl.DataContext is AddSupervisorViewModel viewModel)
+                viewModel.AddSupervisorCommand.Password1 = ((PasswordBox)sender).Password;
+        }
+
+        private void SupervisorPassword2_Changed(object sender, RoutedEventArgs e)
+        {
+            if (AddSupervisorControl.DataContext is AddSupervisorViewModel viewModel)
+                viewModel.AddSupervisorCommand.Password2 = ((PasswordBox)sender).Password;
+        }
+
         private void HandleCancel(ICancelViewModel viewModel)
         {
             if (viewModel == null)

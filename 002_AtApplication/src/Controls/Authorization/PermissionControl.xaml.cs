@@ -1,8 +1,6 @@
 using System.Windows;
-using At.Application.Core.Errors;
 using At.Application.Core.Languages;
 using At.Application.Core.Manager;
-using At.Application.Model.Errors;
 using At.Application.Controls.Authorization.ViewModels;
 
 namespace At.Application.Controls.Authorization

@@ -1,7 +1,6 @@
 using System;
 using At.Application.Core.Manager;
 using At.Application.Core.Users;
-using At.Application.Model.Users;
 using System.Windows;
 using System.Windows.Controls;
 using Telerik.Windows.Controls;

@@ -8,6 +8,8 @@ namespace At.Application.Controls.Dialogs
 {
     public class InfoDialog : DialogBase
     {
+        private new MessageControl Control => (MessageControl)base.Control;
+
         public InfoDialog(string title, string text, string titleOnTop)
             : base(new MessageControl())
         {

@@ -9,6 +9,8 @@ namespace At.Application.Controls.Dialogs
 {
     public class QuestDialog : DialogBase
     {
+        private new MessageControl Control => (MessageControl)base.Control;
+
         public QuestDialog(string title, string text, string titleOnTop = null)
             : base(new MessageControl())
         {

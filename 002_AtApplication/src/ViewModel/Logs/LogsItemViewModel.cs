@@ -78,7 +78,7 @@ namespace At.Application.ViewModel.Logs
 
             if (!string.IsNullOrEmpty((log as IDefinitionFileLog)?.LogDirectoryPath))
                 _logPath = ((IDefinitionFileLog)log).LogDirectoryPath;
-            else _logPath = LogerManager.LogFolderPath;
+            else _logPath = LoggerManager.LogFolderPath;
 
             AutoRefreshLogsContent();
         }

@@ -54,8 +54,8 @@ namespace At.Application.ViewModel.Logs
         public LogsViewModel()
         {
             _isVisible = false;
-            LogerManager.Current.RegistrationLog += RegistrationLog;
-            LogerManager.Current.LogSend += Current_LogSend;
+            LoggerManager.Current.RegistrationLog += RegistrationLog;
+            LoggerManager.Current.LogSend += Current_LogSend;
 
             NextTabCommand = new RelayCommand(NextTab);
             PreviousTabCommand = new RelayCommand(PreviousTab);
@@ -85,8 +85,8 @@ namespace At.Application.ViewModel.Logs
         {
             _logsItem?.ToList().ForEach(e => e.Cleanup());
             _logsItem = null;
-            LogerManager.Current.RegistrationLog -= RegistrationLog;
-            LogerManager.Current.LogSend -= Current_LogSend;
+            LoggerManager.Current.RegistrationLog -= RegistrationLog;
+            LoggerManager.Current.LogSend -= Current_LogSend;
             base.Cleanup();
         }
 

@@ -10,8 +10,6 @@ using System;
 using System.ComponentModel;
 using At.Application.Controls.Authorization.Commands;
 using At.Application.Core.Services;
-using At.Application.Core.Model;
-using At.Application.Core.Authorization;
 using System.Windows;
 using At.Application.Model;
 

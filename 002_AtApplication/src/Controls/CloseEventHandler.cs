@@ -1,0 +1,4 @@
+namespace At.Application.Controls
+{
+    public delegate void CloseEventHandler(SubControl subControl);
+}

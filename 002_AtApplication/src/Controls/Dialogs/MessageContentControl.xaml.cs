@@ -1,0 +1,10 @@
+namespace At.Application.Controls.Dialogs
+{
+    public partial class MessageContentControl
+    {
+        public MessageContentControl()
+        {
+            InitializeComponent();
+        }
+    }
+}
