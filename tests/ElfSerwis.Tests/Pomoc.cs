@@ -24,7 +24,8 @@ namespace ElfSerwis.Tests
             return (T)t.GetField(nazwa, Wszystkie).GetValue(o);
         }
         public static void Ustaw(object o, string nazwa, object w) => o.GetType().GetField(nazwa, Wszystkie).SetValue(o, w);
-        public static object Wywolaj(object o, string nazwa, params object[] a) => o.GetType().GetMethod(nazwa, Wszystkie).Invoke(o, a);
+        public static object Wywolaj(object o, string nazwa, params object[] a) =>
+            o.GetType().GetMethods(Wszystkie).First(m => m.Name == nazwa && m.GetParameters().Length == a.Length).Invoke(o, a);
         public static string Tekst(object o, string kontrolka)
         {
             var k = Pole<object>(o, kontrolka);
