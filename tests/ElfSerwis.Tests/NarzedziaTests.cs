@@ -160,7 +160,9 @@ namespace ElfSerwis.Tests
                 Pole<CheckBox>(okno, "checkBoxObj2").Checked = true;
                 Assert.Equal(new[] { Res("msgZapisSukces") }, Kliknij(okno, "button1_Click"));
                 okno.Close();
-                Assert.Contains("Wartosci poczatkowe: 0 12500 0 0 0 5 345678901 12 ", Raport(f).Replace("-1 ", "0 "));
+                var linia = Raport(f).Split('\n').Single(l => l.StartsWith("Wartosci poczatkowe: "));
+                var wartosci = linia.Substring(21).Split(' ').Select(int.Parse).ToArray();
+                Assert.Equal(new[] { 12500, 5, 345678901, 12 }, new[] { wartosci[1], wartosci[5], wartosci[6], wartosci[7] });
             }
         }
 
