@@ -108,7 +108,7 @@ namespace At.Application
             {
                 var nagme = args.Name.Split(',')[0];
                 var resource = nagme.EndsWith(".resources");
-                var path = System.IO.Path.Combine("Application", args.RequestingAssembly?.GetName().Name, resource ? LanguageManager.UiCulture.ToString() : string.Empty, $"{nagme}.dll");
+                var path = System.IO.Path.Combine("Application", args.RequestingAssembly?.GetName().Name, resource ? new System.Reflection.AssemblyName(args.Name).CultureName : string.Empty, $"{nagme}.dll");
                 if (System.IO.File.Exists(path))
                     return System.Reflection.Assembly.LoadFrom(path);
             }
