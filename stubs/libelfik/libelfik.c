@@ -854,6 +854,7 @@ int libElfRaport(const char *plik, const char *plikKorpusy)
     fprintf(f, "\nWartosci poczatkowe:");
     for (int i = 0; i < 16; i++)
         fprintf(f, " %d", m.wartPocz[i]);
-    fprintf(f, "\nCzas pracy: %d h\nCzas przekroczenia przeplywu: doba %d min, rok %d min\n\n", m.czasPracy, m.czasPrzekrDoba, m.czasPrzekrRok);
+    fprintf(f, "\nCzas pracy: %d h\nCzas przekroczenia przeplywu: doba %d min, rok %d min\n", m.czasPracy, m.czasPrzekrDoba, m.czasPrzekrRok);
+    fprintf(f, "Tryb testu ciepla: %d (objetosc %d, cykle %d)\nTryb magazynowania: %d\n\n", m.trybTestCiepla, m.testObjetosc, m.testCykle, m.usypianie);
     return wynik(fclose(f) == 0 ? ELF_OK : ELF_PLIK_ZAPIS);
 }

@@ -121,14 +121,6 @@ namespace ElfSerwis.Tests
             }
         }
 
-        static string Raport(ElfSerwis f)
-        {
-            var plik = string.Format("Raporty/{0}-{1} raporty.txt", DateTime.Now.Year, DateTime.Now.Month);
-            File.Delete(plik);
-            Assert.Empty(Kliknij(f, "generujRaportToolStripMenuItem_Click"));
-            return File.ReadAllText(plik);
-        }
-
         [Fact]
         public void ReportFileFromTheMetersState()
         {
@@ -292,6 +284,7 @@ namespace ElfSerwis.Tests
                 Pole<MaskedTextBox>(okno, "maskedTextBox1").Text = "24";
                 Assert.Empty(Kliknij(okno, "Button1Click"));
                 okno.Close();
+                Assert.Contains("Tryb magazynowania: 24\n", Raport(f));
             }
         }
     }

@@ -82,6 +82,15 @@ namespace ElfSerwis.Tests
             return sciezka;
         }
 
+        /// <summary>The report the Narzędzia menu writes from the meter's state.</summary>
+        public static string Raport(ElfSerwis f)
+        {
+            var plik = string.Format("Raporty/{0}-{1} raporty.txt", DateTime.Now.Year, DateTime.Now.Month);
+            File.Delete(plik);
+            Xunit.Assert.Empty(Kliknij(f, "generujRaportToolStripMenuItem_Click"));
+            return File.ReadAllText(plik);
+        }
+
         public static string Res(string klucz) => new System.Resources.ResourceManager("ElfSerwis.ElfSerwisRes", typeof(ElfSerwis).Assembly).GetString(klucz);
 
         /// <summary>The main window, loaded as Program starts it: without konfiguracja.bin, behind the permission message.</summary>
