@@ -10,7 +10,7 @@
  *  - int[] and byte[] arrive pinned in place, so the managed array's length stands just before the
  *    data; no call writes beyond it (segment A buffers hold 11, 10 or 9 ints).
  *  - char[] (ANSI) arrives as a 1-byte copy with no terminating zero, in a zero-filled stack block
- *    rounded up to 16 bytes; dlugoscTekstu finds where the text ends.
+ *    rounded up to 16 bytes; tekst() finds where the text ends.
  *  - libElfGetLastError serves both `IntPtr f()` and `int f(out string)`: it returns the static
  *    text and, when the argument is the caller's out slot, stores a malloc'd copy there (Mono frees it).
  */
@@ -96,7 +96,7 @@ static int wynik(int kod)
     return kod;
 }
 
-/* Length of a pinned int[]/byte[] from the array header before its data; `nominal` if none. */
+/* Length of a pinned int[]/byte[] from the array header before its data, at most `nominal`. */
 static size_t dlugosc(const void *p, size_t nominal)
 {
     const uintptr_t *h = p;
