@@ -227,21 +227,26 @@ namespace AT.Platforms.DotNet.DataSources
                 }
 
                 acquired = true;
-                GetNetworkStream().BeginWrite(data, 0, data.Length, SendDataCallback, data);
+                // Written synchronously, as the copy that stood in Elf2.Core did: a second frame
+                // sent before an asynchronous write completed was refused and lost.
+                GetNetworkStream().Write(data, 0, data.Length);
+                OnDataSent(data);
             }
             catch (Exception exc)
             {
-                if (acquired)
-                {
-                    Interlocked.Decrement(ref _beginWriteCounter);
-                }
-
                 if (IsDisposed)
                 {
                     return;
                 }
 
                 OnExceptionEvent(exc);
+            }
+            finally
+            {
+                if (acquired)
+                {
+                    Interlocked.Decrement(ref _beginWriteCounter);
+                }
             }
         }
 

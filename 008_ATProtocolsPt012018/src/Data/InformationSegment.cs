@@ -54,6 +54,7 @@ namespace AT.Protocols.Pt012018.Data
                 throw new FormatException("Invalid Crc.");
             }
 
+            EncodedData = encodedData.GetSubArray(0, DataLength);
             OnDecode(encodedData);
         }
 

@@ -142,7 +142,7 @@ namespace AT.Protocols.Pt012018.Commands.Responses
             BitConverterExtension.GetBytes((short)this.Prefix.BlockProduction, true, encodedData, 20);
             Bcd.GetBytes(this.Prefix.ProducerCodeBinary, true, encodedData, 21, 2);   //  Year BCD
 
-            return null;
+            return encodedData;
         }
 
     }
