@@ -170,6 +170,15 @@ namespace Shell.Tests
             var zip = Directory.GetFiles(_standIn.LogDir, "*.zip").Single();
             using (var read = Ionic.Zip.ZipFile.Read(zip))
                 Assert.Equal(new[] { "2026.12.18_AccountsLogs.txt" }, read.EntryFileNames.ToArray());
+
+            // Logs larger than one zip part go as a package of parts.
+            var noise = new byte[6000000];
+            new Random(1).NextBytes(noise);
+            File.WriteAllText(Path.Combine(_jobs.ClientLogs, "2026.12.19_AccountsLogs.txt"), Convert.ToBase64String(noise));
+            _jobs.ZipAndSend();
+            var package = Directory.GetDirectories(_standIn.LogDir).Single(d => Path.GetFileName(d) != "client");
+            Assert.Equal(new[] { "AccountsLogs_zippedLogs.z01", "AccountsLogs_zippedLogs.zip" },
+                Directory.GetFiles(package).Select(Path.GetFileName).OrderBy(n => n).ToArray());
         }
     }
 }
