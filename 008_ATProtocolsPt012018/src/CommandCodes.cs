@@ -252,6 +252,8 @@ namespace AT.Protocols.Pt012018
         UartLimitError = 0x81,
 
         UnknownError = 0xEF,
+        DataNotRecievedFromDevice = 0xF0,
+        CommandReturnWrongResponseFatalError = 0xF1,
 
         // Other names the callers use.
         Ok = NoError,
