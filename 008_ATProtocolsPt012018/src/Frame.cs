@@ -323,6 +323,7 @@ namespace AT.Protocols.Pt012018
 				case CommandCodes.IdentifierRead:											return new Commands.Commands.IdentifierRead(commandData);
 				case CommandCodes.BatteryTypeWrite:											return new Commands.Commands.BatteryTypeWrite(commandData);
 				case CommandCodes.BatteryTypeRead:											return new Commands.Commands.BatteryTypeRead(commandData);
+				case CommandCodes.BatteryVoltageRead:										return new Commands.Commands.BatteryVoltageRead(commandData);
 				case CommandCodes.EventMaskWrite:											return new Commands.Commands.EventMaskWrite(commandData);
 				case CommandCodes.EventMaskRead:											return new Commands.Commands.EventMaskRead(commandData);
 				case CommandCodes.NetworkNumberRead:										return new Commands.Commands.NetworkNumberRead(commandData);

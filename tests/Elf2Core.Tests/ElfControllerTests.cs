@@ -62,6 +62,9 @@ namespace Elf2Core.Tests
         public void VersionIdentityAndDiagnosticsAreRead()
         {
             Assert.Equal("4.2.0.11", Wait<ProgramVersionReadEventArgs>(h => _elf.ProgramVersionRead += h, _elf.ReadVersion).ProgramVersion);
+            Assert.Equal("4.2.0.11", Wait<ProgramVersionReadEventArgs>(h => _elf.ProgramVersionRead += h, _elf.ReadShortVersion).ProgramVersion);
+            Assert.Equal(0x3A7C, Wait<ProgramCrcReadEventArgs>(h => _elf.ProgramCrcRead += h, _elf.ReadCrc).Crc);
+            Assert.Equal(0x9C41E2D5u, Wait<ProgramCrc32ReadEventArgs>(h => _elf.ProgramCrc32Read += h, _elf.ReadCrc32).Crc);
             var crc = Wait<ProgramVersionAndCrcReadEventArgs>(h => _elf.ProgramVersionAndCrcRead += h, _elf.ReadVersionAndCrc);
             Assert.Equal(new[] { 0x3A7C, 0x3A7E }, new int[] { crc.CalculatedCrc, crc.FlashCrc });
             Assert.Equal(0x9C41E2D7u, Wait<ProgramVersionAndCrc32ReadEventArgs>(h => _elf.ProgramVersionAndCrc32Read += h, _elf.ReadVersionAndCrc32).FlashCrc);
@@ -69,6 +72,9 @@ namespace Elf2Core.Tests
             Assert.Equal(States.Open, Wait<StateReadEventArgs>(h => _elf.StateRead += h, _elf.ReadState).State);
             Assert.Equal(70f, Wait<DiagnosticDataReadEventArgs>(h => _elf.DiagnosticDataRead += h, _elf.ReadDiagnosticData).SupplyTemperature);
             Assert.True(Wait<ReceivedByteCountReadEventArgs>(h => _elf.ReceivedByteCountRead += h, _elf.ReadReceivedByteCount).ReceivedByteCount > 0);
+            Assert.Equal(3580, Wait<BatteryVoltageReadEventArgs>(h => _elf.BatteryVoltageRead += h, _elf.ReadBatteryVoltage).BatteryVoltage);
+            Assert.Equal(200, Wait<MinThresholdTemperatureReadEventArgs>(h => _elf.MinThresholdTemperatureRead += h, _elf.ReadMinThresholdTemperature).HeatThreshold);
+            Ok(h => _elf.DisplayTested += h, () => _elf.TestDisplay(true, '8', '8', '8', '8', '8', '8', '8'));
         }
 
         [Fact]
@@ -80,6 +86,8 @@ namespace Elf2Core.Tests
             var ids = Wait<IdentifiersReadEventArgs>(h => _elf.IdentifiersRead += h, _elf.ReadIdentifiers);
             Assert.Equal(new[] { 21000099u, 21000098u, 777u }, new[] { ids.SerialNumber, ids.FactoryNumber, ids.ClientNumber });
             Assert.Equal(778u, Wait<ClientNumberReadOrWrittenEventArgs>(h => _elf.ClientNumberReadOrWritten += h, () => _elf.WriteClientNumber(21000099u, 778u)).ClientNumber);
+            Assert.Equal(778u, Wait<ClientNumberReadOrWrittenEventArgs>(h => _elf.ClientNumberReadOrWritten += h, () => _elf.ReadClientNumber(21000099u)).ClientNumber);
+            Assert.Equal(1, Wait<NetworkNumberReadOrWrittenEventArgs>(h => _elf.NetworkNumberReadOrWritten += h, () => _elf.ReadNetworkNumber(21000099u)).NetworkNumber);
             Ok(h => _elf.SnPrefixWritten += h, () => _elf.WriteSnPrefix(Obis.Elf21Type3, "XYZ", 2, 0x1234));
             Assert.Equal("XYZ", Wait<FullSnReadEventArgs>(h => _elf.FullSnRead += h, _elf.ReadFullSn).Prefixes.ProducerCodeAscii);
             Assert.Equal(7, Wait<NetworkNumberReadOrWrittenEventArgs>(h => _elf.NetworkNumberReadOrWritten += h, () => _elf.WriteNetworkNumber(21000099, 7)).NetworkNumber);
@@ -152,6 +160,9 @@ namespace Elf2Core.Tests
             Ok(h => _elf.AllThresholdEventWritten += h, () => _elf.WriteAllThresholdEvent(1, 5, 21, 6000, 34, 40, 16, 3100, 1600));
             var read = Wait<AllThresholdEventReadEventArgs>(h => _elf.AllThresholdEventRead += h, _elf.ReadAllThresholdEvent);
             Assert.Equal(new[] { 5u, 21u, 6000u, 34u, 40u, 16u, 3100u, 1600u }, new uint[] { read.FlowMeterDamagedTemperatureDifferenceThreshold, read.FlowMeterDamagedDetectionTime, read.ByteCountThreshold, read.ReverseVolumeThreshold, read.Qr, read.Qmin, read.Qs, read.Qp });
+            SetJumper();
+            Ok(h => _elf.AllThresholdEventWritten += h, () => _elf.WriteAllThresholdEventWithJumper(7000, true));
+            Assert.Equal(7000u, Wait<AllThresholdEventReadEventArgs>(h => _elf.AllThresholdEventRead += h, _elf.ReadAllThresholdEvent).ByteCountThreshold);
         }
 
         [Fact]
@@ -222,15 +233,16 @@ namespace Elf2Core.Tests
         }
 
         [Fact]
-        public void VolumeIsWrittenAndRegistersAreReset()
+        public void VolumeIsWrittenAndRegistersAreResetBehindTheJumper()
         {
+            SetJumper();
             Ok(h => _elf.VolumeValueWritten += h, () => _elf.WriteVolume(VolumeRegisters.PulseInput2, 1234));
             Assert.Equal(1234m, Wait<RegistersReadEventArgs>(h => _elf.RegistersRead += h, _elf.ReadRegisters).PulseInput2Value);
             Assert.Equal(1234u, Wait<ModuleDataReadEventArgs>(h => _elf.ModuleDataRead += h, _elf.ReadModuleData).PulseInput2Value);
-            Ok(h => _elf.VolumeAndEnergyReset += h, () => _elf.ResetVolumeAndEnergy(false));
+            Ok(h => _elf.VolumeAndEnergyReset += h, () => _elf.ResetVolumeAndEnergy(true));
             var global = Wait<GlobalRegisterReadEventArgs>(h => _elf.GlobalRegisterRead += h, _elf.ReadGlobalRegister);
             Assert.Equal(new[] { 0u, 0u }, new[] { global.EnergyLcd, global.VolumeLcd });
-            Ok(h => _elf.WorkTimeReset += h, () => _elf.ResetWorkTime(false));
+            Ok(h => _elf.WorkTimeReset += h, () => _elf.ResetWorkTime(true));
             Assert.Equal(0u, Wait<ReceivedByteCountReadEventArgs>(h => _elf.ReceivedByteCountRead += h, _elf.ReadReceivedByteCount).WorkTime);
         }
 
@@ -242,6 +254,9 @@ namespace Elf2Core.Tests
             Ok(h => _elf.CalibratedWithTemperatures += h, () => _elf.CalibrateWithTemperatures(6000, 4000, true));
             var calibration = Wait<AutocalibrationReadEventArgs>(h => _elf.AutocalibrationRead += h, _elf.ReadAutocalibration);
             Assert.Equal((1390u, -5, 6000u), (calibration.RefH, calibration.Cb, calibration.TemperatureSupply));
+            Ok(h => _elf.CalibratedWithAdcParameters += h, () => _elf.CalibrateWithAdcParameters(710, 660, true));
+            Assert.Equal(660u, Wait<AutocalibrationReadEventArgs>(h => _elf.AutocalibrationRead += h, _elf.ReadAutocalibration).Tl);
+            Ok(h => _elf.LesenseCalibrated += h, () => _elf.CalibrateLesense(true));
             var points = new[] { new Point(1.5f, 2.5f), new Point(3f, 4f) };
             Ok(h => _elf.FlowTransducerCharacteristicsWritten += h, () => _elf.WriteFlowTransducerCharacteristics(3, 10, 80, points, true));
             Assert.Equal(points, Wait<FlowTransducerCharacteristicsReadEventArgs>(h => _elf.FlowTransducerCharacteristicsRead += h, () => _elf.ReadFlowTransducerCharacteristics(3)).Points);
@@ -256,6 +271,7 @@ namespace Elf2Core.Tests
             Assert.Equal("100", File.ReadAllLines(file)[19]);
             File.Delete(file);
             Ok(h => _elf.DirectRegulationModeEntered += h, () => _elf.EnterDirectRegulationMode(true));
+            Ok(h => _elf.NormalizationRegulationModeEntered += h, () => _elf.EnterNormalizationRegulationMode(true));
             Assert.Equal(512u, Wait<NormalizedCoefficientsReadEventArgs>(h => _elf.NormalizedCoefficientsRead += h, () => _elf.ReadNormalizedCoefficients(true)).Th);
         }
 
@@ -268,11 +284,14 @@ namespace Elf2Core.Tests
             Assert.Equal(7000u, Wait<RegistersReadEventArgs>(h => _elf.RegistersRead += h, _elf.ReadRegisters).SupplyTemperature);
             Ok(h => _elf.HeatTestModeEntered += h, _elf.EnterHeatTestMode);
             Ok(h => _elf.TestVolumeHeatTestModeEntered += h, () => _elf.EnterHeatTestMode(3, 2));
-            Assert.Equal(2u, Wait<ReceivedByteCountReadEventArgs>(h => _elf.ReceivedByteCountRead += h, _elf.ReadReceivedByteCount).HeatTestCount);
+            Ok(h => _elf.TestVolumeHeatTestModeEntered += h, () => _elf.EnterHeatTestMode(3));
+            Ok(h => _elf.HeatTestModeEnteredWithOneSecIntegration += h, _elf.EnterHeatTestModeWithOneSecIntegration);
+            Assert.Equal(4u, Wait<ReceivedByteCountReadEventArgs>(h => _elf.ReceivedByteCountRead += h, _elf.ReadReceivedByteCount).HeatTestCount);
             Ok(h => _elf.FlowTransducerCalibrationModeSet += h, () => _elf.SetFlowTransducerCalibrationMode(true));
+            Ok(h => _elf.FlowTransducerLegalizationModeSet += h, () => _elf.SetFlowTransducerLegalizationMode(true));
             Ok(h => _elf.WorkModeChanged += h, () => _elf.ChangeWorkMode(HeatMeterWorkModes.Sleep));
             var mode = Wait<WorkModeReadEventArgs>(h => _elf.WorkModeRead += h, _elf.ReadWorkMode);
-            Assert.Equal((true, HeatMeterWorkModes.Sleep), (mode.FlowTransducerCalibrationFlag, mode.State));
+            Assert.Equal((true, true, HeatMeterWorkModes.Sleep), (mode.FlowTransducerCalibrationFlag, mode.FlowTransducerLegalizationFlag, mode.State));
         }
 
         [Fact]
