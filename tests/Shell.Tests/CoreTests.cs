@@ -50,7 +50,6 @@ namespace Shell.Tests
             var dir = Path.Combine(Path.GetTempPath(), "shell-logs-" + Guid.NewGuid().ToString("N"));
             var sender = new LogerSender();
             LoggerManager.Current.HandleLogerSender(sender);
-            LogerManager.Current.HandleLogerSender(sender);
             var now = DateTime.Now;
             sender.OnLogSend(new FileLog("Dev", dir, LogFragmentationType.Day));
             sender.OnLogSend(new FileLog("Mon", dir, LogFragmentationType.Monthly));
@@ -64,14 +63,13 @@ namespace Shell.Tests
                 $"{now:yyyy}_Year.txt",
                 "All.txt"
             };
-            // Both managers (the two names of one job) write each entry.
-            for (int i = 0; i < 50 && !expected.All(f => File.Exists(Path.Combine(dir, f)) && File.ReadAllLines(Path.Combine(dir, f)).Length == 2); i++)
+            for (int i = 0; i < 50 && !expected.All(f => File.Exists(Path.Combine(dir, f)) && File.ReadAllLines(Path.Combine(dir, f)).Length == 1); i++)
             {
                 Thread.Sleep(100);
             }
 
             Assert.Equal(expected.OrderBy(f => f), Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(f => f));
-            Assert.Equal(new[] { "entry Dev", "entry Dev" }, File.ReadAllLines(Path.Combine(dir, expected[0])));
+            Assert.Equal(new[] { "entry Dev" }, File.ReadAllLines(Path.Combine(dir, expected[0])));
             Directory.Delete(dir, true);
         }
 
