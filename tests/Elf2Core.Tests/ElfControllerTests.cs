@@ -52,6 +52,12 @@ namespace Elf2Core.Tests
             Assert.Equal(ErrorCodes.Ok, Wait(attach, send).ErrorCode);
         }
 
+        static string[] ReadShared(string file)
+        {
+            using (var reader = new StreamReader(new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                return reader.ReadToEnd().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+        }
+
         void SetJumper()
         {
             var password = Wait<FactoryParameterReadEventArgs>(h => _elf.FactoryParameterRead += h, _elf.ReadFactoryParameter).JumperPassword;
@@ -266,9 +272,11 @@ namespace Elf2Core.Tests
             Ok(h => _elf.RegulationSegmentWritten += h, () => _elf.WriteRegulationSegment(th, tl, true));
             var file = Path.GetTempFileName();
             Assert.Equal(tl, Wait<RegulationSegmentReadEventArgs>(h => _elf.RegulationSegmentRead += h, () => _elf.ReadRegulationSegment(file)).Tl);
-            SpinWait.SpinUntil(() => File.ReadAllLines(file).Length == 38, 2000);
-            Assert.Equal(38, File.ReadAllLines(file).Length);
-            Assert.Equal("100", File.ReadAllLines(file)[19]);
+            // The controller writes the file after the event's other handlers: read it shared, so the
+            // check never keeps the writer out.
+            var expected = th.Concat(tl).Select(v => v.ToString()).ToArray();
+            SpinWait.SpinUntil(() => ReadShared(file).SequenceEqual(expected), 2000);
+            Assert.Equal(expected, ReadShared(file));
             File.Delete(file);
             Ok(h => _elf.DirectRegulationModeEntered += h, () => _elf.EnterDirectRegulationMode(true));
             Ok(h => _elf.NormalizationRegulationModeEntered += h, () => _elf.EnterNormalizationRegulationMode(true));
