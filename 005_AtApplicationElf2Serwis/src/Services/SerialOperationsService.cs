@@ -199,6 +199,8 @@ namespace At.Application.Elf2Serwis.Services
             try
             {
                 _controler.Address = new IPEndPoint(IPAddress.Parse(CommunicationManager.Current.IpAddress), (int)CommunicationManager.Current.InternetPort);
+                if (!_controler.IsConnected)
+                    _controler.Connect();
             }
             catch (Exception ex)
             {

@@ -1,0 +1,128 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using At.Application.Elf2Serwis.Enums;
+using At.Application.Elf2Serwis.Languages;
+using At.Application.Elf2Serwis.Manager;
+using At.Application.Elf2Serwis.Models;
+using At.Application.Elf2Serwis.Panel.SerialOperations.DataAccess;
+using At.Application.Elf2Serwis.Panel.SerialOperations.Model;
+using At.Application.Elf2Serwis.Panel.SerialOperations.Model.Enums;
+using At.Application.Elf2Serwis.Panel.SerialOperations.Views;
+using At.Application.Elf2Serwis.Services;
+using AT.Protocols.Pt012018;
+using AT.Protocols.Pt012018.Enums;
+using Elf2.Core.EventArgs;
+using Elf2Serwis.Models;
+using MeterStandIn;
+using Xunit;
+
+namespace Elf2Serwis.Tests
+{
+    // The plug-in's jobs below its view models (HeatMeterManager and its services) against the meter
+    // stand-in over TCP on this machine.
+    public class MeterTests
+    {
+        // One meter for all: HeatMeterManager keeps its connection.
+        private static readonly MeterServer _meter = new MeterServer(0);
+
+        public MeterTests()
+        {
+            // Over TCP the plug-in addresses the meter with network number 254.
+            _meter.Meter.NetworkNumber = 254;
+            var settings = CommunicationManager.Current;
+            settings.TransmissionType = TransmissionTypes.Internet;
+            settings.IpAddress = "127.0.0.1";
+            settings.InternetPort = (ushort)_meter.Port;
+            settings.ResponseTimeout = 3000;
+            settings.SendingInterval = 20;
+        }
+
+        private static T Read<T>(BaseService service, Action start) where T : ResponseEventArgs
+        {
+            T result = null;
+            var done = new ManualResetEventSlim();
+            BaseService.ReadParameterEventHandler handler = e => { if (e is T t) { result = t; done.Set(); } };
+            service.ReadParameter += handler;
+            try
+            {
+                start();
+                Assert.True(done.Wait(10000), typeof(T).Name + " not received");
+            }
+            finally
+            {
+                service.ReadParameter -= handler;
+            }
+            Assert.Equal(ErrorCodes.NoError, result.ErrorCode);
+            return result;
+        }
+
+        [Fact]
+        public void Global_counters_are_read_through_the_manager()
+        {
+            var manager = HeatMeterManager.Current;
+            var counters = Read<GlobalRegisterReadEventArgs>(manager.ReadGlobalRegisterService, manager.ReadGlobalRegisters);
+            Assert.Equal(83u, counters.VolumeLcd);
+        }
+
+        [Fact]
+        public void Pulse_inputs_written_through_the_manager_are_read_back()
+        {
+            var manager = HeatMeterManager.Current;
+            Read<GlobalRegisterReadEventArgs>(manager.ReadGlobalRegisterService, manager.ReadGlobalRegisters);
+            // kWh, power of ten -2, as the pulse-type byte of the pulse types list holds it.
+            var active = new EntryPulsInputModel(new PulseInputComponent { PulsType = 0b0111_1110, PulseDivisor = 10, PulseWeight = 3 });
+            var inactive = new EntryPulsInputModel(new PulseInputComponent()) { State = State.InActiv };
+            ResponseEventArgs written = null;
+            var done = new ManualResetEventSlim();
+            manager.SetEntryImpulsModel(new EntryImpulsModel { ImpulsOne = active, ImpulsTwo = inactive, ImpulsThree = inactive, ImpulsFour = inactive })
+                .Completed += e => { written = e; done.Set(); };
+            Assert.True(done.Wait(10000));
+            Assert.Equal(ErrorCodes.NoError, written.ErrorCode);
+
+            var read = Read<PulseInputConfigurationReadEventArgs>(manager.EntryImpulsService, manager.EntryImpulsService.ReadDevice);
+            Assert.True(read.PulseInput1.InputState);
+            Assert.Equal((PulseInputUnits.Kwh, (sbyte)-2, (ushort)10, (ushort)3),
+                (read.PulseInput1.Unit, read.PulseInput1.PowerOfTen, read.PulseInput1.PulseDivisor, read.PulseInput1.PulseWeight));
+            Assert.False(read.PulseInput2.InputState);
+        }
+
+        [Fact]
+        public void Selected_archive_records_are_read_within_the_record_count()
+        {
+            var service = HeatMeterManager.Current.ArchiveService;
+            service.ArchiveRecordType = ArchiveRecordTypes.DayArchive;
+            service.RequestedRecordId = 1;
+            service.RequestedRecordCount = 5;
+            var records = Read<ArchiveRecordsReadEventArgs>(service, service.ReadDevice);
+            Assert.NotNull(records.FirstArchiveRecord);
+            // Three day records are kept: from the second on only two can be read.
+            Assert.Single(records.OptionalArchiveRecords);
+        }
+
+        [Fact]
+        public void A_serial_operation_changes_the_network_number_of_the_meter_with_that_serial_number()
+        {
+            var path = Path.Combine(Path.GetTempPath(), "elf2-network.csv");
+            File.WriteAllText(path, LanguageManager.String("Valid_SerialNumber") + ";" + LanguageManager.String("Valid_NetworkNumber") + "\n21000099;8\n21000017;7\n");
+            var service = new SerialOperationsService(CommunicationManager.Current);
+            service.ConfigControler();
+            var items = new SerialOperationsRepositoryGeneric<NetworkChangeItem>().ReadData(path).Select(row => new NetworkChangeItemViewModel(row)).ToList();
+            File.Delete(path);
+            try
+            {
+                foreach (var item in items)
+                    service.WriteData(item);
+                // No meter has the first serial number.
+                Assert.Equal(SerialOperationStatus.Fail, items[0].Status);
+                Assert.True(items[1].Status == SerialOperationStatus.Done, items[1].ErrorList);
+                Assert.Equal(7, _meter.Meter.NetworkNumber);
+            }
+            finally
+            {
+                _meter.Meter.NetworkNumber = 254;
+            }
+        }
+    }
+}
