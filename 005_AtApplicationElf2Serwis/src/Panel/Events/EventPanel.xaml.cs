@@ -11,6 +11,7 @@ namespace At.Application.Elf2Serwis.Panel.Events
         public EventPanel()
         {
             InitializeComponent();
+            DataContext = new EventsViewModel();
         }
 
         private void RadButton_Click(object sender, RoutedEventArgs e)
