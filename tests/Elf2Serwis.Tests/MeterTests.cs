@@ -6,6 +6,8 @@ using At.Application.Elf2Serwis.Enums;
 using At.Application.Elf2Serwis.Languages;
 using At.Application.Elf2Serwis.Manager;
 using At.Application.Elf2Serwis.Models;
+using At.Application.Elf2Serwis.Models.FrameEditModels;
+using At.Application.Elf2Serwis.Services.Models;
 using At.Application.Elf2Serwis.Panel.SerialOperations.DataAccess;
 using At.Application.Elf2Serwis.Panel.SerialOperations.Model;
 using At.Application.Elf2Serwis.Panel.SerialOperations.Model.Enums;
@@ -55,7 +57,60 @@ namespace Elf2Serwis.Tests
                 service.ReadParameter -= handler;
             }
             Assert.Equal(ErrorCodes.NoError, result.ErrorCode);
+            Assert.Null(result.Exception);
             return result;
+        }
+
+        private static ResponseEventArgs Write(Func<ResponseEventArgsOperation> start)
+        {
+            ResponseEventArgs written = null;
+            var done = new ManualResetEventSlim();
+            start().Completed += e => { written = e; done.Set(); };
+            Assert.True(done.Wait(10000), "no reply to the write");
+            Assert.Equal(ErrorCodes.NoError, written.ErrorCode);
+            return written;
+        }
+
+        private static void Connect()
+        {
+            var manager = HeatMeterManager.Current;
+            Read<GlobalRegisterReadEventArgs>(manager.ReadGlobalRegisterService, manager.ReadGlobalRegisters);
+        }
+
+        [Fact]
+        public void Each_configuration_and_diagnostics_frame_reads_the_meter()
+        {
+            Connect();
+            var m = HeatMeterManager.Current;
+            foreach (var service in new BaseService[]
+            {
+                m.CrcService, m.ReceivedByteService, m.ReadWriteEventMaskService, m.BatteryTypeService, m.CriticalThresholdsService,
+                m.DateTimeService, m.ArchivesConfigService, m.ModBusConfigurationService, m.MBusConfigurationService, m.ArchiveTypeService,
+                m.EventThresholdsService, m.MetrologicService, m.ReadHeatThresholdService,
+                m.VolumeDiagnosticDataService, m.RegistersReadService, m.ReadArchiveService, m.Crc32Service, m.InformationSegmentService
+            })
+            {
+                Read<ResponseEventArgs>(service, service.ReadDevice);
+            }
+        }
+
+        [Fact]
+        public void Bus_battery_and_event_mask_frames_written_through_the_manager_are_read_back()
+        {
+            Connect();
+            var m = HeatMeterManager.Current;
+            Write(() => m.SetMbusModel(new MBusModel { UartSpeed = MbusBaudRates.BaudRate9600, NetworkNumber = 17, Parity = true }));
+            var mbus = Read<MbusParametersReadEventArgs>(m.MBusConfigurationService, m.MBusConfigurationService.ReadDevice);
+            Assert.Equal((MbusBaudRates.BaudRate9600, (byte)17, Parities.Even), (mbus.BaudRate, mbus.Address, mbus.Parity));
+
+            Write(() => m.SetBatterytypeModel(new BatteryTypeModel { BatteryType = 0, LowBatteryVoltageThreshold = 3000, WorkTimeLimit = 2190 }));
+            var battery = Read<BatteryTypeReadEventArgs>(m.BatteryTypeService, m.BatteryTypeService.ReadDevice);
+            Assert.Equal((0, 3000, 2190), (battery.BatteryType, battery.LowBatteryVoltageThreshold, battery.WorkTimeLimit));
+
+            Write(() => m.ReadEventMask(new EventMaskModel { LcdErrorMask = EventFlags.ReverseFlow | EventFlags.CrcError, EnergyIsCountedWhenTemperatureIsTooLow = true }));
+            var mask = Read<EventMaskReadEventArgs>(m.ReadWriteEventMaskService, m.ReadWriteEventMaskService.ReadDevice);
+            Assert.Equal(EventFlags.ReverseFlow | EventFlags.CrcError, mask.LcdErrorMask);
+            Assert.True(mask.EnergyIsCountedWhenTemperatureIsTooLow);
         }
 
         [Fact]
@@ -70,7 +125,7 @@ namespace Elf2Serwis.Tests
         public void Pulse_inputs_written_through_the_manager_are_read_back()
         {
             var manager = HeatMeterManager.Current;
-            Read<GlobalRegisterReadEventArgs>(manager.ReadGlobalRegisterService, manager.ReadGlobalRegisters);
+            Connect();
             // kWh, power of ten -2, as the pulse-type byte of the pulse types list holds it.
             var active = new EntryPulsInputModel(new PulseInputComponent { PulsType = 0b0111_1110, PulseDivisor = 10, PulseWeight = 3 });
             var inactive = new EntryPulsInputModel(new PulseInputComponent()) { State = State.InActiv };
