@@ -144,6 +144,23 @@ namespace Elf2Serwis.Tests
         }
 
         [Fact]
+        public void Device_logs_are_counted_read_by_index_and_written_as_monthly_log_files()
+        {
+            Connect();
+            var m = HeatMeterManager.Current;
+            Write(() => m.SetBatterytypeModel(new BatteryTypeModel { BatteryType = 1, LowBatteryVoltageThreshold = 3100, WorkTimeLimit = 3650 }));
+            var size = Read<LogSizeReadEventArgs>(m.ReadLogsSizeService, m.ReadLogsSize);
+            Assert.True(size.ErasableLogCount + size.NonErasableLogCount > 0);
+            var type = size.ErasableLogCount > 0 ? LogTypes.ErasableLog : LogTypes.NonErasableLog;
+
+            var log = Read<LogsReadEventArgs>(m.ReadLogsService, () => m.ReadLog(type, 0, ok => { }));
+            Assert.Equal((type, (ushort)0), (log.LogType, log.LogIndex));
+            var file = new LogDevice(log, "21000017", 0);
+            Assert.Equal(At.Application.Model.Logs.LogFragmentationType.Month, file.LogFragmentationType);
+            Assert.Contains(LogDevice.LogTypeLanguageConvert(type), file.Content);
+        }
+
+        [Fact]
         public void Selected_archive_records_are_read_within_the_record_count()
         {
             var service = HeatMeterManager.Current.ArchiveService;
