@@ -161,6 +161,39 @@ namespace Elf2Serwis.Tests
         }
 
         [Fact]
+        public void A_flow_characteristic_and_the_regulation_segment_written_through_the_manager_are_read_back()
+        {
+            Connect();
+            var m = HeatMeterManager.Current;
+            var points = new[] { new CharacteristicPoint(10f, 1.5f), new CharacteristicPoint(20f, 3.25f) };
+            // The calibration panel writes the four characteristics one after another.
+            for (byte number = 0; number < 4; number++)
+                Write(() => m.SetFlowTransducerCharacteristicsModel(new FlowTransducerCharacteristicElement(0, number, 5, 40, points)));
+            var characteristic = Read<FlowTransducerCharacteristicsReadEventArgs>(m.FlowTransducerCharacteristicsService, m.FlowTransducerCharacteristicsRead);
+            Assert.Equal(((byte)0, (sbyte)5, (sbyte)40), (characteristic.CharacteristicsNumber, characteristic.LowerTemperature, characteristic.HigherTemperature));
+            Assert.Equal(points, characteristic.Points.Select(p => new CharacteristicPoint(p.Rev, p.Volume)));
+
+            var th = Enumerable.Range(1, 19).Select(i => new At.Application.Elf2Serwis.Models.FrameEditModels.KeyValuePair<int, uint>(i, (uint)(700 + i))).ToArray();
+            var tl = Enumerable.Range(1, 19).Select(i => new At.Application.Elf2Serwis.Models.FrameEditModels.KeyValuePair<int, uint>(i, (uint)(600 + i))).ToArray();
+            Write(() => m.SerRegulationSegmentModel(new RegulationSegmentModel { FlowTransducerHigherTemperature = th, FlowTransducerLowerTemperature = tl }));
+            var segment = Read<RegulationSegmentReadEventArgs>(m.RegulationSegmentService, m.ReadTemperatureCalibration);
+            Assert.Equal(th.Select(p => p.Value), segment.Th);
+            Assert.Equal(tl.Select(p => p.Value), segment.Tl);
+        }
+
+        [Fact]
+        public void Events_are_read_and_their_details_reset()
+        {
+            Connect();
+            var m = HeatMeterManager.Current;
+            var events = Read<EventsReadEventArgs>(m.EventService, m.EventService.ReadDevice);
+            Assert.Equal((ushort)2, events.MinimumFlowEvent.Count);
+            Read<ResponseEventArgs>(m.ResetEventDetailsService, m.ResetEventDetails);
+            events = Read<EventsReadEventArgs>(m.EventService, m.EventService.ReadDevice);
+            Assert.Equal((ushort)0, events.MinimumFlowEvent.Count);
+        }
+
+        [Fact]
         public void Selected_archive_records_are_read_within_the_record_count()
         {
             var service = HeatMeterManager.Current.ArchiveService;
