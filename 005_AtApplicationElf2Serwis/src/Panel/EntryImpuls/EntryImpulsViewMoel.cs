@@ -25,13 +25,9 @@ namespace At.Application.Elf2Serwis.Panel.EntryImpuls
         private EntryImpulsElementInfo _impulsOne, _impulsTwo, _impulsThree, _impulsFour;
         private EntryImpulsElementViewModel _entryOne, _entryTwo, _entryThree, _entryFour;
 
-        public EntryImpulsViewMoel() : this(PulseInputManager.Current)
+        public EntryImpulsViewMoel()
         {
-        }
-
-        public EntryImpulsViewMoel(IPulseInputManager pulseInputManager)
-        {
-            _pulseInputManager = pulseInputManager;
+            _pulseInputManager = PulseInputManager.Current;
             SetElements(null, null, null, null);
             HeatMeterManager.Current.EntryImpulsService.ReadParameter -= EntryImpulsService_ReadParameter;
             HeatMeterManager.Current.EntryImpulsService.ReadParameter += EntryImpulsService_ReadParameter;
