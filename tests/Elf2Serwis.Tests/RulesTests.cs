@@ -103,6 +103,24 @@ namespace Elf2Serwis.Tests
         }
 
         [Fact]
+        public void The_battery_types_come_from_the_shipped_batteries_file()
+        {
+            var content = ApplicationManager.Current.ApplicatioContentPath;
+            ApplicationManager.Current.ApplicatioContentPath = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..",
+                "005_AtApplicationElf2Serwis", "bin", "Debug", "Application", "At.Application.Elf2Serwis"));
+            try
+            {
+                var batteries = At.Application.Elf2Serwis.Panel.BatteryType.DataAccess.BateryReposytory.LoadBaterys().ToList();
+                Assert.Equal(2, batteries.Count);
+                Assert.All(batteries, b => Assert.True(b.IsValid));
+            }
+            finally
+            {
+                ApplicationManager.Current.ApplicatioContentPath = content;
+            }
+        }
+
+        [Fact]
         public void A_serial_operations_file_is_read_row_by_row_after_its_header()
         {
             var path = Path.Combine(Path.GetTempPath(), "elf2-serial.csv");
