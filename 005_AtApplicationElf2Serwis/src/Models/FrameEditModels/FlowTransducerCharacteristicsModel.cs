@@ -9,7 +9,7 @@ namespace At.Application.Elf2Serwis.Models.FrameEditModels
     public class FlowTransducerCharacteristicsModel : MetrologyParametersModel
     {
         #region Properties
-        [XmlArray(Order = 13), XmlArrayItem("FlowTransducerCharacteristic")]
+        [XmlArray("FlowTransducerCharacteristicArrey", Order = 13), XmlArrayItem("FlowTransducerCharacteristic")]
         public FlowTransducerCharacteristicElement[] FlowTransducerCharacteristicArray { get; set; }
 
         [XmlElement("DtInsensitivityThreshold", Order = 6), EditorBrowsable(EditorBrowsableState.Never), Browsable(false)]
