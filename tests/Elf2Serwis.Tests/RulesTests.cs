@@ -103,7 +103,7 @@ namespace Elf2Serwis.Tests
         }
 
         [Fact]
-        public void The_battery_types_come_from_the_shipped_batteries_file()
+        public void Battery_types_and_time_zones_come_from_the_shipped_files()
         {
             var content = ApplicationManager.Current.ApplicatioContentPath;
             ApplicationManager.Current.ApplicatioContentPath = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..",
@@ -113,6 +113,12 @@ namespace Elf2Serwis.Tests
                 var batteries = At.Application.Elf2Serwis.Panel.BatteryType.DataAccess.BateryReposytory.LoadBaterys().ToList();
                 Assert.Equal(2, batteries.Count);
                 Assert.All(batteries, b => Assert.True(b.IsValid));
+
+                // The date and time frame offers the zones of Utc.xml.
+                var zones = ((System.Collections.Generic.IEnumerable<At.Application.Elf2Serwis.Panel.DataTime.MyZone>)typeof(At.Application.Elf2Serwis.Panel.DataTime.DateTimeViewModel)
+                    .GetMethod("FilterAvailableZones", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null)).ToList();
+                Assert.Equal(27, zones.Count);
+                Assert.Contains(zones, z => z.UtcTime == TimeSpan.FromHours(-5) && z.Show);
             }
             finally
             {
