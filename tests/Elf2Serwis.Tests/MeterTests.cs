@@ -194,6 +194,32 @@ namespace Elf2Serwis.Tests
         }
 
         [Fact]
+        public void Side_panels_read_and_write_network_and_customer_numbers_by_serial_number()
+        {
+            Connect();
+            var m = HeatMeterManager.Current;
+            var customer = new SideCustomerkNumberModel { SerialNumber = 21000017, CustomerNumber = 4321 };
+            m.WriteByFactoryNumber(customer);
+            customer.CustomerNumber = 0;
+            m.SerialNumberService.ReadDevice(customer);
+            Assert.Equal(4321u, customer.CustomerNumber);
+
+            var network = new SideNetworkNumberModel { SerialNumber = 21000017 };
+            m.SerialNumberService.ReadDevice(network);
+            Assert.Equal(254, network.NetworkNumber);
+            network.NetworkNumber = 9;
+            try
+            {
+                m.WriteByFactoryNumber(network);
+                Assert.Equal(9, _meter.Meter.NetworkNumber);
+            }
+            finally
+            {
+                _meter.Meter.NetworkNumber = 254;
+            }
+        }
+
+        [Fact]
         public void Selected_archive_records_are_read_within_the_record_count()
         {
             var service = HeatMeterManager.Current.ArchiveService;
