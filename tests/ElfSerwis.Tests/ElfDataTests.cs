@@ -24,21 +24,21 @@ namespace ElfSerwis.Tests
             Assert.Equal(0x1A, Wywolaj(d, "ustawPredkoscParzystosc", 5, 1));
         }
 
-        /// <summary>The start threshold in samples of segment A[9] against l/h, for a given impulse constant; it leaves the device version alone.</summary>
+        /// <summary>The start threshold in samples of segment A[9] against l/h, for a given impulse constant; a set threshold marks a version 2 meter, none a version 1.</summary>
         [Fact]
         public void StartThresholdSamples()
         {
             var d = Dane();
             var probka = d.GetType().GetProperty("ProgRozruchuProbka", BindingFlags.Instance | BindingFlags.NonPublic);
             Ustaw(d, "stalaImp", 50.0);
-            Pole<byte[]>(d, "wersjaC")[0] = 3;
             probka.SetValue(d, 2048);
             Assert.Equal("4,5", Pole<string>(d, "progRozruchu"));
             Assert.Equal(2048, probka.GetValue(d));
+            Assert.Equal(2, Pole<byte[]>(d, "wersjaC")[0]);
             probka.SetValue(d, -1);
             Assert.Equal("", Pole<string>(d, "progRozruchu"));
             Assert.Equal(0, probka.GetValue(d));
-            Assert.Equal(3, Pole<byte[]>(d, "wersjaC")[0]);
+            Assert.Equal(1, Pole<byte[]>(d, "wersjaC")[0]);
         }
 
         /// <summary>Archive sizes from the trackbars: segments of 512 bytes for version 1, memory pages for version 2.</summary>
