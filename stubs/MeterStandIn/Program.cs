@@ -78,6 +78,8 @@ namespace MeterStandIn
         static void Main(string[] args)
         {
             var server = new MeterServer(int.Parse(args[0]));
+            // The plug-in addresses a meter over TCP as network number 254; the second argument sets the meter's number.
+            if (args.Length > 1) server.Meter.NetworkNumber = byte.Parse(args[1]);
             Console.WriteLine("Meter stand-in listening on 127.0.0.1:" + server.Port);
             Thread.Sleep(Timeout.Infinite);
         }
