@@ -1480,7 +1480,7 @@ namespace Elf2.Core
             // Attach before send, as in the other guarded writes.
             if (ReadState())
             {
-                StartTimer(CommandCodes.MetrologicParametersJumperWrite);
+                StartTimer(CommandCodes.AllThresholdEventWrite);
                 return true;
             }
 
@@ -2678,6 +2678,14 @@ namespace Elf2.Core
                 case CommandCodes.EventMaskWrite:
                     StateRead -= StateReadToWriteEventMask;
                     _eventMaskToWrite = null;
+                    break;
+                case CommandCodes.InformationSegmentWrite:
+                    StateRead -= StateReadToWriteInformationSegmentParameters;
+                    _informationSegmentParameters = null;
+                    break;
+                case CommandCodes.AllThresholdEventWrite:
+                    StateRead -= StateWriteAllThresholdEventrameters;
+                    _allThresholdEventWithJumperParameters = null;
                     break;
                 // These reset and clear operations parked no payload, so only the handler is
                 // detached.

@@ -33,7 +33,7 @@ namespace MeterStandIn
         public States Jumper = States.Open;
         byte[] _aesKey = new byte[16];
         HeatMeterWorkModes _workMode = HeatMeterWorkModes.Normal;
-        bool _calibrationMode, _legalizationMode, _heatTest;
+        bool _calibrationMode, _legalizationMode;
         ushort? _testSupplyTemperature, _testReturnTemperature;
         uint _heatTestCount, _calibrationCount, _legalizationCount;
         byte _displayTimeout = 30;
@@ -98,13 +98,13 @@ namespace MeterStandIn
         }
 
         /// <summary>
-        /// The reply frame to one request, or null when the request is for another meter. Only a
-        /// network number request, which names the meter by its serial number, is taken whatever the
-        /// address.
+        /// The reply frame to one request, or null when the request is for another meter. Only the
+        /// network and customer number requests, which name the meter by its serial number, are taken
+        /// whatever the address.
         /// </summary>
         public Frame Answer(byte networkNumber, CommandBase request)
         {
-            if (request == null || (networkNumber != NetworkNumber && !(request is NetworkNumberReadWrite))) return null;
+            if (request == null || (networkNumber != NetworkNumber && !(request is NetworkNumberReadWrite || request is ClientNumberReadWrite))) return null;
             var reply = Dispatch(request);
             return new Frame(NetworkNumber, reply);
         }
@@ -284,7 +284,7 @@ namespace MeterStandIn
 
                 // Test and work modes
                 case HeatTestModeEnter _: case HeatTestModeEnterWithOneSecIntegration _: case TestVolumeHeatTestModeEnter _:
-                    _heatTest = true; _heatTestCount++; return Done(request);
+                    _heatTestCount++; return Done(request);
                 case TestTemperatureHeatTestModeEnter w: _testSupplyTemperature = w.SupplyTemperature; _testReturnTemperature = w.ReturnTemperature; return Done(request);
                 case TestTemperatureHeatTestModeLeave _: _testSupplyTemperature = null; _testReturnTemperature = null; return Done(request);
                 case FlowTransducerCalibrationModeSet w: if (_calibrationMode = w.CalibrationMode) _calibrationCount++; return Done(request);

@@ -318,6 +318,23 @@ namespace Elf2Core.Tests
         }
 
         [Fact]
+        public void GuardedWritesWhoseStateReadTimesOutAreNotSentLater()
+        {
+            SetJumper();
+            var segment = new InformationSegment(new DateTime(2031, 2, 3), false, 7, 8, 9, new DateTime(2031, 2, 4), true, 4, 5, 6, new DateTime(2031, 2, 5), false);
+            _elf.Timeout = 300;
+            // No meter answers on this number.
+            _elf.NetworkNumber = 2;
+            Assert.True(_elf.WriteInformationSegmentWithJumper(segment, true));
+            Assert.True(_elf.WriteAllThresholdEventWithJumper(7000, true));
+            Thread.Sleep(1000);
+            _elf.NetworkNumber = 1;
+            Assert.Equal(States.On, Wait<StateReadEventArgs>(h => _elf.StateRead += h, _elf.ReadState).State);
+            Assert.Equal(1000u, Wait<AllThresholdEventReadEventArgs>(h => _elf.AllThresholdEventRead += h, _elf.ReadAllThresholdEvent).ByteCountThreshold);
+            Assert.NotEqual(segment.DatePp, Wait<InformationSegmentReadEventArgs>(h => _elf.InformationSegmentRead += h, _elf.ReadInformationSegment).InformationSegment.DatePp);
+        }
+
+        [Fact]
         public void AClosedPortIsReported()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);

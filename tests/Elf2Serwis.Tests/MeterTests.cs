@@ -99,9 +99,10 @@ namespace Elf2Serwis.Tests
         {
             Connect();
             var m = HeatMeterManager.Current;
-            Write(() => m.SetMbusModel(new MBusModel { UartSpeed = MbusBaudRates.BaudRate9600, NetworkNumber = 17, Parity = true }));
+            // Parity unticked is written as Off.
+            Write(() => m.SetMbusModel(new MBusModel { UartSpeed = MbusBaudRates.BaudRate4800, NetworkNumber = 203, Parity = false }));
             var mbus = Read<MbusParametersReadEventArgs>(m.MBusConfigurationService, m.MBusConfigurationService.ReadDevice);
-            Assert.Equal((MbusBaudRates.BaudRate9600, (byte)17, Parities.Even), (mbus.BaudRate, mbus.Address, mbus.Parity));
+            Assert.Equal((MbusBaudRates.BaudRate4800, (byte)203, Parities.Off), (mbus.BaudRate, mbus.Address, mbus.Parity));
 
             Write(() => m.SetBatterytypeModel(new BatteryTypeModel { BatteryType = 0, LowBatteryVoltageThreshold = 3000, WorkTimeLimit = 2190 }));
             var battery = Read<BatteryTypeReadEventArgs>(m.BatteryTypeService, m.BatteryTypeService.ReadDevice);
@@ -233,9 +234,11 @@ namespace Elf2Serwis.Tests
         }
 
         [Fact]
-        public void A_serial_operation_changes_the_network_number_of_the_meter_with_that_serial_number()
+        public void Serial_operations_change_the_network_and_customer_numbers_of_the_meter_with_that_serial_number()
         {
-            var path = Path.Combine(Path.GetTempPath(), "elf2-network.csv");
+            var path = Path.Combine(Path.GetTempPath(), "elf2-serial.csv");
+            File.WriteAllText(path, LanguageManager.String("Valid_SerialNumber") + ";" + LanguageManager.String("Valid_CustomerNumber") + "\n21000017;880044\n");
+            var customer = new SerialOperationsRepositoryGeneric<CustomerChangeItem>().ReadData(path).Select(row => new CustomerChangeItemViewModel(row)).Single();
             File.WriteAllText(path, LanguageManager.String("Valid_SerialNumber") + ";" + LanguageManager.String("Valid_NetworkNumber") + "\n21000099;8\n21000017;7\n");
             var service = new SerialOperationsService(CommunicationManager.Current);
             service.ConfigControler();
@@ -243,6 +246,8 @@ namespace Elf2Serwis.Tests
             File.Delete(path);
             try
             {
+                service.WriteData(customer);
+                Assert.True(customer.Status == SerialOperationStatus.Done, customer.ErrorList);
                 foreach (var item in items)
                     service.WriteData(item);
                 // No meter has the first serial number.
@@ -254,6 +259,10 @@ namespace Elf2Serwis.Tests
             {
                 _meter.Meter.NetworkNumber = 254;
             }
+            Connect();
+            var read = new SideCustomerkNumberModel { SerialNumber = 21000017 };
+            HeatMeterManager.Current.SerialNumberService.ReadDevice(read);
+            Assert.Equal(880044u, read.CustomerNumber);
         }
     }
 }

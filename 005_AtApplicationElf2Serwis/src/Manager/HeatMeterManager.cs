@@ -271,6 +271,9 @@ namespace At.Application.Elf2Serwis.Manager
                                 LanguageManager.String("Warning"));
                         }
                     }
+
+                    if (!isConnected)
+                        return;
                 }
 
                 // Odczytaj wersję programu

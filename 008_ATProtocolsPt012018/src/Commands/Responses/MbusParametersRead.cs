@@ -66,7 +66,8 @@ namespace AT.Protocols.Pt012018.Commands.Responses
 
             // The parity check runs before any property is set, so a rejected reply leaves earlier
             // values unchanged.
-            if (dataBytes[2] != (byte)Parities.Even 
+            if (dataBytes[2] != (byte)Parities.Off
+                && dataBytes[2] != (byte)Parities.Even 
                 && dataBytes[2] != (byte)Parities.Odd)
             {
                 throw new ArgumentOutOfRangeException("dataBytes");
