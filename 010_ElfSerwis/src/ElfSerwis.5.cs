@@ -108,17 +108,17 @@ namespace ElfSerwis
                 return 4;
             }
 
-            if (!int.TryParse(textBoxNrUzytkownika.Text, out  i))
+            if (!int.TryParse(textBoxNrUzytkownika.Text, NumberStyles.HexNumber, null, out  i))
             {
                 MessageBox.Show(string.Format(resManag.GetString("msgParametrZly"), resManag.GetString("paramNrUzytk")), resManag.GetString("program"));
                 return 5;
             }
 
 
-            if (i < 0 || i > 99999999)
+            if (textBoxNrUzytkownika.TextLength > 8)
             {
                 MessageBox.Show(string.Format(resManag.GetString("msgParametrZakres"),
-                    resManag.GetString("paramNrUzytk"), "(0 - 9999)"), resManag.GetString("program"));
+                    resManag.GetString("paramNrUzytk"), "(0 - FFFFFFFF)"), resManag.GetString("program"));
                 return 6;
             }
 
@@ -467,7 +467,11 @@ namespace ElfSerwis
 
         private void textBoxNrUzytkownika_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
-            sprawdzKontrolkeInt(textBoxNrUzytkownika, 99999999, e);
+            // hex, as the tab shows it, at most 8 digits as FormNrSieciowy takes it
+            if (textBoxNrUzytkownika.TextLength >= 8 && !char.IsControl(e.KeyChar) && textBoxNrUzytkownika.SelectionLength <= 0)
+                e.Handled = true;
+            if (!(Uri.IsHexDigit(e.KeyChar) || char.IsControl(e.KeyChar)))
+                e.Handled = true;
         }
 
 

@@ -225,7 +225,7 @@ namespace ElfSerwis
             label50.Name = "label50";
             label50.Size = new System.Drawing.Size(76, 13);
             label50.TabIndex = 34;
-            label50.Text = "(0 - 99999999)";
+            label50.Text = "(0 - FFFFFFFF)";
             // 
             // label49
             // 

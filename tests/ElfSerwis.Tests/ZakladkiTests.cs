@@ -88,7 +88,15 @@ namespace ElfSerwis.Tests
                 Kliknij(f, "buttonOdczytPozostale_Click");
                 Pole<TextBox>(f, "textBoxErr42h10C").Text = "12,50";
                 Pole<TextBox>(f, "textBoxCzas42h").Text = "100";
-                Pole<TextBox>(f, "textBoxNrUzytkownika").Text = "2024";
+                var nr = Pole<TextBox>(f, "textBoxNrUzytkownika");
+                nr.Text = "";
+                foreach (var c in "CAFE0102")
+                {
+                    var k = new KeyPressEventArgs(c);
+                    Wywolaj(f, "textBoxNrUzytkownika_KeyPress", nr, k);
+                    if (!k.Handled)
+                        nr.AppendText(c.ToString());
+                }
                 Assert.Equal(new[] { Res("msgZapisSukces") }, Kliknij(f, "buttonZapisPozostale_Click"));
             }
             using (var f = OtworzZUprawnieniami())
@@ -96,7 +104,7 @@ namespace ElfSerwis.Tests
                 Assert.Equal(new[] { Res("msgOdczytSukces") }, Kliknij(f, "buttonOdczytPozostale_Click"));
                 Assert.Equal("12,50", Tekst(f, "textBoxErr42h10C"));
                 Assert.Equal("100", Tekst(f, "textBoxCzas42h"));
-                Assert.Equal("2024", Tekst(f, "textBoxNrUzytkownika"));
+                Assert.Equal("cafe0102", Tekst(f, "textBoxNrUzytkownika"));
             }
         }
 
