@@ -23,14 +23,7 @@ namespace Aladdin.HASP
 
   public class HaspFeature
   {
-    private HaspFeature(int feature)
-    {
-      Feature = feature;
-    }
-
-    public int Feature { get; }
-
-    public static HaspFeature FromFeature(int feature) => new HaspFeature(feature);
+    public static HaspFeature FromFeature(int feature) => new HaspFeature();
 
     public void SetOptions(FeatureOptions add, FeatureOptions remove)
     {

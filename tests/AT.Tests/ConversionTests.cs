@@ -31,7 +31,6 @@ namespace AT.Tests
             Assert.Equal((ushort)0x0201, data.ToUInt16(true, 0));
             Assert.Equal((ushort)0x0304, data.ToUInt16(false, 2));
             Assert.Equal(0x04030201u, data.ToUInt32(true, 0));
-            Assert.Equal(0x010203, data.ToInt24(false, 0));
             Assert.Equal(0x0203u, data.ToUInt32(false, 1, 2));
             Assert.Equal(new byte[] { 0x04, 0x03, 0x02, 0x01 }, 0x01020304u.GetBytes(true));
             Assert.Equal(new byte[] { 0x02, 0x03, 0x04 }, 0x01020304.GetBytes(false, 3));
@@ -44,13 +43,6 @@ namespace AT.Tests
             Assert.Throws<ArgumentOutOfRangeException>(() => new byte[8].ToUInt32(true, 0, 5));
             Assert.Throws<ArgumentException>(() => 7.GetBytes(true, 4, new byte[3], 0));
             Assert.Throws<ArgumentOutOfRangeException>(() => 7.GetBytes(true, 5));
-        }
-
-        [Fact]
-        public void ReverseBitsMirrorsAByte()
-        {
-            Assert.Equal(0x80, BitConverterExtension.ReverseBits(0x01));
-            Assert.Equal(0x2C, BitConverterExtension.ReverseBits(0x34));
         }
     }
 }

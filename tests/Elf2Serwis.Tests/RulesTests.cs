@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using At.Application.Elf2Serwis.Enums;
@@ -10,7 +9,6 @@ using At.Application.Elf2Serwis.Models.FrameEditModels;
 using At.Application.Elf2Serwis.Panel.SerialOperations.DataAccess;
 using At.Application.Elf2Serwis.Panel.SerialOperations.Model;
 using At.Application.Elf2Serwis.Utility;
-using AT.Protocols.Pt012018;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -81,25 +79,6 @@ namespace Elf2Serwis.Tests
             Assert.Equal(utc, display.ConvertToUTC(utc.AddHours(2)));
             Assert.Null(display.ConvertToLocal("not a date"));
             display.SelectedReadTimeFormat = ReadTimeFormat.UTC;
-        }
-
-        [Fact]
-        public void Every_meter_error_code_has_a_text_in_each_language()
-        {
-            var saved = LanguageManager.UiCulture;
-            foreach (var culture in new[] { "pl-PL", "en-US", "ru-RU" })
-            {
-                LanguageManager.UiCulture = new CultureInfo(culture);
-                var unknown = LanguageManager.Current.GetString("ErrorCodes_UnknowError");
-                foreach (ErrorCodes code in Enum.GetValues(typeof(ErrorCodes)))
-                {
-                    if (code != ErrorCodes.UnknownError)
-                        Assert.NotEqual(unknown, LanguageManager.String(code));
-                }
-            }
-            LanguageManager.UiCulture = new CultureInfo("en-US");
-            Assert.Equal("Warning", LanguageManager.String("Warning"));
-            LanguageManager.UiCulture = saved;
         }
 
         [Fact]

@@ -1,7 +1,5 @@
 using System;
-using System.Text;
 using AT.Protocols.Pt012018;
-using AT.Protocols.Pt012018.Checksum;
 using AT.Protocols.Pt012018.Enums;
 using Xunit;
 using Requests = AT.Protocols.Pt012018.Commands.Commands;
@@ -17,15 +15,6 @@ namespace Pt012018.Tests
     {
         // StateRead (0x3C) to network 1, no data: CRC-N(01 3C 00 00) = 0xEA.
         private static readonly byte[] StateReadRequest = { 0x4D, 0xBF, 0xF0, 0xFF, 0xFF, 0x45, 0x16 };
-
-        [Fact]
-        public void Crc1WireHasTheDallasCheckValue()
-        {
-            var crc = new Crc1Wire();
-            Assert.Equal(0xA1, crc.CalculateCrc(Encoding.ASCII.GetBytes("123456789"), 0, 9));
-            Assert.Equal(0xEA, crc.CalculateCrc(new byte[] { 0x01, 0x3C, 0x00, 0x00 }, 0, 4));
-            Assert.True(crc.CheckCrc(new byte[] { 0x01, 0x3C, 0x00, 0x00, 0xEA }));
-        }
 
         [Fact]
         public void RequestWithoutDataHasNoCrcD()

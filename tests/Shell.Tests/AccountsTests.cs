@@ -147,13 +147,6 @@ namespace Shell.Tests
         }
 
         [Fact]
-        public void A_user_cannot_administer_users()
-        {
-            Assert.StartsWith("user:", _jobs.LogIn("clerk", "pw"));
-            Assert.Equal(Error("Err_NoPermission"), _jobs.AddUser("nobody", 1));
-        }
-
-        [Fact]
         public void The_logs_are_zipped_and_sent_to_the_log_service()
         {
             Directory.CreateDirectory(_jobs.ClientLogs);

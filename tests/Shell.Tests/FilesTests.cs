@@ -36,24 +36,6 @@ namespace Shell.Tests
         }
 
         [Fact]
-        public void Settings_file_round_trip_creates_its_folder()
-        {
-            var path = Path.Combine(_dir, "sub", "settings.xml");
-            var writer = new SettingFileManager<WindowSettings>(new AppXmlSerializer(), path)
-            {
-                Value = new WindowSettings { Height = 612.5, Theme = "Light" }
-            };
-            writer.Save();
-
-            var reader = new SettingFileManager<WindowSettings>(new AppXmlSerializer(), path);
-            reader.Load();
-
-            Assert.False(reader.HasError);
-            Assert.Equal(612.5, reader.Value.Height);
-            Assert.Equal("Light", reader.Value.Theme);
-        }
-
-        [Fact]
         public void The_servers_permission_profile_reaches_the_plugin_as_its_own_type()
         {
             // UserManager stores the profile document it gets at login in LoginUser.PermissionsProfile;

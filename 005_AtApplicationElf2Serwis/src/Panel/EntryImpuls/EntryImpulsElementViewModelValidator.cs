@@ -1,4 +1,6 @@
 using At.Application.Elf2Serwis.Languages;
+using At.Application.Elf2Serwis.SerialOperations.Model.CSV;
+using At.Application.Elf2Serwis.SerialOperations.Model.Enums;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.Text;

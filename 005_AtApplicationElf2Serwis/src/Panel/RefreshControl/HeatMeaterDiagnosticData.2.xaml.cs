@@ -4,7 +4,21 @@
  * markup. The constructor is the class's only logic: it gives each new panel its own
  * RegistersReadViewModel and only then builds the markup.
  */
+using AT.Protocols.Pt012018.Hex.Decoder2_0;
+using AT.Protocols.Pt012018.Hex.Decoder2_0.DataBlocks.Instance.VariableDataStructuresWithDateTimeAndTypes;
 using At.Application.Elf2Serwis.Controls.EditControls;
+using At.Application.Elf2Serwis.DataTemplate.Service.Interfaces.Common.ErrorManager;
+using At.Application.Elf2Serwis.DataTemplate.Service.Interfaces.Common.Message;
+using At.Application.Elf2Serwis.DataTemplate.Service.Interfaces.Models.ApartmentModel;
+using At.Application.Elf2Serwis.DataTemplate.Service.Interfaces.Models.BuildingModel;
+using At.Application.Elf2Serwis.DataTemplate.Service.Interfaces.Models.DistrictModel;
+using At.Application.Elf2Serwis.DataTemplate.Service.Interfaces.Models.ManufactuererModel;
+using At.Application.Elf2Serwis.DataTemplate.Service.Interfaces.Models.MeterModel;
+using At.Application.Elf2Serwis.DataTemplate.Service.Interfaces.Models.ProjectsModel;
+using At.Application.Elf2Serwis.DataTemplate.Service.Interfaces.Models.UserModel;
+using At.Application.Elf2Serwis.Infrastructure;
+using At.Application.Elf2Serwis.MaliScada.Service.Implementation.Models;
+using At.Application.Elf2Serwis.MaliScada.Service.Interfaces.SocketService.InformacationBox;
 
 namespace At.Application.Elf2Serwis.Panel.RefreshControl
 {

@@ -1,7 +1,7 @@
 /*
  * Code-behind for a FrameControl panel whose markup is a two-column grid of seventeen rows. Each
- * row holds a caption label and a value label, and the value labels have no content set in the
- * markup. The constructor is the class's only logic: it gives each new panel its own
+ * row holds a caption label and a value label, and the markup binds each value label to a property
+ * of the view model. The constructor is the class's only logic: it gives each new panel its own
  * RegistersReadViewModel and only then builds the markup.
  */
 using At.Application.Elf2Serwis.Controls.EditControls;

@@ -220,7 +220,7 @@ namespace AT.Protocols.Pt012018.Commands.Responses.Bases
 
       // Уровень АЦП резистивного термометра:
       this.ThAdc = BitConverterExtension.ToUInt32(encodedData, isLittleEndian: true, startIndex: 0);
-      // Each field takes 4 bytes with the most significant byte first; for example, bytes 00 00 01
+      // Each field takes 4 bytes with the least significant byte first; for example, bytes 00 01 00
       // 00 at offset 4 give TlAdc 256.
       this.TlAdc = BitConverterExtension.ToUInt32(encodedData, isLittleEndian: true, startIndex: 4);
       // Верхний предел определения сопротивления резистивного термометра:
