@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
 using System.Threading;
+using At.Application.Controls.Authorization.ViewModels;
 using At.Application.Core.Manager;
 using At.Application.Core.Services;
 using At.Application.Core.UserService;
@@ -245,11 +246,23 @@ namespace Shell.Tests
             Users.PermissionsListUpdate += handler;
         }
 
-        public string AddUser(string login, int? profile) => Outcome(() => Users.AddUser(new EmployeeView
+        /// <summary>
+        /// Adds a user as the users screen does: the edit form gets the screen's new user, whose row of the application
+        /// is switched on with the profile chosen (as its permission control does), and saves it.
+        /// </summary>
+        public string AddUser(string login, int? profile)
         {
-            UserName = login, FirstName = "Jan", LastName = "Kowalski", Email = login + "@example.com",
-            PermissionProfileInfos = new[] { new PermissionsProfileInfo { ApplicationId = AccountsStandIn.Application, PermissionsProfileId = profile, SessionLenght = 4 } }
-        }));
+            var screen = (UsersControlViewModel)Activator.CreateInstance(typeof(UsersControlViewModel), true);
+            for (int i = 0; i < 300 && screen.Users == null; i++)
+                Thread.Sleep(100);
+            var user = screen.NewUser();
+            screen.Dispose();
+            var row = user.PermissionProfileInfoViews.Single(p => p.ApplicationId == AccountsStandIn.Application);
+            row.CanUseApp = true;
+            row.SelectedProfile = row.PermissionProfiles.Single(p => p.Id == profile);
+            var form = new EditUserWindowViewModel { User = user, Login = login, FirstName = "Jan", LastName = "Kowalski", Email = login + "@example.com" };
+            return Outcome(() => form.SaveCommand.Execute(null));
+        }
 
         public int UserId(string login)
         {

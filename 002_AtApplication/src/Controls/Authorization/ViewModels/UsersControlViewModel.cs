@@ -209,13 +209,19 @@ namespace At.Application.Controls.Authorization.ViewModels
 			var editUserDialog =
 				new AuthorizationDialog
 				{
-					Content = new EditUserControl(null),
+					Content = new EditUserControl(NewUser()),
 					Owner = System.Windows.Application.Current.MainWindow
 				};
 
 			editUserDialog.ShowDialog();
 
 			UsersListUpdateRequest();
+		}
+
+		/// <summary>A new user with the applications' permission rows, as the users list gives them: no profile chosen yet.</summary>
+		internal EmployeeMyView NewUser()
+		{
+			return new EmployeeMyView { PermissionProfileInfoViews = GetUserPermissionInfoViews(0) };
 		}
 
 		private void DetachEvents(object sender, WebServiceExceptionEventArgs args)
