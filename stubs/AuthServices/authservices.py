@@ -29,7 +29,7 @@ NS = "http://service.example/Webservices"
 SOAP = "http://schemas.xmlsoap.org/soap/envelope/"
 XSI = "http://www.w3.org/2001/XMLSchema-instance"
 ROLE_NAMES = {1: "Administrator", 2: "Supervisor", 3: "User"}
-LOG_SETTINGS = ('<?xml version="1.0" encoding="utf-16"?><LogServiceServerSettings>'
+LOG_SETTINGS = ('<?xml version="1.0" encoding="utf-8"?><LogServiceServerSettings>'
                 '<SuspendDays xsi:nil="true" xmlns:xsi="%s" /><SendLogs>true</SendLogs>'
                 '</LogServiceServerSettings>' % XSI)
 

@@ -299,6 +299,10 @@ namespace Shell.Tests
             var send = typeof(ExternalLogsManager).GetMethod("ZipAndSend", BindingFlags.Instance | BindingFlags.NonPublic);
             send.Invoke(ExternalLogsManager.Current, new object[] { AccountsShell.Logs.LogKey, AccountsShell.Logs.DirectoryPath, false, null });
         }
+
+        /// <summary>Whether the log service's settings, as ExternalLogsManager reads them before sending, ask for the logs (null: unread).</summary>
+        public bool? SendLogs => ((At.Application.Core.Models.LogServiceServerSettings)typeof(ExternalLogsManager)
+            .GetMethod("GetServerSettings", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ExternalLogsManager.Current, null))?.SendLogs;
     }
 
     /// <summary>The plug-in and the dialog manager of the accounts domain (loaded only after the WPF names resolve).</summary>

@@ -164,6 +164,7 @@ namespace Shell.Tests
             for (int i = 0; i < 100 && _standIn.Requests("/Services/AT.LogService.asmx") == settings; i++)
                 Thread.Sleep(100);
             Assert.Equal(settings + 1, _standIn.Requests("/Services/AT.LogService.asmx"));
+            Assert.True(_jobs.SendLogs);
 
             _jobs.ZipAndSend();
 
