@@ -6,10 +6,12 @@ proxy types in 003, keeping users, sessions and received logs in memory (logs al
 The licence-key check (CheckIsLicenseUsed, and Register, which needs a licence) always refuses.
 
   python3 authservices.py --port 8443 --cert certs/server.crt --key certs/server.key \
-      --app <application guid>:<name>:<profile>[,<profile>...] --user <login>:<password>:<role>[:<email>]
+      --app <application guid>:<name>:<profile>[=<file>][,<profile>...] --user <login>:<password>:<role>[:<email>]
 
-Roles: 1 administrator, 2 supervisor, 3 user. Prints "PORT <n>" when listening (--port 0 picks a free
-port). Passwords that the real server would mail (remind, reset, generated) are printed instead.
+Roles: 1 administrator, 2 supervisor, 3 user. A profile's file holds its permission profile document (the
+application's own XML), sent at sign-in to the users who have that profile; the --user users have the first.
+Prints "PORT <n>" when listening (--port 0 picks a free port). Passwords that the real server would mail
+(remind, reset, generated) are printed instead.
 """
 import argparse
 import base64
@@ -65,7 +67,7 @@ def errors(*keys, member=None):
 class State:
     def __init__(self, apps, log_dir):
         self.lock = threading.Lock()
-        self.apps = apps            # guid -> {"name", "profiles": [(id, name)], "hours"}
+        self.apps = apps            # guid -> {"name", "profiles": [(id, name)], "documents": {id: xml}, "hours"}
         self.users = {}             # id -> user dict
         self.sessions = {}          # session id (text) -> (user id, app guid)
         self.log_dir = log_dir
@@ -146,16 +148,18 @@ class Services:
         sid = str(uuid.uuid4())
         self.s.sessions[sid] = (user["Id"], app)
         user["LastLoginDate"] = user["LastActivityDate"] = now()
+        document = self.s.apps[app]["documents"].get(profile)
         return [x("HasErrors", False), x("Identity", sid),
                 x("UserData", [x("UserId", user["Id"]), x("FirstName", user["FirstName"]), x("LastName", user["LastName"])]),
-                x("SystemCredentials", [role, x("CurrentApplicationCredentials", [x("SessionLenghtHours", hours)])])]
+                x("SystemCredentials", [role, x("CurrentApplicationCredentials", [x("SessionLenghtHours", hours)]
+                                                + ([x("PermissionProfile", [document])] if document else []))])]
 
     def access(self, user, app):
         """Session hours and profile id of the user in the application; hours None: no access."""
         if app not in self.s.apps:
             return None, None
         if user["Role"] in (1, 2):
-            return self.s.apps[app]["hours"], None
+            return self.s.apps[app]["hours"], user["Permissions"].get(app, (None, 0))[0]
         profile, hours = user["Permissions"].get(app, (None, 0))
         return (hours or self.s.apps[app]["hours"], profile) if profile is not None else (None, None)
 
@@ -405,19 +409,28 @@ class Handler(BaseHTTPRequestHandler):
         sys.stderr.write("%s\n" % (fmt % args))
 
 
+def document(path):
+    """A profile file's document as a reply carries it: its root element, out of the reply's namespace."""
+    root = ET.parse(path).getroot()
+    root.set("xmlns", "")
+    return ET.tostring(root, encoding="unicode")
+
+
 def main():
     p = argparse.ArgumentParser(description=__doc__.split("\n")[0])
     p.add_argument("--port", type=int, default=0)
     p.add_argument("--cert", required=True)
     p.add_argument("--key", required=True)
-    p.add_argument("--app", action="append", default=[], help="guid:name:profile[,profile...][:hours]")
+    p.add_argument("--app", action="append", default=[], help="guid:name:profile[=file][,profile...][:hours]")
     p.add_argument("--user", action="append", default=[], help="login:password:role[:email]")
     p.add_argument("--log-dir", help="folder that keeps the logs received")
     a = p.parse_args()
     apps = {}
     for item in a.app:
         parts = item.split(":")
-        apps[parts[0].lower()] = {"name": parts[1], "profiles": list(enumerate(parts[2].split(","), 1)) if len(parts) > 2 else [],
+        profiles = list(enumerate([spec.split("=", 1) for spec in parts[2].split(",")], 1)) if len(parts) > 2 else []
+        apps[parts[0].lower()] = {"name": parts[1], "profiles": [(i, spec[0]) for i, spec in profiles],
+                                  "documents": {i: document(spec[1]) for i, spec in profiles if len(spec) > 1},
                                   "hours": int(parts[3]) if len(parts) > 3 else 8}
     state = State(apps, a.log_dir)
     for item in a.user:

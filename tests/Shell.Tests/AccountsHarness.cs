@@ -11,9 +11,11 @@ using At.Application.Core.Manager;
 using At.Application.Core.Services;
 using At.Application.Core.UserService;
 using At.Application.Core.Users;
+using At.Application.Elf2Serwis.Enums;
 using At.Application.Model;
 using At.Application.Model.Logs;
 using At.Application.Model.Themes;
+using PluginPermissions = At.Application.Elf2Serwis.Manager.PermissionManager;
 
 namespace Shell.Tests
 {
@@ -36,6 +38,9 @@ namespace Shell.Tests
 
         public string LogDir { get; } = Path.Combine(Path.GetTempPath(), "accounts-logs-" + Guid.NewGuid().ToString("N"));
 
+        /// <summary>The shipped permission profile document of the plug-in, the stand-in's first profile of the application.</summary>
+        public string ProfileFile { get; }
+
         public AccountsStandIn()
         {
             var bin = Path.GetDirectoryName(new Uri(typeof(AccountsJobs).Assembly.CodeBase).LocalPath);
@@ -47,10 +52,11 @@ namespace Shell.Tests
                 Process.Start(new ProcessStartInfo("sh", Path.Combine(stubs, "make-cert.sh")) { UseShellExecute = false }).WaitForExit();
 
             var users = new[] { "login:pw:2", "auto:pw:2", "logout:pw:3", "twice:pw:2", "worker:pw:3", "remind:pw:3:remind@example.com",
-                                "change:pw:2", "boss:pw:2", "chief:pw:2", "clerk:pw:3", "sender:pw:2" };
+                                "change:pw:2", "boss:pw:2", "chief:pw:2", "clerk:pw:3", "sender:pw:2", "granted:pw:2" };
+            ProfileFile = Path.Combine(stubs, "service-profile.xml");
             _process = Process.Start(new ProcessStartInfo("python3",
                 $"\"{Path.Combine(stubs, "authservices.py")}\" --port 0 --cert \"{Path.Combine(stubs, "certs", "server.crt")}\" " +
-                $"--key \"{Path.Combine(stubs, "certs", "server.key")}\" --log-dir \"{LogDir}\" --app {Application}:Test:Basic,Full " +
+                $"--key \"{Path.Combine(stubs, "certs", "server.key")}\" --log-dir \"{LogDir}\" --app {Application}:Test:Basic=\"{ProfileFile}\",Full " +
                 string.Join(" ", users.Select(u => "--user " + u)))
             { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
             var listening = new ManualResetEventSlim();
@@ -159,7 +165,16 @@ namespace Shell.Tests
             _port = "localhost:" + port;
             AccountsShell.Start(logs);
             ApplicationSettings.Current.Domain = _port;
+            // As the plug-in's OnGetContent does with the host's sender.
+            At.Application.Elf2Serwis.Manager.UserManager.Current.SetUserSender(UserSenderManager.Current);
         }
+
+        /// <summary>The permissions granted, in their order, and ";read-only" where no frame may be edited.</summary>
+        public static string Grants(Func<Permission, bool> granted, bool readOnly)
+            => string.Join(",", Enum.GetValues(typeof(Permission)).Cast<Permission>().Where(granted)) + (readOnly ? ";read-only" : "");
+
+        /// <summary>What the plug-in's PermissionManager grants the signed-in user.</summary>
+        public string PluginGrants => Grants(PluginPermissions.Current.HasPermission, PluginPermissions.Current.IsReadOnly);
 
         public string Text(string key) => At.Application.Core.Languages.LanguageManager.String(key);
 

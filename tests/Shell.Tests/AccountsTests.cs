@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Xml.Serialization;
+using At.Application.Elf2Serwis.Manager.Models;
 using Xunit;
 
 namespace Shell.Tests
@@ -180,6 +182,16 @@ namespace Shell.Tests
             var package = Directory.GetDirectories(_standIn.LogDir).Single(d => Path.GetFileName(d) != "client");
             Assert.Equal(new[] { "AccountsLogs_zippedLogs.z01", "AccountsLogs_zippedLogs.zip" },
                 Directory.GetFiles(package).Select(Path.GetFileName).OrderBy(n => n).ToArray());
+        }
+
+        [Fact]
+        public void The_plugin_grants_a_signed_in_user_what_the_servers_profile_file_says()
+        {
+            Elf2PermissionProfile file;
+            using (var read = File.OpenRead(_standIn.ProfileFile))
+                file = (Elf2PermissionProfile)new XmlSerializer(typeof(Elf2PermissionProfile)).Deserialize(read);
+            Assert.StartsWith("user:", _jobs.LogIn("granted", "pw"));
+            Assert.Equal(AccountsJobs.Grants(file.Permissions.Contains, file.IsReadOnly), _jobs.PluginGrants);
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Xml;
 using At.Application.Core.Helpers;
 using At.Application.Core.Users;
 using At.Application.Model;
@@ -29,12 +28,6 @@ namespace Shell.Tests
             public string Theme { get; set; }
         }
 
-        public class PluginProfile
-        {
-            public string Name { get; set; }
-            public bool IsReadOnly { get; set; }
-        }
-
         [Fact]
         public void Settings_file_round_trip_creates_its_folder()
         {
@@ -51,22 +44,6 @@ namespace Shell.Tests
             Assert.False(reader.HasError);
             Assert.Equal(612.5, reader.Value.Height);
             Assert.Equal("Light", reader.Value.Theme);
-        }
-
-        [Fact]
-        public void The_servers_permission_profile_reaches_the_plugin_as_its_own_type()
-        {
-            // UserManager stores the profile document it gets at login in LoginUser.PermissionsProfile;
-            // the plug-in reads it back as its own profile class.
-            var document = new XmlDocument();
-            document.LoadXml("<PluginProfile><Name>Serwis</Name><IsReadOnly>true</IsReadOnly></PluginProfile>");
-            var serializer = new At.Application.Model.Helpers.XmlSerializer();
-
-            var bytes = serializer.SerializeToBytes(document.DocumentElement);
-            var profile = serializer.DeserializeBytes<PluginProfile>(bytes);
-
-            Assert.Equal("Serwis", profile.Name);
-            Assert.True(profile.IsReadOnly);
         }
 
         [Fact]
