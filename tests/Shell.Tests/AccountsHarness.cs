@@ -6,13 +6,16 @@ using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
 using System.Threading;
+using At.Application.Controls.Authorization.ViewModels;
 using At.Application.Core.Manager;
 using At.Application.Core.Services;
 using At.Application.Core.UserService;
 using At.Application.Core.Users;
+using At.Application.Elf2Serwis.Enums;
 using At.Application.Model;
 using At.Application.Model.Logs;
 using At.Application.Model.Themes;
+using PluginPermissions = At.Application.Elf2Serwis.Manager.PermissionManager;
 
 namespace Shell.Tests
 {
@@ -35,6 +38,9 @@ namespace Shell.Tests
 
         public string LogDir { get; } = Path.Combine(Path.GetTempPath(), "accounts-logs-" + Guid.NewGuid().ToString("N"));
 
+        /// <summary>The shipped permission profile document of the plug-in, the stand-in's first profile of the application.</summary>
+        public string ProfileFile { get; }
+
         public AccountsStandIn()
         {
             var bin = Path.GetDirectoryName(new Uri(typeof(AccountsJobs).Assembly.CodeBase).LocalPath);
@@ -46,10 +52,11 @@ namespace Shell.Tests
                 Process.Start(new ProcessStartInfo("sh", Path.Combine(stubs, "make-cert.sh")) { UseShellExecute = false }).WaitForExit();
 
             var users = new[] { "login:pw:2", "auto:pw:2", "logout:pw:3", "twice:pw:2", "worker:pw:3", "remind:pw:3:remind@example.com",
-                                "change:pw:2", "boss:pw:2", "chief:pw:2", "clerk:pw:3", "sender:pw:2" };
+                                "change:pw:2", "boss:pw:2", "chief:pw:2", "sender:pw:2", "granted:pw:2" };
+            ProfileFile = Path.Combine(stubs, "service-profile.xml");
             _process = Process.Start(new ProcessStartInfo("python3",
                 $"\"{Path.Combine(stubs, "authservices.py")}\" --port 0 --cert \"{Path.Combine(stubs, "certs", "server.crt")}\" " +
-                $"--key \"{Path.Combine(stubs, "certs", "server.key")}\" --log-dir \"{LogDir}\" --app {Application}:Test:Basic,Full " +
+                $"--key \"{Path.Combine(stubs, "certs", "server.key")}\" --log-dir \"{LogDir}\" --app {Application}:Test:Basic=\"{ProfileFile}\",Full " +
                 string.Join(" ", users.Select(u => "--user " + u)))
             { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
             var listening = new ManualResetEventSlim();
@@ -158,7 +165,16 @@ namespace Shell.Tests
             _port = "localhost:" + port;
             AccountsShell.Start(logs);
             ApplicationSettings.Current.Domain = _port;
+            // As the plug-in's OnGetContent does with the host's sender.
+            At.Application.Elf2Serwis.Manager.UserManager.Current.SetUserSender(UserSenderManager.Current);
         }
+
+        /// <summary>The permissions granted, in their order, and ";read-only" where no frame may be edited.</summary>
+        public static string Grants(Func<Permission, bool> granted, bool readOnly)
+            => string.Join(",", Enum.GetValues(typeof(Permission)).Cast<Permission>().Where(granted)) + (readOnly ? ";read-only" : "");
+
+        /// <summary>What the plug-in's PermissionManager grants the signed-in user.</summary>
+        public string PluginGrants => Grants(PluginPermissions.Current.HasPermission, PluginPermissions.Current.IsReadOnly);
 
         public string Text(string key) => At.Application.Core.Languages.LanguageManager.String(key);
 
@@ -245,11 +261,23 @@ namespace Shell.Tests
             Users.PermissionsListUpdate += handler;
         }
 
-        public string AddUser(string login, int? profile) => Outcome(() => Users.AddUser(new EmployeeView
+        /// <summary>
+        /// Adds a user as the users screen does: the edit form gets the screen's new user, whose row of the application
+        /// is switched on with the profile chosen (as its permission control does), and saves it.
+        /// </summary>
+        public string AddUser(string login, int? profile)
         {
-            UserName = login, FirstName = "Jan", LastName = "Kowalski", Email = login + "@example.com",
-            PermissionProfileInfos = new[] { new PermissionsProfileInfo { ApplicationId = AccountsStandIn.Application, PermissionsProfileId = profile, SessionLenght = 4 } }
-        }));
+            var screen = (UsersControlViewModel)Activator.CreateInstance(typeof(UsersControlViewModel), true);
+            for (int i = 0; i < 300 && screen.Users == null; i++)
+                Thread.Sleep(100);
+            var user = screen.NewUser();
+            screen.Dispose();
+            var row = user.PermissionProfileInfoViews.Single(p => p.ApplicationId == AccountsStandIn.Application);
+            row.CanUseApp = true;
+            row.SelectedProfile = row.PermissionProfiles.Single(p => p.Id == profile);
+            var form = new EditUserWindowViewModel { User = user, Login = login, FirstName = "Jan", LastName = "Kowalski", Email = login + "@example.com" };
+            return Outcome(() => form.SaveCommand.Execute(null));
+        }
 
         public int UserId(string login)
         {
@@ -286,6 +314,10 @@ namespace Shell.Tests
             var send = typeof(ExternalLogsManager).GetMethod("ZipAndSend", BindingFlags.Instance | BindingFlags.NonPublic);
             send.Invoke(ExternalLogsManager.Current, new object[] { AccountsShell.Logs.LogKey, AccountsShell.Logs.DirectoryPath, false, null });
         }
+
+        /// <summary>Whether the log service's settings, as ExternalLogsManager reads them before sending, ask for the logs (null: unread).</summary>
+        public bool? SendLogs => ((At.Application.Core.Models.LogServiceServerSettings)typeof(ExternalLogsManager)
+            .GetMethod("GetServerSettings", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ExternalLogsManager.Current, null))?.SendLogs;
     }
 
     /// <summary>The plug-in and the dialog manager of the accounts domain (loaded only after the WPF names resolve).</summary>

@@ -1,12 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Xml;
 using At.Application.Core.Helpers;
 using At.Application.Core.Users;
 using At.Application.Model;
-using At.Application.Model.Serialization;
-using At.Application.Model.SettingsManager;
 using Xunit;
 
 namespace Shell.Tests
@@ -21,34 +18,6 @@ namespace Shell.Tests
             {
                 Directory.Delete(_dir, true);
             }
-        }
-
-        public class WindowSettings
-        {
-            public double Height { get; set; }
-            public string Theme { get; set; }
-        }
-
-        public class PluginProfile
-        {
-            public string Name { get; set; }
-            public bool IsReadOnly { get; set; }
-        }
-
-        [Fact]
-        public void The_servers_permission_profile_reaches_the_plugin_as_its_own_type()
-        {
-            // UserManager stores the profile document it gets at login in LoginUser.PermissionsProfile;
-            // the plug-in reads it back as its own profile class.
-            var document = new XmlDocument();
-            document.LoadXml("<PluginProfile><Name>Serwis</Name><IsReadOnly>true</IsReadOnly></PluginProfile>");
-            var serializer = new At.Application.Model.Helpers.XmlSerializer();
-
-            var bytes = serializer.SerializeToBytes(document.DocumentElement);
-            var profile = serializer.DeserializeBytes<PluginProfile>(bytes);
-
-            Assert.Equal("Serwis", profile.Name);
-            Assert.True(profile.IsReadOnly);
         }
 
         [Fact]
