@@ -235,9 +235,10 @@ namespace MeterStandIn
                 case SelectedArchiveRecordRead w:
                 {
                     // A read that runs past the records kept is refused, as ArchiveService's count limit expects.
+                    var kept = _archives[(int)w.Type];
                     var count = Math.Max((int)w.RecordCount, 1);
-                    if (w.FirstRecordIndex + count > _archives[(int)w.Type].Count) return Status(request, ErrorCodes.NoArchiveData);
-                    var records = _archives[(int)w.Type].Skip(w.FirstRecordIndex).Take(count).ToArray();
+                    if (w.FirstRecordIndex + count > kept.Count) return Status(request, ErrorCodes.NoArchiveData);
+                    var records = kept.Skip(w.FirstRecordIndex).Take(count).ToArray();
                     return new R.SelectedArchiveRecordRead(records[0], records.Skip(1).ToArray());
                 }
                 case LastDeviceConfigurationArchivRead _:
