@@ -332,6 +332,7 @@ class Services:
         if not text(op, "newPassword"):
             return self.result("Err_InvalidUserNameOrPassword")
         me["Password"] = text(op, "newPassword")
+        self.s.kill_sessions(me["Id"])
         return self.result(identity=me["Id"])
 
     def PasswordRemind(self, header, op):
@@ -421,7 +422,7 @@ def main():
     p.add_argument("--port", type=int, default=0)
     p.add_argument("--cert", required=True)
     p.add_argument("--key", required=True)
-    p.add_argument("--app", action="append", default=[], help="guid:name:profile[=file][,profile...][:hours]")
+    p.add_argument("--app", action="append", default=[], help="guid:name:profile[=file][,profile...][:hours, default 24]")
     p.add_argument("--user", action="append", default=[], help="login:password:role[:email]")
     p.add_argument("--log-dir", help="folder that keeps the logs received")
     a = p.parse_args()
@@ -431,7 +432,7 @@ def main():
         profiles = list(enumerate([spec.split("=", 1) for spec in parts[2].split(",")], 1)) if len(parts) > 2 else []
         apps[parts[0].lower()] = {"name": parts[1], "profiles": [(i, spec[0]) for i, spec in profiles],
                                   "documents": {i: document(spec[1]) for i, spec in profiles if len(spec) > 1},
-                                  "hours": int(parts[3]) if len(parts) > 3 else 8}
+                                  "hours": int(parts[3]) if len(parts) > 3 else 24}
     state = State(apps, a.log_dir)
     for item in a.user:
         login, password, role, *email = item.split(":")

@@ -52,7 +52,7 @@ namespace Shell.Tests
                 Process.Start(new ProcessStartInfo("sh", Path.Combine(stubs, "make-cert.sh")) { UseShellExecute = false }).WaitForExit();
 
             var users = new[] { "login:pw:2", "auto:pw:2", "logout:pw:3", "twice:pw:2", "worker:pw:3", "remind:pw:3:remind@example.com",
-                                "change:pw:2", "boss:pw:2", "chief:pw:2", "sender:pw:2", "granted:pw:2" };
+                                "change:pw:3", "boss:pw:2", "chief:pw:2", "sender:pw:2", "granted:pw:2" };
             ProfileFile = Path.Combine(stubs, "service-profile.xml");
             _process = Process.Start(new ProcessStartInfo("python3",
                 $"\"{Path.Combine(stubs, "authservices.py")}\" --port 0 --cert \"{Path.Combine(stubs, "certs", "server.crt")}\" " +
@@ -235,7 +235,18 @@ namespace Shell.Tests
 
         public string RemindPassword(string login, string email) => Outcome(() => Users.PasswordRemind(login, email));
 
-        public string ChangePassword(string oldPassword, string newPassword) => Outcome(() => Users.ChangePassword(oldPassword, newPassword));
+        /// <summary>Changes the password in the window's view model; when the server has done it, waits for the window to close.</summary>
+        public string ChangePassword(string oldPassword, string newPassword)
+        {
+            var closed = new ManualResetEventSlim();
+            using (var window = new ChangePasswordWindowViewModel { CloseCommand = new GalaSoft.MvvmLight.Command.RelayCommand(closed.Set) })
+            {
+                window.OldPassword = oldPassword;
+                window.NewPassword = window.NewPassword2 = newPassword;
+                var outcome = Outcome(() => window.SaveCommand.Execute(null));
+                return outcome == "done" && !closed.Wait(30000) ? "open" : outcome;
+            }
+        }
 
         public string CheckLicence(Guid key) => Outcome(() => Users.CheckLicence(key));
 

@@ -101,6 +101,7 @@ namespace Shell.Tests
             Assert.StartsWith("user:", _jobs.LogIn("change", "pw"));
             Assert.Equal(Error("Err_InvalidOldPassword"), _jobs.ChangePassword("bad", "new"));
             Assert.Equal("done", _jobs.ChangePassword("pw", "new"));
+            // The window dropped the user without a logout; without the saved credentials the sign-in reaches the server.
             _jobs.Forget();
             Assert.Equal(Error("Err_InvalidUserNameOrPassword"), _jobs.LogIn("change", "pw"));
             Assert.StartsWith("user:", _jobs.LogIn("change", "new"));

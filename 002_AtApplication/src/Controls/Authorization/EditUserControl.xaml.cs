@@ -4,7 +4,7 @@ using GalaSoft.MvvmLight.Command;
 
 namespace At.Application.Controls.Authorization
 {
-    /// <summary>Adds (no user given) or edits a user of the users administration; closes its window when saved or cancelled.</summary>
+    /// <summary>Adds a user of the users administration (one with no id) or edits one (with an id); closes its window when saved or cancelled.</summary>
     public partial class EditUserControl
     {
         public EditUserControl(EmployeeMyView user)
@@ -12,7 +12,7 @@ namespace At.Application.Controls.Authorization
             InitializeComponent();
             DataContext = new EditUserWindowViewModel
             {
-                User = user ?? new EmployeeMyView(),
+                User = user,
                 CloseCommand = new RelayCommand(() => Window.GetWindow(this)?.Close())
             };
         }

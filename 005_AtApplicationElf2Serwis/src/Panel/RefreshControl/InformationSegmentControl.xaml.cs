@@ -1,8 +1,8 @@
 /*
  * Code-behind for a FrameControl panel whose markup is a two-column grid of thirteen rows. Each
- * row holds a caption label and a value label; the markup binds each value label but the Date PP
- * row's to a property of the view model. The constructor is the class's only logic: it gives each
- * new panel its own InformationSegmentViewModel and only then builds the markup.
+ * row holds a caption label and a value label; the markup binds each value label to a property of
+ * the view model. The constructor is the class's only logic: it gives each new panel its own
+ * InformationSegmentViewModel and only then builds the markup.
  */
 using At.Application.Elf2Serwis.Controls.EditControls;
 
