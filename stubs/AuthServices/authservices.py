@@ -158,9 +158,9 @@ class Services:
         """Session hours and profile id of the user in the application; hours None: no access."""
         if app not in self.s.apps:
             return None, None
-        if user["Role"] in (1, 2):
-            return self.s.apps[app]["hours"], user["Permissions"].get(app, (None, 0))[0]
         profile, hours = user["Permissions"].get(app, (None, 0))
+        if user["Role"] in (1, 2):
+            return self.s.apps[app]["hours"], profile
         return (hours or self.s.apps[app]["hours"], profile) if profile is not None else (None, None)
 
     def Logout(self, header, op):
