@@ -98,7 +98,8 @@ namespace AT.Procedures
                             break;
                     }
 
-                    OnRun();
+                    if (_procedureResult.Result == ResultTypes.Succeed)
+                        OnRun();
                     if (_procedureResult.Result == ResultTypes.Succeed)
                         OnProcedureCompleted();
                 }
@@ -107,6 +108,8 @@ namespace AT.Procedures
                     OnExceptionEvent(ex);
                 }
 
+                _waitEvent.Set();
+                task.Wait();
                 Dispose();
 
                 return _procedureResult;
@@ -173,6 +176,7 @@ namespace AT.Procedures
             if (result.Result == ResultTypes.Error)
                 _procedureResult.Error = result.Error;
 
+            OnProcedureCompleted();
             return false;
         }
 
