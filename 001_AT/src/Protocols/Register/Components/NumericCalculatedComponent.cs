@@ -33,7 +33,7 @@ namespace AT.Protocols.Register.Components
 
         protected override void SetValue(object value)
         {
-            _codedValue.UserValue = (TUserValue) value;
+            _codedValue.UserValue = (TUserValue?) value;
         }
 
         public NumericCalculatedComponent(
