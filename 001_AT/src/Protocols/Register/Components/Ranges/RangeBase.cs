@@ -33,13 +33,13 @@ namespace AT.Protocols.Register.Components.Ranges
             {
                 var minimumValue = MinimumValue.Value;
                 var rlt = minimumValue.CompareTo(value);
-                if (MinimumValue.Type == ThresholdType.Inclusive)
+                if (MinimumValue.Type == ThresholdType.Exclusive)
                 {
                     if (rlt >= 0) //minimumValue >= value
                         throw new ArgumentOutOfRangeException(nameof(value), $"{nameof(value)} must be greater than {minimumValue}");
 
                 }
-                else if (MinimumValue.Type == ThresholdType.Exclusive)
+                else if (MinimumValue.Type == ThresholdType.Inclusive)
                 {
                     if (rlt > 0) //minimumValue > value
                         throw new ArgumentOutOfRangeException(nameof(value), $"{nameof(value)} must be greater than or equal to {minimumValue}");
@@ -53,12 +53,12 @@ namespace AT.Protocols.Register.Components.Ranges
             {
                 var maximumValue = MaximumValue.Value;
                 var rlt = maximumValue.CompareTo(value);
-                if (MaximumValue.Type == ThresholdType.Inclusive)
+                if (MaximumValue.Type == ThresholdType.Exclusive)
                 {
                     if (rlt <= 0) //maximumValue <= value
                         throw new ArgumentOutOfRangeException(nameof(value), $"{nameof(value)} must be less than {maximumValue}");
                 }
-                else if (MaximumValue.Type == ThresholdType.Exclusive)
+                else if (MaximumValue.Type == ThresholdType.Inclusive)
                 {
                     if (rlt < 0) //maximumValue < value
                         throw new ArgumentOutOfRangeException(nameof(value), $"{nameof(value)} must be less than or equal to {maximumValue}");
