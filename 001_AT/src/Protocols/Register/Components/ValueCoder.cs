@@ -91,7 +91,7 @@ namespace AT.Protocols.Register.Components
         {
             var v = RoundUserValue(value, _decimalPlaces);
             ValidateUserValue(v);
-            return GetRawValue(value);
+            return GetRawValue(v);
         }
     }
 }
