@@ -12,7 +12,7 @@ namespace AT.Threading
         [ThreadStatic]
         static CancellationTokenSource _cancellationTokenSourceThreadStatic;
 
-        private static CancellationTokenSource _cancellationTokenSource;
+        private CancellationTokenSource _cancellationTokenSource;
         private int _started;
         private object _state;
         private Action<object> _doWork;
