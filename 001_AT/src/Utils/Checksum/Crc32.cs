@@ -18,7 +18,7 @@ namespace AT.Utils.Checksum
 		{
 			int result = 0;
 
-			for (int i = index; i < length; i++)
+			for (int i = index; i < index + length; i++)
 			{
 				result += data[i];
 			}
@@ -35,7 +35,7 @@ namespace AT.Utils.Checksum
 		public byte[] CalculateCrc(byte[] data, int index, int length)
 		{
 			var crc = 0;
-			for (int i = index; i < length; i++)
+			for (int i = index; i < index + length; i++)
 			{
 				crc += data[i];
 			}
