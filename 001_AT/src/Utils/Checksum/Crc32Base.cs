@@ -58,7 +58,7 @@ namespace AT.Utils.Checksum
             {
                 throw new ArgumentNullException("data");
             }
-            return this.CheckCrc(data, 0, data.Length);
+            return this.CheckCrc(data, index, data.Length - index);
         }
 
         public bool CheckCrc(byte[] data, int index, int length)
@@ -96,7 +96,7 @@ namespace AT.Utils.Checksum
             {
                 throw new ArgumentNullException("data");
             }
-            this.InsertCrc(data, 0, data.Length);
+            this.InsertCrc(data, index, data.Length - index);
         }
 
         public void InsertCrc(byte[] data, int index, int length)
