@@ -92,7 +92,7 @@ namespace AT.Utils.Checksum
                 throw new ArgumentNullException("data");
             }
 
-            this.InsertCrc(data, 0, data.Length);
+            this.InsertCrc(data, index, data.Length - index);
         }
 
         public void InsertCrc(byte[] data, int index, int length)
