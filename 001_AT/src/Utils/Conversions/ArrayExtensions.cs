@@ -410,7 +410,7 @@ namespace AT.Utils.Conversions
 				var limit = index + length;
 				var actualByte = array[index];
 				var byteH = (byte)(actualByte / 16);
-				var byteLength = zeroLeftPadding + prefix.Length + ((zeroLeftPadding < 2 && byteH > 0) ? 1 : 0);
+				var byteLength = Math.Max(zeroLeftPadding, 1) + prefix.Length + ((zeroLeftPadding < 2 && byteH > 0) ? 1 : 0);
 				if (spaceLeftPadding > byteLength)
 				{
 					for (z = i + (spaceLeftPadding - byteLength); i < z; i++)
@@ -453,7 +453,7 @@ namespace AT.Utils.Conversions
 
 					actualByte = array[s];
 					byteH = (byte)(actualByte / 16);
-					byteLength = zeroLeftPadding + prefix.Length + ((zeroLeftPadding < 2 && byteH > 0) ? 1 : 0);
+					byteLength = Math.Max(zeroLeftPadding, 1) + prefix.Length + ((zeroLeftPadding < 2 && byteH > 0) ? 1 : 0);
 					if (spaceLeftPadding > byteLength)
 					{
 						for (z = i + (spaceLeftPadding - byteLength); i < z; i++)
@@ -499,7 +499,7 @@ namespace AT.Utils.Conversions
 				var actualByte = array[index];
 				var byteH = (byte)(actualByte / 100);
 				var byteM = (byte)(((actualByte - byteH * 100)) / 10);
-				totalLength = zeroLeftPadding + ((zeroLeftPadding < 3 && byteH == 0) ? 0 : 1) + ((zeroLeftPadding < 2 && byteH == 0 && byteM == 0) ? 0 : 1);
+				totalLength = Math.Max(zeroLeftPadding, 1) + ((zeroLeftPadding < 3 && byteH == 0) ? 0 : 1) + ((zeroLeftPadding < 2 && byteH == 0 && byteM == 0) ? 0 : 1);
 				if (spaceLeftPadding > totalLength)
 				{
 					for (z = i + (spaceLeftPadding - totalLength); i < z; i++)
@@ -545,7 +545,7 @@ namespace AT.Utils.Conversions
 					actualByte = array[s];
 					byteH = (byte)(actualByte / 100);
 					byteM = (byte)(((actualByte - byteH * 100)) / 10);
-					totalLength = zeroLeftPadding + ((zeroLeftPadding < 3 && byteH == 0) ? 0 : 1) + ((zeroLeftPadding < 2 && byteH == 0 && byteM == 0) ? 0 : 1);
+					totalLength = Math.Max(zeroLeftPadding, 1) + ((zeroLeftPadding < 3 && byteH == 0) ? 0 : 1) + ((zeroLeftPadding < 2 && byteH == 0 && byteM == 0) ? 0 : 1);
 					if (spaceLeftPadding > totalLength)
 					{
 						for (z = i + (spaceLeftPadding - totalLength); i < z; i++)
@@ -662,6 +662,7 @@ namespace AT.Utils.Conversions
 				var byteArray = new List<byte>(@string.Length / (2 + (sep ? separator.Length : 0)));
 
 				int? byteTmp = null;
+				var digitCount = 0;
 				for (; index < @string.Length; index++)
 				{
 					var znak = @string[index];
@@ -734,7 +735,7 @@ namespace AT.Utils.Conversions
 							}
 
 
-							if (index % 2 == 1)
+							if (++digitCount % 2 == 0)
 							{
 								byteArray.Add((byte)byteTmp);
 								byteTmp = null;
