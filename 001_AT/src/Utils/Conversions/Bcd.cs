@@ -686,7 +686,7 @@ namespace AT.Utils.Conversions
                 var tmp = bcd[item];
                 var left = tmp >> 4;
                 var right = tmp & 0x0F;
-                if (left > 9 || right > 9)
+                if (left > 9 || (right > 9 && right != 0x0F))
                 {
                     throw new FormatException("BCD unknown format");
                 }
