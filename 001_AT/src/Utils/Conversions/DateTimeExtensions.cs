@@ -371,7 +371,7 @@ namespace AT.Utils.Conversions
 
             byte[] temp = new byte[4];
             BitConverterExtension.GetBytes(init, littleEndian, temp, 0);
-            Array.Copy(temp, 0, destinationArray, destinationIndex, 3);
+            Array.Copy(temp, littleEndian ? 0 : 1, destinationArray, destinationIndex, 3);
 
             return destinationArray;
         }
