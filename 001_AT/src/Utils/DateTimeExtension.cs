@@ -16,6 +16,10 @@ namespace AT.Utils
 		public static DateTime AddMonths(DateTime dateTime, int months)
 		{
 			var result = dateTime.AddDays(1d);
+			if (result.Day != 1)
+			{
+				return dateTime.AddMonths(months);
+			}
 			result = result.AddMonths(months);
 			return result.AddDays(-1d);
 		}
