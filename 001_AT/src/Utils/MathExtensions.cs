@@ -118,7 +118,7 @@ namespace AT.Utils
 			{
 				return decimal.Floor(value);
 			}
-			return (decimal)Math.Ceiling((double)value);
+			return decimal.Ceiling(value);
 		}
 
 		/// <summary>
