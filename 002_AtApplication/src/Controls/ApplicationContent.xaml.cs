@@ -39,9 +39,10 @@ namespace At.Application.Controls
             Title = _applicationMain.Main?.ApplicationSemanticVersion is string version ? $"{_applicationMain.ApplicationName} {version}" : _applicationMain.ApplicationName;
             Background = (System.Windows.Media.Brush)System.Windows.Application.Current.Resources["BackgroundBrush"];
 
+            if (_applicationMain.Main.RequiresLogin)
+                UserManager.Current.CurrentUserChanged += UserManager_CurrentUserChanged;
             if (_applicationMain.Main.RequiresLogin && UserManager.Current.CurrentUser == null)
             {
-                UserManager.Current.CurrentUserChanged += UserManager_CurrentUserChanged;
                 if (!UserManager.Current.AutoLogin())
                 {
                     LoadLoginControl();
@@ -64,7 +65,16 @@ namespace At.Application.Controls
             {
                 if (result)
                     base.OnClosing(e);
+                else
+                    e.Cancel = true;
             });
+        }
+
+        protected override void OnClosed(EventArgs e)
+        {
+            UserManager.Current.CurrentUserChanged -= UserManager_CurrentUserChanged;
+            UserManager.Current.ErrorOccured -= OnErrorOccured;
+            base.OnClosed(e);
         }
 
         private void UserManager_CurrentUserChanged(object sender, CurrentUserChangedEventArgs e)
