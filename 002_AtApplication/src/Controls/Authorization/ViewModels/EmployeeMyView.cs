@@ -29,7 +29,7 @@ namespace At.Application.Controls.Authorization.ViewModels
 				}	
 				UpdateEmployeeView(false);
 
-				RaisePropertyChanged("PermissionsProfileInfoView");
+				RaisePropertyChanged("PermissionProfileInfoViews");
 			}
 		}
 
