@@ -349,7 +349,8 @@ namespace At.Application.Controls.Authorization.ViewModels
 				               {
 					               if (p == MessageBoxResult.Yes)
 					               {
-						               UserManager.Current.WebOperationSuccessful += OnEmployeeSessionsKilled;						               
+						               UserManager.Current.WebOperationSuccessful += OnEmployeeSessionsKilled;
+						               UserManager.Current.ErrorOccured += DetachEvents;
 						               UserManager.Current.KillEmployeeSessions(SelectedUser.User.Id);
 					               }
 				               });
