@@ -25,7 +25,7 @@ namespace At.Application.Controls.AvatarControl
             Dispatcher.Invoke((Action)(() =>
             {
                 UserNameText.Text = UserManager.Current?.CurrentUser?.Name ?? "Anonim";
-                RmiManageUsers.Visibility = UserManager.Current == null ||  UserManager.Current.CurrentUser?.IsNormalUser == true ? Visibility.Collapsed : Visibility.Visible;
+                RmiManageUsers.Visibility = UserManager.Current == null ||  UserManager.Current.CurrentUser?.IsNormalUser != false ? Visibility.Collapsed : Visibility.Visible;
 
             }));
         }
