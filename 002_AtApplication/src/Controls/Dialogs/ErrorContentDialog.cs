@@ -28,6 +28,9 @@ namespace At.Application.Controls.Dialogs
             CancelButton.Visibility = Visibility.Collapsed;
             YesButton.Visibility = Visibility.Collapsed;
             NoButton.Visibility = Visibility.Collapsed;
+
+            if (!string.IsNullOrEmpty(titleOnTop))
+                SetTitle(titleOnTop);
         }
 
         public static void Show(string errorTitle, FrameworkElement errorContent, string titleOnTop = null)
