@@ -46,9 +46,9 @@ namespace At.Application.Controls.Dialogs
             return UiHelpers.Invoke(() =>
             {
                 InfoDialog d = new InfoDialog(title, text, titleOnTop);
-                if (okText != "")
+                if (!string.IsNullOrEmpty(okText))
                     d.OkButton.Content = okText;
-                if (cancelText != "")
+                if (!string.IsNullOrEmpty(cancelText))
                 {
                     d.CancelButton.Visibility = Visibility.Visible;
                     d.CancelButton.Content = cancelText;
