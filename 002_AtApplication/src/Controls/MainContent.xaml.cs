@@ -126,13 +126,20 @@ namespace At.Application.Controls
 		    }, null);
 
 
-		    content.IsVisibleChanged += (ss, ee) =>
+		    DependencyPropertyChangedEventHandler visibleHandler = null;
+		    visibleHandler = (ss, ee) =>
 		    {
+			    if ((bool)ee.NewValue)
+				    return;
+
+			    content.IsVisibleChanged -= visibleHandler;
+
 			    this.Dispatcher.Invoke(new Action(() =>
 			    {
 				    LogPlace.Content = tempContent;
 			    }));
 		    };
+		    content.IsVisibleChanged += visibleHandler;
 	    }
 
 	    public void Dispose()
