@@ -64,7 +64,23 @@ namespace At.Application.Controls
 
         public void Dispose()
         {
+            if (MenuModel != null)
+            {
+                MenuModel.VisibilityChange -= MenuModel_VisibilityChange;
+                MenuModel.EnabledChange -= MenuModel_EnabledChange;
+                if (MenuModel.Items != null)
+                    foreach (MenuItemModel item in MenuModel.Items)
+                        if (item.Command != null)
+                            item.Command.CanExecuteChanged -= Command_CanExecuteChanged;
+            }
+
             foreach (object item in LayoutPlace.Children)
+                (item as MenuItemControl)?.Dispose();
+
+            foreach (object item in MenuPlace.Children)
+                (item as MenuItemControl)?.Dispose();
+
+            foreach (object item in ExitPanel.Children)
                 (item as MenuItemControl)?.Dispose();
 
             LayoutPlace.Children.Clear();
