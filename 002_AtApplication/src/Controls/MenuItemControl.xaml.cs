@@ -39,7 +39,7 @@ namespace At.Application.Controls
         public MenuItemControl(MenuItemModel menuItemModel, bool collapsed) :
             this(
                 menuItemModel?.Name,
-                menuItemModel.IconUri == null ? null : new BitmapImage(new Uri(menuItemModel.IconUri, UriKind.Relative)),
+                menuItemModel?.IconUri == null ? null : new BitmapImage(new Uri(menuItemModel.IconUri, UriKind.Relative)),
                 collapsed
             )
         {
@@ -92,7 +92,7 @@ namespace At.Application.Controls
 
         public void Dispose()
         {
-            IsSelected = null;
+            IsSelected -= MenuItemControl_IsSelected;
 
             if (_menuItemModel?.Command != null)
             {
