@@ -40,11 +40,14 @@ namespace At.Application.Helpers
                 {
                     Thread.Sleep(500);
                     
-                    window.SizeChanged -= ApplicationContent_SizeChanged;
-                    window.SizeChanged += ApplicationContent_SizeChanged;
-                    if(_windowState!=WindowState.Minimized)
-                        AtSetting.Current.ApplicationWindowState = _windowState.Value;
-                    _windowState = null;
+                    window.Dispatcher.Invoke(new System.Action(() =>
+                    {
+                        window.SizeChanged -= ApplicationContent_SizeChanged;
+                        window.SizeChanged += ApplicationContent_SizeChanged;
+                        if(_windowState!=WindowState.Minimized)
+                            AtSetting.Current.ApplicationWindowState = _windowState.Value;
+                        _windowState = null;
+                    }));
                 }));
                 th.Start();
 
@@ -61,10 +64,13 @@ namespace At.Application.Helpers
             Thread th = new Thread(new ThreadStart(() =>
             {
                 Thread.Sleep(500);
-                window.SizeChanged -= ApplicationContent_SizeChanged;
-                window.SizeChanged += ApplicationContent_SizeChanged;
-                AtSetting.Current.ApplicationActualHeight = window.ActualHeight;
-                AtSetting.Current.ApplicationActualWidth = window.ActualWidth;
+                window.Dispatcher.Invoke(new System.Action(() =>
+                {
+                    window.SizeChanged -= ApplicationContent_SizeChanged;
+                    window.SizeChanged += ApplicationContent_SizeChanged;
+                    AtSetting.Current.ApplicationActualHeight = window.ActualHeight;
+                    AtSetting.Current.ApplicationActualWidth = window.ActualWidth;
+                }));
             }));
             th.Start();
         }
