@@ -124,7 +124,7 @@ namespace At.Application
                 {
                     if (App.Args.FirstOrDefault(arg => arg.Split('=')[0].ToUpper() == "GUID") is string guidStr)
                     {
-                        var guid = guidStr.Split('=')[1].ToLower();
+                        var guid = (guidStr.Split('=').ElementAtOrDefault(1) ?? string.Empty).ToLower();
 
                         var application = applications.FirstOrDefault(a => a.Main.ApplicationGuid.ToString().ToLower() == guid);
                         if (application == null)
