@@ -381,7 +381,7 @@ namespace At.Application.Manager
             }
 
             foreach (string source in toReplace.Where(subject.StartsWith)) {
-                return subject.Replace(source, replacement);
+                return replacement + subject.Substring(source.Length);
             }
 
             return subject;
