@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Diagnostics;
 using System.Linq;
@@ -17,6 +18,7 @@ namespace At.Application.ViewModel.Logs
     {
         private bool _isVisibility = true;
         private bool _autoRefresh = true;
+        private int _autoRefreshRunning;
         private string _logPath;
         private IDefinitionDisplayLog _model;
         private ConcurrentStack<string> _logContents = new ConcurrentStack<string>();
@@ -94,7 +96,11 @@ namespace At.Application.ViewModel.Logs
         {
             ThreadPool.QueueUserWorkItem(t =>
             {
-                Process.Start(_logPath);
+                try
+                {
+                    Process.Start(_logPath);
+                }
+                catch (Exception) { }
             });
         }
 
@@ -117,11 +123,13 @@ namespace At.Application.ViewModel.Logs
             SetLogsContent();
         }
         /// <summary>
-        /// Włacza \ wyłącza autmatyczne odświerzanie logów
+        /// Włącza automatyczne odświerzanie logów, gdy AutoRefresh jest ustawione (wyłącza je AutoRefresh = false)
         /// </summary>
         public void AutoRefreshLogsContent()
         {
             if (!AutoRefresh)
+                return;
+            if (Interlocked.CompareExchange(ref _autoRefreshRunning, 1, 0) != 0)
                 return;
 
             ThreadPool.QueueUserWorkItem(t =>
@@ -131,6 +139,7 @@ namespace At.Application.ViewModel.Logs
                      SetLogsContent();
                      Thread.Sleep(500);
                  }
+                 Interlocked.Exchange(ref _autoRefreshRunning, 0);
              });
         }
 
@@ -145,6 +154,7 @@ namespace At.Application.ViewModel.Logs
 
         public override void Cleanup()
         {
+            AutoRefresh = false;
             if (_model is IDefinitionChangeLog iLog)
                 iLog.LogIDefinitionChanging -= LogVisibility_LogIDefinitionChanging;
             _model = null;
@@ -156,8 +166,9 @@ namespace At.Application.ViewModel.Logs
             ThreadPool.QueueUserWorkItem(t =>
             {
 
-                var logContentsStack = _logContents;
-                _logContents = new ConcurrentStack<string>();
+                var logContentsStack = new List<string>();
+                while (_logContents.TryPop(out var logItem))
+                    logContentsStack.Add(logItem);
                 try
                 {
                     System.Windows.Application.Current.Dispatcher.Invoke(DispatcherPriority.Input, new Action(() =>
