@@ -96,7 +96,7 @@ namespace At.Application.Core.Manager
         private bool ValidateDomain(string value)
         {
             System.Uri uriResult;
-            return System.Uri.TryCreate("https://" + value + "/Services/AT.AuthorizationService.asmx", System.UriKind.RelativeOrAbsolute, out uriResult);
+            return System.Uri.TryCreate("https://" + value + "/Services/AT.AuthorizationService.asmx", System.UriKind.Absolute, out uriResult);
             
         }
     }
