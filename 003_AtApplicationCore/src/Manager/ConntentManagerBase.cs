@@ -17,6 +17,7 @@ namespace At.Application.Core.Manager
         public static ConntentManagerBase Current => _current ?? (_current = new ConntentManagerBase());
 
         private ApplicationMain[] _applicationNames;
+        private Mutex _instanceMutex;
         public ApplicationMain CurrentMain { get; private set; }
         public event DisplayMainHandler DisplayMain;
 
@@ -28,6 +29,7 @@ namespace At.Application.Core.Manager
         {
             bool createNew;
             Mutex mutex = new Mutex(true, "At.Application", out createNew);
+            _instanceMutex = mutex;
 
             string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "At.Application.guid");
 
