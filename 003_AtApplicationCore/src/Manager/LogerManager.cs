@@ -46,6 +46,7 @@ namespace At.Application.Core.Manager
         public static void DispiseInstance()
         {
             _current.Dispose();
+            _current = null;
         }
 
         public void HandleLogerSender(LogerSender loggerSender, bool on = true)
@@ -106,7 +107,10 @@ namespace At.Application.Core.Manager
                 return;
             Task.Factory.StartNew(() =>
             {
-                foreach (var extrenalLog in _externalLogs.ToArray())
+                IDefinitionExternalLog[] externalLogs;
+                lock (_externalLogs)
+                    externalLogs = _externalLogs.ToArray();
+                foreach (var extrenalLog in externalLogs)
                 {
 
                     try
@@ -145,8 +149,11 @@ namespace At.Application.Core.Manager
 
             if (definitionLog is IDefinitionExternalLog)
             {
-                if (_externalLogs.FirstOrDefault(x => x.LogKey == definitionLog.LogKey) == null)
-                    _externalLogs.Enqueue(definitionLog as IDefinitionExternalLog);
+                lock (_externalLogs)
+                {
+                    if (_externalLogs.FirstOrDefault(x => x.LogKey == definitionLog.LogKey) == null)
+                        _externalLogs.Enqueue(definitionLog as IDefinitionExternalLog);
+                }
                 return;
             }
             if (definitionLog == null)
@@ -177,7 +184,7 @@ namespace At.Application.Core.Manager
 
         private void ProcessFileLog()
         {
-            while (!_disposable)
+            while (true)
             {
                 Queue<Log> logs;
                 lock (_fileLog)
@@ -188,6 +195,8 @@ namespace At.Application.Core.Manager
 
                 if (logs.Count == 0)
                 {
+                    if (_disposable)
+                        break;
                     Thread.Sleep(500);
                     continue;
                 }
