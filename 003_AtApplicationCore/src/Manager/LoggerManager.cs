@@ -20,7 +20,17 @@ namespace At.Application.Core.Manager
         public static string LogFolderPath => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), LogFolderName);
 
         private static LoggerManager _current;
-        public static LoggerManager Current => _current ?? (_current = new LoggerManager());
+        private static readonly object _currentLock = new object();
+        public static LoggerManager Current
+        {
+            get
+            {
+                lock (_currentLock)
+                {
+                    return _current ?? (_current = new LoggerManager());
+                }
+            }
+        }
 
         public event LogEventHandler LogSend;
         public event RegistrationLogEventHandler RegistrationLog;
@@ -110,7 +120,12 @@ namespace At.Application.Core.Manager
             }
             Task.Run(() =>
             {
-                foreach (var item in _externalLogs.ToArray())
+                IDefinitionExternalLog[] externalLogs;
+                lock (_externalLogs)
+                {
+                    externalLogs = _externalLogs.ToArray();
+                }
+                foreach (var item in externalLogs)
                 {
                     try
                     {
@@ -148,10 +163,13 @@ namespace At.Application.Core.Manager
         {
             if (definitionLog is IDefinitionExternalLog ext)
             {
-                var log = _externalLogs.FirstOrDefault(x => x.LogKey == definitionLog.LogKey);
-                if (log == null)
+                lock (_externalLogs)
                 {
-                    _externalLogs.Enqueue(ext);
+                    var log = _externalLogs.FirstOrDefault(x => x.LogKey == definitionLog.LogKey);
+                    if (log == null)
+                    {
+                        _externalLogs.Enqueue(ext);
+                    }
                 }
                 return;
             }
@@ -194,7 +212,7 @@ namespace At.Application.Core.Manager
 
         private async Task ProcessFileLog()
         {
-            while (!_disposable)
+            while (true)
             {
                 Queue<Log> fileLogs;
                 lock (_fileLog)
@@ -205,6 +223,10 @@ namespace At.Application.Core.Manager
 
                 if (fileLogs.Count == 0)
                 {
+                    if (_disposable)
+                    {
+                        break;
+                    }
                     await Task.Delay(500);
                     continue;
                 }
