@@ -12,8 +12,6 @@ namespace At.Application.Core.Services
         private Func<T> _query;
         private bool _isDisposed;
 
-        private ServiceInvokerResult<T> _result;
-
 
         public event OperationCompleted Completed;
 
@@ -29,15 +27,18 @@ namespace At.Application.Core.Services
         private ServiceInvokerResult<T> Run()
         {
             ManualResetEvent waitHandle = new ManualResetEvent(false);
-            Completed += delegate (object s, ServiceInvokerResult<T> e)
+            ServiceInvokerResult<T> result = null;
+            OperationCompleted onCompleted = delegate (object s, ServiceInvokerResult<T> e)
             {
-                _result = e;
+                result = e;
                 waitHandle.Set();
             };
+            Completed += onCompleted;
             Invoke();
             waitHandle.WaitOne();
+            Completed -= onCompleted;
             waitHandle.Dispose();
-            return _result;
+            return result;
         }
         public void Invoke()
         {
