@@ -76,7 +76,7 @@ namespace At.Application.Decryptor
             }
             catch (System.Exception ex)
             {
-                resultXmlDocument = ex.Message;
+                throw new System.Exception(ex.Message, ex);
             }
 
             return resultXmlDocument;
