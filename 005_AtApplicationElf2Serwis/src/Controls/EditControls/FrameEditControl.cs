@@ -43,8 +43,20 @@ namespace At.Application.Elf2Serwis.Controls.EditControls
                 this.DataContextChanged += FrameEditControl_DataContextChanged;
             }
 
-            FrameEditControl.IsEditModeChange += FrameEditControl_IsEditModeChange;
+            this.Loaded += FrameEditControl_Loaded;
+            this.Unloaded += FrameEditControl_Unloaded;
 
+        }
+
+        private void FrameEditControl_Loaded(object sender, RoutedEventArgs e)
+        {
+            FrameEditControl.IsEditModeChange -= FrameEditControl_IsEditModeChange;
+            FrameEditControl.IsEditModeChange += FrameEditControl_IsEditModeChange;
+        }
+
+        private void FrameEditControl_Unloaded(object sender, RoutedEventArgs e)
+        {
+            FrameEditControl.IsEditModeChange -= FrameEditControl_IsEditModeChange;
         }
 
         #region Events
@@ -69,12 +81,18 @@ namespace At.Application.Elf2Serwis.Controls.EditControls
 
         private void FrameEditControl_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
+            var oldViewModel = e.OldValue as FrameViewModel;
+            if (oldViewModel != null)
+            {
+                oldViewModel.PropertyChanged -= ViewModel_PropertyChanged;
+            }
+
             if (ViewModel == null)
             {
                 return;
             }
 
-            this.DataContextChanged -= FrameEditControl_DataContextChanged;
+            ViewModel.PropertyChanged -= ViewModel_PropertyChanged;
             ViewModel.PropertyChanged += ViewModel_PropertyChanged;
 
             if (ViewModel is FrameEditViewModel)
