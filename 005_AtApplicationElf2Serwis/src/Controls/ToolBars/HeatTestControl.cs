@@ -197,6 +197,7 @@ namespace At.Application.Elf2Serwis.Controls.ToolBars
 
         protected override void OnDispose()
         {
+            FrameEditControl.IsEditModeChange -= FrameEditControl_IsEditModeChange;
         }
 
         private void FrameEditControl_IsEditModeChange(FrameEditControl frameeditcontrol, bool iseditmode)
