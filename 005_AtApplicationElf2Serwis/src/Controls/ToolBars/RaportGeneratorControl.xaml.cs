@@ -31,6 +31,7 @@ namespace At.Application.Elf2Serwis.Controls.ToolBars
 
         protected override void OnDispose()
         {
+            FrameEditControl.IsEditModeChange -= this.FrameEditControl_IsEditModeChange;
         }
 
         void FrameEditControl_IsEditModeChange(FrameEditControl frameEditControl, bool iseEditMode)
