@@ -36,6 +36,8 @@ namespace At.Application.Elf2Serwis.Controls.ToolBars
 
         protected override void OnDispose()
         {
+            if (this.ViewModel != null)
+                this.ViewModel.Cleanup();
         }
         public static bool IsKeyADigit(Key key)
         {
