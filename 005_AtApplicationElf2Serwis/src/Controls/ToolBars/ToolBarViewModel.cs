@@ -183,6 +183,8 @@ namespace At.Application.Elf2Serwis.Controls.ToolBars
         public override void Cleanup()
         {
             _manager.TransmisionTypeChanged -= _manager_TransmisionTypeChanged;
+            _manager.NetworkNumberChanged -= _manager_NetworkNumberChanged;
+            PermissionManager.Current.PermissionChange -= Current_PermissionChange;
             base.Cleanup();
         }
         #endregion
