@@ -1,5 +1,6 @@
 using System;
 using System.Windows;
+using System.Windows.Data;
 
 namespace At.Application.Elf2Serwis.Converters
 {
@@ -24,6 +25,9 @@ namespace At.Application.Elf2Serwis.Converters
             var parameterString = parameter as string;
             if (string.IsNullOrEmpty(parameterString))
                 return DependencyProperty.UnsetValue;
+
+            if (!true.Equals(value))
+                return Binding.DoNothing;
 
             return Enum.Parse(targetType, parameterString);
         }
