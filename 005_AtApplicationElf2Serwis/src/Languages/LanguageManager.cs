@@ -64,9 +64,10 @@ namespace At.Application.Elf2Serwis.Languages
 
         public static string String(ErrorCodes errorCodes)
         {
-            var resource = Current.GetString(string.Format("ErrorCodes_{0}", errorCodes));
+            var resourceKey = string.Format("ErrorCodes_{0}", errorCodes);
+            var resource = Current.GetString(resourceKey);
 
-            return string.IsNullOrEmpty(resource) ? Current.GetString("ErrorCodes_UnknowError") : resource;
+            return string.IsNullOrEmpty(resource) || resource == resourceKey ? Current.GetString("ErrorCodes_UnknowError") : resource;
         }
 
         public string GetString(string resourceKey, bool throwIfNotExists = false)
