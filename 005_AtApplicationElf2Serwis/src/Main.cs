@@ -349,6 +349,9 @@ namespace At.Application.Elf2Serwis
 
         protected override void OnDispose()
         {
+            HeatMeterManager.Current.StateChange -= Current_StateChange;
+            FrameEditControl.IsEditModeChange -= FrameEditControl_IsEditModeChange;
+
             DialogManager.Current.Dispose();
             LogManager.Current.Dispose();
             PermissionManager.Current.Dispose();
