@@ -64,13 +64,18 @@ namespace At.Application.Elf2Serwis.Manager
         {
             Settings.Default.Reload();
             
+            string defaultPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonDocuments) + "\\Elf2Service";
             string path = Settings.Default.ApplicationPublicFilesPath;
             if (string.IsNullOrWhiteSpace(path))
             {
-                path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonDocuments) + "\\Elf2Service";
+                path = defaultPath;
             }
 
             ApplicationPublicFilesPath = path;
+            if (_applicationPublicFilesPath == null && path != defaultPath)
+            {
+                ApplicationPublicFilesPath = defaultPath;
+            }
         }
 
         #endregion Constructor
