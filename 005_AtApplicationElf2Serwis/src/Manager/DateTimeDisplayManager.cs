@@ -56,6 +56,7 @@ namespace At.Application.Elf2Serwis.Manager
     }
 
     private DateTime? _deviceUTC;
+    private readonly object _deviceUtcLock = new object();
     public DateTime? DeviceUTC
     {
       get
@@ -64,9 +65,17 @@ namespace At.Application.Elf2Serwis.Manager
       }
       set
       {
-        if (_deviceUTC != value)
+        bool changed;
+        lock (_deviceUtcLock)
         {
-          _deviceUTC = value;
+          changed = _deviceUTC != value;
+          if (changed)
+          {
+            _deviceUTC = value;
+          }
+        }
+        if (changed)
+        {
           RaisePropertyChanged("DeviceUTC");
           RaisePropertyChanged("DeviceTimeToDisplay");
         }
@@ -167,15 +176,25 @@ namespace At.Application.Elf2Serwis.Manager
     }
     public DateTimeDisplayManager()
     {
-      // The loop never ends. It steps only while DeviceUTC is set, and it writes through the
-      // setter so the display refreshes each second.
+      // The loop never ends. It steps only while DeviceUTC is set, and it raises the same
+      // notifications as the setter so the display refreshes each second.
       Task.Factory.StartNew(()=>
       {
         while (true)
         {
-          if(DeviceUTC != null)
+          var stepped = false;
+          lock (_deviceUtcLock)
           {
-            DeviceUTC = DeviceUTC?.AddSeconds(1);
+            if (_deviceUTC != null)
+            {
+              _deviceUTC = _deviceUTC.Value.AddSeconds(1);
+              stepped = true;
+            }
+          }
+          if (stepped)
+          {
+            RaisePropertyChanged("DeviceUTC");
+            RaisePropertyChanged("DeviceTimeToDisplay");
           }
           System.Threading.Thread.Sleep(1000);
         }
@@ -219,9 +238,12 @@ namespace At.Application.Elf2Serwis.Manager
 
       if (date != null)
       {
-        // The shift is subtracted in either display mode, so any non-null date needs TimeShift
+        // The shift is subtracted only in Local mode, where a non-null date needs TimeShift
         // set.
-        result = date.Value.Subtract(this.TimeShift.Value);
+        if (this.SelectedReadTimeFormat == ReadTimeFormat.Local)
+        {
+          result = date.Value.Subtract(this.TimeShift.Value);
+        }
       }
 
       return result;
@@ -251,8 +273,15 @@ namespace At.Application.Elf2Serwis.Manager
 
       if (time != null)
       {
-        // Returns the same duration without applying any shift.
-        result = new TimeSpan(time.Value.Ticks);
+        // Local mode removes the shift; Utc mode returns the same duration.
+        if (this.SelectedReadTimeFormat == ReadTimeFormat.Local)
+        {
+          result = time.Value.Subtract(this.TimeShift.Value);
+        }
+        else
+        {
+          result = new TimeSpan(time.Value.Ticks);
+        }
       }
 
       return result;
