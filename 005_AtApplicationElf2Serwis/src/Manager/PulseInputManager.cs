@@ -55,7 +55,7 @@ namespace At.Application.Elf2Serwis.Manager
         public void Dispose()
         {
             _disposed = true;
-            ImpulsList.ToList().Clear();
+            ImpulsList = new List<IEntryPulsInputModel>();
         }
 
         #endregion
