@@ -66,7 +66,7 @@ namespace At.Application.Elf2Serwis.Models.FrameEditModels
 
         public override string Error { get; }
 
-        public override bool IsValid { get; }
+        public override bool IsValid => true;
 
         public override string this[string columnName] => GetValidationError(columnName);
 
