@@ -79,7 +79,7 @@ namespace At.Application.Elf2Serwis.Models.FrameEditModels
                     result = ValidateClientNumber();
                     break;
 
-                case "PrefixSn":
+                case nameof(Prefix):
                     result = ValidateSnPrefix();
                     break;
 
@@ -94,7 +94,7 @@ namespace At.Application.Elf2Serwis.Models.FrameEditModels
             nameof(ClientNumber),
             nameof(FactoryNumber),
             nameof(PID),
-            "SnPrefix"
+            nameof(Prefix)
         };
     }
 }
