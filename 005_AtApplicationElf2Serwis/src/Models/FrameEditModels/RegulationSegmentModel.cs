@@ -56,7 +56,7 @@ namespace At.Application.Elf2Serwis.Models.FrameEditModels
         /// </summary>
         public override string Error { get; }
 
-        public override bool IsValid { get; }
+        public override bool IsValid { get; } = true;
 
         public override string this[string columnName]
         {
