@@ -234,6 +234,7 @@ namespace At.Application.Elf2Serwis.Panel.ArchivesConfig
             RaisePropertyChanged(nameof(DayArchiveHour));
             RaisePropertyChanged(nameof(MonthArchiveDay));
             RaisePropertyChanged(nameof(YearArchiveMonth));
+            AvailableDay = LoadDay();
             RaisePropertyChanged(nameof(AvailableDay));
         }
 
@@ -318,15 +319,16 @@ namespace At.Application.Elf2Serwis.Panel.ArchivesConfig
         }
 
         /// <summary>
-        /// Runs when the settings write finishes. An error code other than NoError is raised as an
-        /// exception with localized text. On success, a pending clear is sent next, so the save and
+        /// Runs when the settings write finishes. An error code other than NoError is shown as an
+        /// alert with localized text. On success, a pending clear is sent next, so the save and
         /// the clear go out one after the other.
         /// </summary>
         private void ArchivesConfigViewModel_Completed(ResponseEventArgs e)
         {
             if (e.ErrorCode != AT.Protocols.Pt012018.ErrorCodes.NoError)
             {
-                throw new Exception(Languages.LanguageManager.String(e.ErrorCode));
+                DialogManager.Current.OnShowAlert(Languages.LanguageManager.String(e.ErrorCode), LanguageManager.Current.GetString("Exception_ErrorTitle"));
+                return;
             }
 
             if (ClearArchive)
