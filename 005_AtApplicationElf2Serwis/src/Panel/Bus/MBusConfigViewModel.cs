@@ -54,7 +54,7 @@ namespace At.Application.Elf2Serwis.Panel.Bus
 
         private static void MBusConfigViewModel_Completed(ResponseEventArgs responseEventArgs)
         {
-            if (responseEventArgs.ErrorCode != ErrorCodes.None) throw new Exception(LanguageManager.String(responseEventArgs.ErrorCode));
+            if (responseEventArgs.ErrorCode != ErrorCodes.None) DialogManager.Current.OnShowAlert(LanguageManager.String(responseEventArgs.ErrorCode), LanguageManager.Current.GetString("Exception_ErrorTitle"));
             _saveCompleted = true;
         }
 
@@ -123,12 +123,13 @@ namespace At.Application.Elf2Serwis.Panel.Bus
                 // Zapisywany jest standardowo parametr MBus
                 if (Frame.IsValid && Frame.ShouldBeSave((MBusModel)FrameTemp))
                 {
+                    _saveCompleted = false;
                     HeatMeterManager.Current.SetMbusModel(Frame).Completed += MBusConfigViewModel_Completed;
-                    while (!_saveCompleted) Thread.Sleep(100);
+                    while (!_saveCompleted && HeatMeterManager.Current.State != HeatMeterManagerState.Waiting) Thread.Sleep(100);
                 }
 
                 var firmwareVersion = System.Windows.Application.Current.Properties["FirmwareVersion"]?.ToString();
-                if (firmwareVersion.Contains(_elf21Version))
+                if (firmwareVersion != null && firmwareVersion.Contains(_elf21Version))
                 {
                     HeatMeterManager.Current.SetArchiveType(new LastArchiveModel { ArchiveType = ArchiveType }).Completed += MBusConfigViewModel_Completed;
                 }
