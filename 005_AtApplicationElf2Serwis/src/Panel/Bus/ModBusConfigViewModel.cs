@@ -45,7 +45,11 @@ namespace At.Application.Elf2Serwis.Panel.Bus
 
         private void ModBusConfigViewModel_Completed(ResponseEventArgs responseEventArgs)
         {
-            if (responseEventArgs.ErrorCode != ErrorCodes.None) throw new Exception(LanguageManager.String(responseEventArgs.ErrorCode));
+            if (responseEventArgs.ErrorCode != ErrorCodes.None)
+            {
+                DialogManager.Current.OnShowAlert(LanguageManager.String(responseEventArgs.ErrorCode), LanguageManager.Current.GetString("Exception_ErrorTitle"));
+                return;
+            }
             _saveCompleted = true;
         }
 
