@@ -23,6 +23,7 @@ namespace At.Application.Elf2Serwis.Panel.Calibration
 
         protected override void OnDispose()
         {
+            FrameEditControl.IsEditModeChange -= FrameEditControl_IsEditModeChange;
         }
 
         private void FrameEditControl_IsEditModeChange(FrameEditControl frameeditcontrol, bool iseditmode)
