@@ -144,6 +144,10 @@ namespace At.Application.Elf2Serwis.Panel.Calibration
             //Отправляем запрос на получение параметров
             HeatMeterManager.Current.ReadTemperatureCalibration();
             Wait();
+            if (!_autocalibration || !_regulationSegmentRead)
+            {
+                return;
+            }
 
             //Сериализация в XML
             var serializer = new XmlSerializer(typeof(RegulationSegmentModel));
@@ -154,8 +158,8 @@ namespace At.Application.Elf2Serwis.Panel.Calibration
         }
 
         private DateTime _starDate;
-        private bool _regulationSegmentRead;
-        private bool _autocalibration;
+        private volatile bool _regulationSegmentRead;
+        private volatile bool _autocalibration;
         private RegulationSegmentModel _model;
 
         void Wait()
