@@ -75,8 +75,10 @@ namespace At.Application.Elf2Serwis.Panel.DataTime
         /// </summary>
         void Current_DeviceChange(HeatMeterManager sender, HeatMeter device)
         {
-            Date = null;
-            Time = null;
+            Frame.Date = null;
+            Frame.Time = null;
+            RaisePropertyChanged(() => Date);
+            RaisePropertyChanged(() => Time);
             AutomaticTimeShiftOn = false;
         }
 
@@ -144,8 +146,7 @@ namespace At.Application.Elf2Serwis.Panel.DataTime
             var heatMeterTime = whenHeatMeter.AddMinutes(timeZoneInMinutes);
             Date = heatMeterTime.Date;
             Time = new TimeSpan(heatMeterTime.Hour, heatMeterTime.Minute, 0);
-            // The flag is assigned before the response value is stored, so its setter compares
-            // against the previous read's value; the stored value then governs later user changes.
+            // The flag is assigned and the response value is then stored as the last read one.
             AutomaticTimeShiftOn = response.SavingTime;
             _automaticTimeShiftFromResponse = AutomaticTimeShiftOn;
         }
@@ -253,12 +254,9 @@ namespace At.Application.Elf2Serwis.Panel.DataTime
                 {
                     return;
                 }
-                // The frame only takes a value that differs from the last read one; otherwise only
-                // the notification fires and the frame keeps what it holds.
-                if (value != _automaticTimeShiftFromResponse)// Die Standartsommerzeit wird nie von dem Benutzer konfiguriert.
-                {
-                    Frame.AutomaticTimeShiftOn = value;
-                }
+                // The frame takes each new value, including one equal to the last read one.
+                // Die Standartsommerzeit wird nie von dem Benutzer konfiguriert.
+                Frame.AutomaticTimeShiftOn = value;
                 RaisePropertyChanged(() => AutomaticTimeShiftOn);
 
             }
@@ -358,7 +356,7 @@ namespace At.Application.Elf2Serwis.Panel.DataTime
             {
                 // The accepted zone becomes the one a later cancel returns to, even when nothing
                 // is sent.
-                _oldZone = new MyZone { DisplayingName = _selectedZone.DisplayingName, UtcTime = _selectedZone.UtcTime, Show = _selectedZone.Show };
+                _oldZone = _selectedZone != null ? new MyZone { DisplayingName = _selectedZone.DisplayingName, UtcTime = _selectedZone.UtcTime, Show = _selectedZone.Show } : null;
 
                 // The frame is sent only when ShuldDataTimeBeSave against FrameTemp returns true.
                 // Any exception in this block is shown as an alert rather than propagated.
@@ -366,10 +364,10 @@ namespace At.Application.Elf2Serwis.Panel.DataTime
                 {
                     return;
                 }
+                SaveDateTime();
                 // Clearing the option re-enables zone selection through the setter's
                 // notifications.
                 SaveSystemTime = false;
-                SaveDateTime();
 
             }
             catch (Exception ex)
