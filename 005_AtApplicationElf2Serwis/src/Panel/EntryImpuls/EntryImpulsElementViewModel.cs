@@ -171,9 +171,13 @@ namespace At.Application.Elf2Serwis.Panel.EntryImpuls
 
         public void ResetProperties()
         {
-            SelectedConstant = null;
-            SelectedAccurancy = null;
-            SelectedImpulsType = null;
+            _selectedImpulsType = null;
+            LoadAvailableConstant();
+            _selectedConstant = null;
+            _selectedAccurancy = null;
+            RaisePropertyChanged(nameof(SelectedImpulsType));
+            RaisePropertyChanged(nameof(SelectedConstant));
+            RaisePropertyChanged(nameof(SelectedAccurancy));
         }
 
         private void ResetUi()
@@ -256,7 +260,7 @@ namespace At.Application.Elf2Serwis.Panel.EntryImpuls
             {
                 return;
             }
-            if (SelectedAccurancy == null || !decimal.TryParse(_selectedConstant.Replace(".", ","), NumberStyles.Any, CultureInfo.CurrentCulture, out decimal pulseConstant))
+            if (SelectedAccurancy == null || !decimal.TryParse(_selectedConstant.Replace(".", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator), NumberStyles.Any, CultureInfo.CurrentCulture, out decimal pulseConstant))
             {
                 return;
             }
@@ -309,7 +313,7 @@ namespace At.Application.Elf2Serwis.Panel.EntryImpuls
             SelectedAccurancy = string.Empty;
             SelectedConstant = string.Empty;
 
-            Model = _pulseInputManager.ImpulsList.First();
+            Model = _pulseInputManager.ImpulsList.First().Clone() as IEntryPulsInputModel;
             Model.State = State.InActiv;
         }
 
@@ -321,7 +325,7 @@ namespace At.Application.Elf2Serwis.Panel.EntryImpuls
             AvailableAccuracy = null;
             UnknowConstant = false;
 
-            if (decimal.TryParse(_selectedConstant.Replace(".", ","), NumberStyles.Any, CultureInfo.CurrentCulture, out decimal pulseConstant))
+            if (decimal.TryParse(_selectedConstant.Replace(".", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator), NumberStyles.Any, CultureInfo.CurrentCulture, out decimal pulseConstant))
             {
                 var tmpList = _pulseInputManager.ImpulsList.Where(s => (byte)s.Unit == _selectedImpulsType.Value && s.PulseInput.Constant == pulseConstant).Select(s => s.PulseInput.Accuracy).ToList();
 
