@@ -96,6 +96,7 @@ namespace At.Application.Elf2Serwis.Panel.EventMask
         {
             HeatMeterManager.Current.ReadWriteEventMaskService.ReadParameter -= ReadWriteEventMaskService_ReadParameter;
             HeatMeterManager.Current.DeviceChange -= Current_DeviceChange;
+            FrameEditControl.IsEditModeChange -= FrameEditControl_IsEditModeChange;
             base.Cleanup();
         }
         protected override void OnAcceptCommand()
