@@ -53,7 +53,7 @@ namespace At.Application.Elf2Serwis.Panel.Identifier
             _version = System.Windows.Application.Current.Properties["FirmwareVersion"]?.ToString();
             _readPrefixSn = (bool) System.Windows.Application.Current.Properties["PrefixSnExists"];
 
-            if ((!string.IsNullOrEmpty(_version) && !_version.Contains(_elf21Version)) || _readPrefixSn)
+            if ((!string.IsNullOrEmpty(_version) && !_version.Contains(_elf21Version)) || !_readPrefixSn)
                 Elf21FirmwareTextDecoration = TextDecorations.Strikethrough;
         }
 
@@ -217,7 +217,7 @@ namespace At.Application.Elf2Serwis.Panel.Identifier
         private void IdentifierControlViewModel_Completed(ResponseEventArgs e)
         {
             if (e.ErrorCode != 0)
-                throw new Exception(LanguageManager.String(e.ErrorCode));
+                DialogManager.Current.OnShowAlert(LanguageManager.String(e.ErrorCode), LanguageManager.Current.GetString("Exception_ErrorTitle"));
         }
 
         public string Error
