@@ -72,6 +72,8 @@ namespace At.Application.Elf2Serwis.Panel.MetrologicParameters
                     return;
 
                 _selectedKorpus = value;
+                if (value != null)
+                    _trunkFound = true;
                 UnknownTrunk = !_trunkFound;
                 SetTrunkValues();
                 _selectedTrunkName = SelectTrunk?.TrunkName;
@@ -233,10 +235,6 @@ namespace At.Application.Elf2Serwis.Panel.MetrologicParameters
                 if (value == _heat)
                     return;
                 _heat = value;
-                if (_heat != null)
-                {
-                    _heat = (ushort)(_heat.Value * 10);
-                }
 
                 RaisePropertyChanged(nameof(HeatThreshold));
 
@@ -565,17 +563,25 @@ namespace At.Application.Elf2Serwis.Panel.MetrologicParameters
             RemoveReadingHeatThresholdIfOlderFirmware();
             // clear all form
             SelectTrunk = null;
-            Dn = null;
+            Frame.Dn = null;
+            RaisePropertyChanged(nameof(Dn));
             SelectedDnIndex = null;
             WorkModeSelectedIndex = null;
             LocationSelectedIndex = null;
             Dt = null;
             CoolnessThreshold = null;
             HeatThreshold = null;
-            Qp = null;
-            Qs = null;
-            QStart = null;
-            MinimumFlowThreshold = null;
+            Frame.Qp = null;
+            Frame.Qs = null;
+            Frame.QStart = null;
+            Frame.MinimumFlowThreshold = null;
+            RaisePropertyChanged(nameof(Qp));
+            RaisePropertyChanged(nameof(Qs));
+            RaisePropertyChanged(nameof(QsMin));
+            RaisePropertyChanged(nameof(QsMax));
+            RaisePropertyChanged(nameof(QStart));
+            RaisePropertyChanged(nameof(MinimumFlowThreshold));
+            RaisePropertyChanged(nameof(MinimumFlowThresholdMax));
             PulseOutputUnitsSelectedIndex = null;
             PulseOutputSelectedIndex = null;
 
@@ -615,14 +621,14 @@ namespace At.Application.Elf2Serwis.Panel.MetrologicParameters
             if (!(responseEventArgs is MinThresholdTemperatureReadEventArgs response))
                 return;
 
-            int heatThreshold;
+            float heatThreshold;
             if (response.HeatThreshold > 1000)
             {
                 heatThreshold = 100;
             }
             else
             {
-                heatThreshold = response.HeatThreshold / 10;
+                heatThreshold = (float)response.HeatThreshold / 10;
             }
 
             HeatThreshold = heatThreshold;
