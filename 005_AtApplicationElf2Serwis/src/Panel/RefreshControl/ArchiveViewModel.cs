@@ -160,7 +160,7 @@ namespace At.Application.Elf2Serwis.Panel.RefreshControl
 
 
 		/// <summary>
-		/// Any exception from the request is swallowed and nothing is shown for it. Counts reach
+		/// Any exception from the request is shown to the user as an alert. Counts reach
 		/// the panel only through ReadParameter.
 		/// </summary>
 		protected override void OnAcceptCommand()
@@ -169,8 +169,9 @@ namespace At.Application.Elf2Serwis.Panel.RefreshControl
 			{
 				HeatMeterManager.Current.RefreshArchiveCount();
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				DialogManager.Current.OnShowAlert(ex.Message, LanguageManager.String("Exception_ErrorTitle"));
 			}
 		}
 
