@@ -11,7 +11,7 @@ namespace At.Application.Elf2Serwis.Panel.RefreshControl
 {
     public class InformationSegmentViewModel : FrameViewModel<InformationSegmentModel>
     {
-        private const string DateTimeDisplayFormat = "dd.mm.yyyy HH:mm";
+        private const string DateTimeDisplayFormat = "dd.MM.yyyy HH:mm";
 
         public string DateWz
         {
@@ -19,7 +19,7 @@ namespace At.Application.Elf2Serwis.Panel.RefreshControl
             {
                 if (Frame.DateWz != null)
                 {
-                    return string.Format(Frame.DateWz.ToString(), DateTimeDisplayFormat);
+                    return Frame.DateWz.Value.ToString(DateTimeDisplayFormat);
                 }
                 return string.Empty;
             }
@@ -93,7 +93,7 @@ namespace At.Application.Elf2Serwis.Panel.RefreshControl
             {
                 if (Frame.DateWc != null)
                 {
-                    return string.Format(Frame.DateWc.ToString(), DateTimeDisplayFormat);
+                    return Frame.DateWc.Value.ToString(DateTimeDisplayFormat);
                 }
                 return string.Empty;
             }
@@ -167,7 +167,7 @@ namespace At.Application.Elf2Serwis.Panel.RefreshControl
             {
                 if (Frame.DatePp != null)
                 {
-                    return string.Format(Frame.DatePp.ToString(), DateTimeDisplayFormat);
+                    return Frame.DatePp.Value.ToString(DateTimeDisplayFormat);
                 }
                 return string.Empty;
             }
