@@ -320,7 +320,7 @@ namespace At.Application.Elf2Serwis.Panel.RefreshControl
 
             var numberFormat = new CultureInfo(LanguageManager.UiCulture.Name).NumberFormat;
 
-            return $"{digit}{numberFormat.NumberDecimalSeparator}{floor}";
+            return $"{digit}{numberFormat.NumberDecimalSeparator}{floor.ToString("D" + lenght, CultureInfo.InvariantCulture)}";
         }
 
         protected override void OnAcceptCommand()
