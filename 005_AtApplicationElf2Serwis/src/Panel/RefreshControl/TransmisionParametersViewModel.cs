@@ -196,7 +196,10 @@ public class TransmisionParametersViewModel : FrameViewModel<TransmisionParamete
     {
         var eventArgs = (ProgramCrcReadEventArgs)responseEventArgs;
 
-        Crc = (uint)eventArgs.Crc;
+        if (eventArgs is { ErrorCode: ErrorCodes.NoError, Exception: null })
+        {
+            Crc = (uint)eventArgs.Crc;
+        }
     }
 
     #endregion Konstruktor
