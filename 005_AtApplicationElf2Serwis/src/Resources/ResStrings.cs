@@ -18,6 +18,7 @@ namespace At.Application.Elf2Serwis.Resources
         internal static string Enum_SpecialModeCalibration => LanguageManager.Current.GetString(nameof(Enum_SpecialModeCalibration));
         internal static string Enum_SpecialModeLegalization => LanguageManager.Current.GetString(nameof(Enum_SpecialModeLegalization));
         internal static string Enum_SpecialModeNone => LanguageManager.Current.GetString(nameof(Enum_SpecialModeNone));
+        internal static string Enum_VolumeMode100 => LanguageManager.Current.GetString(nameof(Enum_VolumeMode100));
         internal static string Enum_VolumeMode1000 => LanguageManager.Current.GetString(nameof(Enum_VolumeMode1000));
         internal static string Label_CoilOne => LanguageManager.Current.GetString(nameof(Label_CoilOne));
         internal static string Label_CoilTwo => LanguageManager.Current.GetString(nameof(Label_CoilTwo));

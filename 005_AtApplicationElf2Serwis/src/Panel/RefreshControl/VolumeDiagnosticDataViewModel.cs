@@ -538,7 +538,7 @@ public class VolumeDiagnosticDataViewModel : FrameViewModel<VolumeDiagnosticData
 
         else if (LesenseVolumeModes.VolumeMode100.ToString() == volumeMode)
         {
-            result = LanguageManager.Current.GetString(nameof(ResStrings.Enum_VolumeMode1000));
+            result = LanguageManager.Current.GetString(nameof(ResStrings.Enum_VolumeMode100));
         }
 
         return result;
@@ -619,16 +619,17 @@ public class VolumeDiagnosticDataViewModel : FrameViewModel<VolumeDiagnosticData
 
         // The cast keeps only the low byte, so an array of 256 entries would show a count of 0.
         TemperaturesCount = (byte)eventArgs.ThresholdsAndDeltas.Length;
-        // A new array is assigned through the setter, which notifies because the reference
-        // differs, and is then filled in place.
-        ThresholdsAndDeltas = new CalibrationTemperatureModel[eventArgs.ThresholdsAndDeltas.Length];
+        // A new array is filled first and then assigned through the setter, which notifies because
+        // the reference differs.
+        var thresholdsAndDeltas = new CalibrationTemperatureModel[eventArgs.ThresholdsAndDeltas.Length];
         for (int i = 0; i < eventArgs.ThresholdsAndDeltas.Length; i++)
         {
             // Points are numbered from 1, so element 0 becomes point 1.
-            ThresholdsAndDeltas[i] = new CalibrationTemperatureModel(i + 1, eventArgs.ThresholdsAndDeltas[i].Channel1Threshold,
+            thresholdsAndDeltas[i] = new CalibrationTemperatureModel(i + 1, eventArgs.ThresholdsAndDeltas[i].Channel1Threshold,
                 eventArgs.ThresholdsAndDeltas[i].Channel2Threshold, eventArgs.ThresholdsAndDeltas[i].IntervalSamplesCollected,
                 eventArgs.ThresholdsAndDeltas[i].PointCalibrationType);
         }
+        ThresholdsAndDeltas = thresholdsAndDeltas;
 
         // Builds the two coil rows, each with its localized label, as a new collection on every
         // read so the Coil setter always notifies.
