@@ -24,7 +24,7 @@ namespace At.Application.Elf2Serwis.Panel.SerialOperations.Model {
         public string ErrorList {
             get { return _errorsList; }
             set {
-                if (_errorsList.Contains(value)) {
+                if (_errorsList.Split(new[] { Environment.NewLine }, StringSplitOptions.None).Contains(value)) {
                     return;
                 }
 
@@ -49,7 +49,7 @@ namespace At.Application.Elf2Serwis.Panel.SerialOperations.Model {
 
 
         protected virtual void ValidateSerialNumber(string entry) {
-            if (!decimal.TryParse(entry, NumberStyles.Any, CultureInfo.CurrentCulture, out var serialValue)) {
+            if (!decimal.TryParse(entry, NumberStyles.Integer, CultureInfo.CurrentCulture, out var serialValue)) {
                 ThrowsException();
             }
 
@@ -59,7 +59,7 @@ namespace At.Application.Elf2Serwis.Panel.SerialOperations.Model {
         }
 
         protected virtual void ValidateCustomerNumber(string entry) {
-            if (!decimal.TryParse(entry, NumberStyles.Any, CultureInfo.CurrentCulture, out var entryValue)) {
+            if (!decimal.TryParse(entry, NumberStyles.Integer, CultureInfo.CurrentCulture, out var entryValue)) {
                 ThrowsException();
             }
 
