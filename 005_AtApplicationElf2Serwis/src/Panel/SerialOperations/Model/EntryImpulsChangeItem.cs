@@ -26,11 +26,11 @@ namespace At.Application.Elf2Serwis.Panel.SerialOperations.Model {
 
         private static void ValidateEntry(string entry, int index)
         {
-            if (!decimal.TryParse(entry, NumberStyles.Any, CultureInfo.CurrentCulture, out var entryValue)) {
+            if (!decimal.TryParse(entry, NumberStyles.Number, CultureInfo.CurrentCulture, out var entryValue)) {
                 ThrowsException();
             }
 
-            if (entryValue > MaxEntryValue) {
+            if (entryValue < 0 || entryValue > MaxEntryValue) {
                 ThrowsException();
             }
         }
