@@ -99,9 +99,15 @@ namespace At.Application.Elf2Serwis.SerialOperations.Views
             if (obj == null) return 1;
 
             EntryImpulsChangeItemViewModel otherLine = obj as EntryImpulsChangeItemViewModel;
-            if (otherLine != null) return UInt32.Parse(this.NetworkNumber).CompareTo(UInt32.Parse(otherLine.NetworkNumber));
+            if (otherLine != null) return ParseNetworkNumber(this.NetworkNumber).CompareTo(ParseNetworkNumber(otherLine.NetworkNumber));
             else
                 throw new ArgumentException("Object is not a EntryImpulsChangeItemViewModel");
+        }
+
+        private static long ParseNetworkNumber(string value)
+        {
+            uint number;
+            return UInt32.TryParse(value, out number) ? number : -1L;
         }
     }
 }
