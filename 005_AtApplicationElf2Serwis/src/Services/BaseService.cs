@@ -38,6 +38,11 @@ namespace At.Application.Elf2Serwis.Services
         protected static Stack<int> _traceOrders = new Stack<int>();
 
         /// <summary>
+        /// Blokada dostępu do licznika i stosu kolejności
+        /// </summary>
+        protected static readonly object _traceLock = new object();
+
+        /// <summary>
         /// Konstruktor
         /// </summary>
         /// <param name="elfController">Kontroler elf2</param>
@@ -57,15 +62,25 @@ namespace At.Application.Elf2Serwis.Services
         /// </summary>
         public void ReadDevice()
         {
-            _traceOrder++;
-            if (_traceOrders.Contains(_traceOrder)) throw new Exception("_traceOrders.Contains(_traceOrder)");
+            lock (_traceLock)
+            {
+                _traceOrder++;
+                if (_traceOrders.Contains(_traceOrder)) throw new Exception("_traceOrders.Contains(_traceOrder)");
 
-            _traceOrders.Push(_traceOrder);
-            LogManager.Current.OnTraceLogSend("Elf2SerwisServices", string.Format("{0} RUN {1}", _traceOrder, _serviceName));
+                _traceOrders.Push(_traceOrder);
+                LogManager.Current.OnTraceLogSend("Elf2SerwisServices", string.Format("{0} RUN {1}", _traceOrder, _serviceName));
+            }
             ThreadPool.QueueUserWorkItem(s =>
             {
-                ConfigController();
-                OnReadDevice();
+                try
+                {
+                    if (!ConfigController()) return;
+                    OnReadDevice();
+                }
+                catch (Exception exception)
+                {
+                    DialogManager.Current.OnShowAlert(exception.Message, LanguageManager.Current.GetString("Exception_ErrorTitle", false));
+                }
             });
         }
 
@@ -111,8 +126,9 @@ namespace At.Application.Elf2Serwis.Services
                         IPAddress.Parse(CommunicationManager.Current.IpAddress),
                         (int)CommunicationManager.Current.InternetPort);
                 }
-                catch (Exception)
+                catch (Exception exception)
                 {
+                    DialogManager.Current.OnShowAlert(exception.Message, LanguageManager.Current.GetString("Exception_ErrorTitle", false));
                     return false;
                 }
             }
@@ -131,8 +147,11 @@ namespace At.Application.Elf2Serwis.Services
         /// <param name="responseEventArgs">Odpowiedz z odczytanymi parametrami</param>
         protected virtual void OnReadParameter(ResponseEventArgs responseEventArgs)
         {
-            int currentOrder = _traceOrders.Any() ? _traceOrders.Pop() : 0;
-            LogManager.Current.OnTraceLogSend("Elf2SerwisServices", string.Format("{0} END {1}  {2}", _traceOrder, _serviceName, currentOrder != _traceOrder ? string.Format("EXEPTION {0}", _traceOrder) : "_"));
+            lock (_traceLock)
+            {
+                int currentOrder = _traceOrders.Any() ? _traceOrders.Pop() : 0;
+                LogManager.Current.OnTraceLogSend("Elf2SerwisServices", string.Format("{0} END {1}  {2}", _traceOrder, _serviceName, currentOrder != _traceOrder ? string.Format("EXEPTION {0}", _traceOrder) : "_"));
+            }
             ReadParameter?.Invoke(responseEventArgs);
         }
     }
@@ -164,16 +183,19 @@ namespace At.Application.Elf2Serwis.Services
         /// <param name="model">Model z zapisywanymi parametrami</param>
         public void WriteDevice(T model)
         {
-            _traceOrder++;
-            if (_traceOrders.Contains(_traceOrder)) throw new Exception("_traceOrders.Contains(_traceOrder)");
+            lock (_traceLock)
+            {
+                _traceOrder++;
+                if (_traceOrders.Contains(_traceOrder)) throw new Exception("_traceOrders.Contains(_traceOrder)");
 
-            _traceOrders.Push(_traceOrder);
-            LogManager.Current.OnTraceLogSend("Elf2SerwisServices", string.Format("WriteDevice {0} RUN {1}", _traceOrder, _serviceName));
+                _traceOrders.Push(_traceOrder);
+                LogManager.Current.OnTraceLogSend("Elf2SerwisServices", string.Format("WriteDevice {0} RUN {1}", _traceOrder, _serviceName));
+            }
             ThreadPool.QueueUserWorkItem(s =>
             {
                 try
                 {
-                    ConfigController();
+                    if (!ConfigController()) return;
                     OnWriteDevice(model);
                 }
                 catch (Exception exception)
@@ -195,8 +217,11 @@ namespace At.Application.Elf2Serwis.Services
         /// <param name="responseEventArgs">Odpowiedz z odczytanymi parametrami</param>
         public virtual void OnWriteParameter(TT responseEventArgs)
         {
-            int currentOrder = _traceOrders.Any() ? _traceOrders.Pop() : 0;
-            LogManager.Current.OnTraceLogSend("Elf2SerwisServices", string.Format("WriteDevice {0} END {1}  {2}", _traceOrder, _serviceName, currentOrder != _traceOrder ? string.Format("EXEPTION {0}", _traceOrder) : "_"));
+            lock (_traceLock)
+            {
+                int currentOrder = _traceOrders.Any() ? _traceOrders.Pop() : 0;
+                LogManager.Current.OnTraceLogSend("Elf2SerwisServices", string.Format("WriteDevice {0} END {1}  {2}", _traceOrder, _serviceName, currentOrder != _traceOrder ? string.Format("EXEPTION {0}", _traceOrder) : "_"));
+            }
             WriteParameter?.Invoke(this, responseEventArgs);
         }
     }
