@@ -18,6 +18,7 @@ namespace At.Application.Elf2Serwis.Services
     public class BeginVolumeService : BaseService<BeginVolumeModel, ResponseEventArgs>
     {
         private bool _wasWritten;
+        private bool _allWritten;
         private byte _notNullCounter;
         private BeginVolumeModel _currentModel;
 
@@ -53,6 +54,7 @@ namespace At.Application.Elf2Serwis.Services
                 }
             }
 
+            if (!_wasWritten) _allWritten = false;
             ElfController.WorkTimeReset -= ElfController_VolumeValueWritten;
         }
 
@@ -82,6 +84,7 @@ namespace At.Application.Elf2Serwis.Services
 
 
             }
+            if (!_wasWritten) _allWritten = false;
             ElfController.VolumeAndEnergyReset -= ElfController_VolumeValueWritten;
         }
 
@@ -123,6 +126,7 @@ namespace At.Application.Elf2Serwis.Services
                     Thread.Sleep((int)CommunicationManager.Current.SendingInterval);
                 }
             }
+            if (!_wasWritten) _allWritten = false;
             ElfController.VolumeValueWritten -= ElfController_VolumeValueWritten;
         }
 
@@ -133,6 +137,7 @@ namespace At.Application.Elf2Serwis.Services
             ElfController.WorkTimeReset -= ElfController_VolumeValueWritten;
             ElfController.VolumeValueWritten -= ElfController_VolumeValueWritten;
             _wasWritten = true;
+            if (e.ErrorCode != AT.Protocols.Pt012018.ErrorCodes.NoError) _allWritten = false;
             if (_notNullCounter == 0) OnWriteParameter(e);
         }
 
@@ -151,6 +156,7 @@ namespace At.Application.Elf2Serwis.Services
         protected override void OnWriteDevice(BeginVolumeModel model)
         {
             _notNullCounter = 0;
+            _allWritten = true;
             _currentModel = model;
             CountNotNull();
             if (model.ResetVolume)
@@ -184,7 +190,7 @@ namespace At.Application.Elf2Serwis.Services
                 WriteVolume(VolumeRegisters.PulseInput4, (decimal)model.VolumeFour.Value);
             }
 
-            System.Windows.Application.Current.Properties["BeginVolumeWritten"] = true;
+            System.Windows.Application.Current.Properties["BeginVolumeWritten"] = _allWritten;
         }
     }
 }
