@@ -45,7 +45,8 @@ namespace At.Application.Elf2Serwis.Services
             }
             catch (Exception)
             {
-
+                ElfController.DateTimeWritten -= ElfController_DateTimeWritten;
+                throw;
             }
         }
         protected override void OnReadDevice()
