@@ -45,6 +45,7 @@ namespace At.Application.Elf2Serwis.Services
 
         private void WriteEntryImpulse(EntryImpulsModel model)
         {
+            _wasWritten = false;
             ElfController.PulseInputConfigurationWritten -= ElfController_PulseInputConfigurationWritten;
             ElfController.PulseInputConfigurationWritten += ElfController_PulseInputConfigurationWritten;
 
