@@ -70,7 +70,7 @@ namespace At.Application.Elf2Serwis.Services
         /// <param name="e">Zdarzenie argumenty</param>
         private void ElfController_MetrologicParametersWritten(object sender, ResponseEventArgs e)
         {
-            ElfController.MetrologicParametersWritten -= ElfController_MetrologicParametersWritten;
+            ElfController.MetrologicParametersWrittenWithJumper -= ElfController_MetrologicParametersWritten;
             OnWriteParameter(e);
         }
     }
