@@ -135,7 +135,9 @@ namespace At.Application.Elf2Serwis.Services
             _isCompleted = false;
             _lastErrorCodes = null;
 
-            AutoResetEvent = new AutoResetEvent(false);
+            if (AutoResetEvent == null)
+                AutoResetEvent = new AutoResetEvent(false);
+            AutoResetEvent.Reset();
             try
             {
                 Thread.Sleep((int)CommunicationManager.Current.SendingInterval);
@@ -153,6 +155,8 @@ namespace At.Application.Elf2Serwis.Services
             catch (Exception ex)
             {
                 result = false;
+                _curentItem.Status = SerialOperationStatus.Fail;
+                _curentItem.ErrorList = (ex.InnerException ?? ex).Message;
             }
 
             return result;
