@@ -132,7 +132,7 @@ namespace At.Application.Elf2Serwis.ViewModels.FramEdit
                         if (result == MessageBoxResult.Yes)
                             OnAcceptCommand();
                         else
-                            CancelCommand.Execute(null);
+                            Cancel();
                     });
                 }
                 else
