@@ -14,7 +14,7 @@ namespace At.Application.Elf2Serwis.XsdValidator
     {
         public IEnumerable<XsdValidationException> Errors { get; private set; }
 
-        public bool IsValaid => Errors.Any();
+        public bool IsValaid => !Errors.Any();
 
         public ValidationResult(IEnumerable<XsdValidationException> errors)
         {
