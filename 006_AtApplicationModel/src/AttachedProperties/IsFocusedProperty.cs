@@ -12,15 +12,20 @@ namespace At.Application.Model.AttachedProperties
       var control = d as System.Windows.Controls.TextBox;
       if (control != null)
       {
-        control.IsVisibleChanged += (s, ee) =>
-        {
-          if ((s is System.Windows.Controls.TextBox) && 
-            ((s as System.Windows.Controls.TextBox).Visibility == Visibility.Visible))
-          {
-            control.Focus();
-            control.SelectAll();
-          }
-        };
+        control.IsVisibleChanged -= Control_IsVisibleChanged;
+        if (e.NewValue is bool && (bool)e.NewValue)
+          control.IsVisibleChanged += Control_IsVisibleChanged;
+      }
+    }
+
+    private static void Control_IsVisibleChanged(object s, DependencyPropertyChangedEventArgs ee)
+    {
+      var control = s as System.Windows.Controls.TextBox;
+      if ((control != null) && 
+        (control.Visibility == Visibility.Visible))
+      {
+        control.Focus();
+        control.SelectAll();
       }
     }
   }
