@@ -57,7 +57,7 @@ namespace At.Application.Model.AttachedProperties
 
     public static bool GetVisibility(DependencyObject obj)
     {
-      return (bool)obj.GetValue(VisibilityProperty);
+      return (Visibility)obj.GetValue(VisibilityProperty) == Visibility.Visible;
     }
 
     public static void SetVisibility(DependencyObject obj, Visibility value)
