@@ -1,6 +1,7 @@
 namespace At.Application.Model.AttachedProperties
 {
   using System;
+  using System.Runtime.CompilerServices;
   using System.Windows;
   using System.Windows.Controls;
   using System.Windows.Media.Imaging;
@@ -38,6 +39,7 @@ namespace At.Application.Model.AttachedProperties
   public class HoverImageProperty : BaseAttachedPropertis<HoverImageProperty, BitmapImage>
   {
     private BitmapImage _image;
+    private readonly ConditionalWeakTable<RadButton, BitmapImage> _images = new ConditionalWeakTable<RadButton, BitmapImage>();
 
     public override void OnValueChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
@@ -53,6 +55,8 @@ namespace At.Application.Model.AttachedProperties
       }
 
       _image = (BitmapImage)e.NewValue;
+      _images.Remove(button);
+      _images.Add(button, _image);
 
       button.MouseEnter -= Button_MouseEnter;
       button.MouseEnter += Button_MouseEnter;
@@ -60,7 +64,14 @@ namespace At.Application.Model.AttachedProperties
 
     private void Button_MouseEnter(object sender, System.Windows.Input.MouseEventArgs e)
     {
-      SetActivIcon((RadButton)sender);
+      var button = (RadButton)sender;
+      BitmapImage image;
+      if (_images.TryGetValue(button, out image))
+      {
+        _image = image;
+      }
+
+      SetActivIcon(button);
     }
 
     private void SetActivIcon(RadButton button)
@@ -73,6 +84,7 @@ namespace At.Application.Model.AttachedProperties
   {
     private BitmapImage _image;
     private Object _oldContent;
+    private readonly ConditionalWeakTable<RadButton, Object> _oldContents = new ConditionalWeakTable<RadButton, Object>();
 
     public override void OnValueChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
@@ -88,6 +100,8 @@ namespace At.Application.Model.AttachedProperties
       }
 
       _oldContent = button.Content;
+      _oldContents.Remove(button);
+      _oldContents.Add(button, _oldContent);
       _image = (BitmapImage)e.NewValue;
 
       button.IsEnabledChanged -= Button_IsEnabledChanged;
@@ -121,7 +135,8 @@ namespace At.Application.Model.AttachedProperties
 
     private void SetEnableIcon(RadButton button)
     {
-      button.Content = _oldContent;
+      Object oldContent;
+      button.Content = _oldContents.TryGetValue(button, out oldContent) ? oldContent : _oldContent;
     }
   }
 }
