@@ -19,7 +19,10 @@ namespace At.Application.Model.AttachedProperties
       }
 
       control.DataContextChanged -= Control_DataContextChanged;
-      control.DataContextChanged += Control_DataContextChanged;
+      if (e.NewValue is bool && (bool)e.NewValue)
+      {
+        control.DataContextChanged += Control_DataContextChanged;
+      }
     }
 
     private void Control_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
