@@ -9,7 +9,7 @@ namespace At.Application.Model.AttachedProperties
 
   public class ShuldByDisableProperty: BaseAttachedPropertis<ShuldByDisableProperty, bool>, IDisposable
   {
-    private static List<Control> _userControls = new List<Control>();
+    private static List<WeakReference<Control>> _userControls = new List<WeakReference<Control>>();
 
     /// <summary>
     /// Изменить состояние
@@ -19,7 +19,11 @@ namespace At.Application.Model.AttachedProperties
     {
       foreach (var item in _userControls)
       {
-        item.IsEnabled = state;
+        Control control;
+        if (item.TryGetTarget(out control))
+        {
+          control.IsEnabled = state;
+        }
       }
     }
 
@@ -27,13 +31,17 @@ namespace At.Application.Model.AttachedProperties
     {
       if (d is UserControl || d is RadButton)
       {
-        _userControls.Add((Control)d);
+        _userControls.RemoveAll(w => { Control c; return !w.TryGetTarget(out c) || c == d; });
+        if (Equals(e.NewValue, true))
+        {
+          _userControls.Add(new WeakReference<Control>((Control)d));
+        }
       }
     }
 
     public void Dispose()
     {
-      _userControls = null;
+      _userControls.RemoveAll(w => { Control c; return !w.TryGetTarget(out c); });
     }
   }
 }
