@@ -6,6 +6,7 @@
  * entry, and a not-busy report removes it, or removes everything for a null sender. Each change
  * then raises notifications for IsBusy, Message and LastSender.
  */
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
@@ -31,7 +32,25 @@ namespace At.Application.Model.Controls
         public BusyAgregator()
         {
             // This subscription is what connects the instance to the static IsBusyChanged calls.
-            OnIsBusyChanged += BusyAgregator_OnIsBusyChanged;
+            Subscribe(this);
+        }
+
+        private static void Subscribe(BusyAgregator instance)
+        {
+            var weak = new WeakReference(instance);
+            IsBusyChangedEventHandler handler = null;
+            handler = (s, a) =>
+            {
+                var target = weak.Target as BusyAgregator;
+                if (target == null)
+                {
+                    OnIsBusyChanged -= handler;
+                    return;
+                }
+
+                target.BusyAgregator_OnIsBusyChanged(s, a);
+            };
+            OnIsBusyChanged += handler;
         }
 
         #region INotifyPropertyChanged Members
