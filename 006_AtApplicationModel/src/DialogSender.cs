@@ -36,6 +36,9 @@ namespace At.Application.Model
             ShowQuestion = null;
             ShowCustomAlert = null;
             ChooseFolderDialog = null;
+            ShowAllertWithContent = null;
+            ShowContntQuestion = null;
+            ShowContentBottom = null;
         }
 
         public void OnShowMessage(string message,string caption)
