@@ -43,14 +43,11 @@ namespace At.Application.Model.Extensions
       {
         var v = (DependencyObject)VisualTreeHelper.GetChild(parent, i);
         child = v as T;
-        if (child == null)
-        {
-          child = GetVisualChild<T>(v);
-        }
         if (child != null)
         {
           items.Add(child);
         }
+        items.AddRange(GetVisualChild<T>(v, second));
       }
 
       return items;
