@@ -90,36 +90,22 @@ namespace At.Application.Model.Helpers
 
     private string SerializeObject<T>(T obj)
     {
-      try
-      {
-        var memoryStream = new MemoryStream();
-        var xs = new System.Xml.Serialization.XmlSerializer(typeof(T));
-        var xmlTextWriter = new XmlTextWriter(memoryStream, Encoding.UTF8);
-        xs.Serialize(xmlTextWriter, obj);
-        memoryStream = (MemoryStream)xmlTextWriter.BaseStream;
-        return UTF8ByteArrayToString(memoryStream.ToArray());
-      }
-      catch
-      {
-        return string.Empty;
-      }
+      var memoryStream = new MemoryStream();
+      var xs = new System.Xml.Serialization.XmlSerializer(typeof(T));
+      var xmlTextWriter = new XmlTextWriter(memoryStream, Encoding.UTF8);
+      xs.Serialize(xmlTextWriter, obj);
+      memoryStream = (MemoryStream)xmlTextWriter.BaseStream;
+      return UTF8ByteArrayToString(memoryStream.ToArray());
     }
 
     private string SerializeObject(object obj, Type myType)
     {
-      try
-      {
-        var memoryStream = new MemoryStream();
-        var xs = new System.Xml.Serialization.XmlSerializer(myType);
-        var xmlTextWriter = new XmlTextWriter(memoryStream, Encoding.UTF8);
-        xs.Serialize(xmlTextWriter, obj);
-        memoryStream = (MemoryStream)xmlTextWriter.BaseStream;
-        return UTF8ByteArrayToString(memoryStream.ToArray());
-      }
-      catch (Exception ex)
-      {
-        return string.Empty;
-      }
+      var memoryStream = new MemoryStream();
+      var xs = new System.Xml.Serialization.XmlSerializer(myType);
+      var xmlTextWriter = new XmlTextWriter(memoryStream, Encoding.UTF8);
+      xs.Serialize(xmlTextWriter, obj);
+      memoryStream = (MemoryStream)xmlTextWriter.BaseStream;
+      return UTF8ByteArrayToString(memoryStream.ToArray());
     }
 
     private T DeserializeObject<T>(string xml)
