@@ -14,6 +14,7 @@ namespace At.Application.Model.Logs
         {
             LogSend = null;
             RegistrationLog = null;
+            ExternalLogSend = null;
         }
 
         public void OnLogSend(Log log)
