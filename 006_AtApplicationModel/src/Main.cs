@@ -262,6 +262,8 @@ namespace At.Application.Model
             // Cleared only after the Quit notification, so the host still receives it; the module
             // then holds no references to these handlers.
             StateChanging = null;
+            StateChanged = null;
+            PropertyChanged = null;
             SendToken = null;
             ShowSubContent = null;
             ShowDialogContent = null;
