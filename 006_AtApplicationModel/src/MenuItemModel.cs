@@ -21,7 +21,7 @@ namespace At.Application.Model
             {
                 this._isExpanded = value;
 
-                if (!_isEnabled)
+                if (!value && SubItems != null)
                 {
                     foreach (var subItem in SubItems)
                     {
