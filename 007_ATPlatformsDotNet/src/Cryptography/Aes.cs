@@ -43,7 +43,12 @@ namespace AT.Platforms.DotNet.Cryptography
                     using (var cryptoStream = new CryptoStream(reader, crypto, CryptoStreamMode.Read))
                     using (var streamReader = new StreamReader(cryptoStream))
                     {
-                        streamReader.BaseStream.Read(result, 0, encyptedData.Length);
+                        int offset = 0;
+                        int read;
+                        while (offset < encyptedData.Length && (read = streamReader.BaseStream.Read(result, offset, encyptedData.Length - offset)) > 0)
+                        {
+                            offset += read;
+                        }
                     }
                 }
             }
