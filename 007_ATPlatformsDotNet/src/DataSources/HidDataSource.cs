@@ -115,7 +115,7 @@ namespace AT.Platforms.DotNet.DataSources
 
         public override void Close()
         {
-			_specifiedDevice.Dispose();
+			_specifiedDevice?.Dispose();
             _specifiedDevice = null;
         }
 
