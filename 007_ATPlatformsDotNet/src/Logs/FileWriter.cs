@@ -26,6 +26,7 @@ namespace AT.Platforms.DotNet.Logs
         private bool _backgrounThreadDo;
         private string _fileDir;
         private Queue<KeyValuePair<string, string>> _queue;
+        private readonly object _writeLock = new object();
 
         /// <summary>
         /// While true, Add silently drops new messages, but entries already queued are still
@@ -98,30 +99,33 @@ namespace AT.Platforms.DotNet.Logs
         public virtual void Dispose(bool disposing)
         {
             _backgrounThreadDo = false;
-            if (disposing)
+            lock (_writeLock)
             {
+                if (disposing)
+                {
+                    if (_queue != null)
+                    {
+                        lock (_queue)
+                        {
+                            List<KeyValuePair<string, string>> list = _queue.ToList();
+                            if (list.Any())
+                            {
+                                WriteToFile(list);
+                            }
+                        }
+                        lock (_queue)
+                        {
+                            _queue.Clear();
+                        }
+                    }
+                }
+                _fileDir = null;
                 if (_queue != null)
                 {
                     lock (_queue)
                     {
-                        List<KeyValuePair<string, string>> list = _queue.ToList();
-                        if (list.Any())
-                        {
-                            WriteToFile(list);
-                        }
+                        _queue = null;
                     }
-                    lock (_queue)
-                    {
-                        _queue.Clear();
-                    }
-                }
-            }
-            _fileDir = null;
-            if (_queue != null)
-            {
-                lock (_queue)
-                {
-                    _queue = null;
                 }
             }
         }
@@ -134,26 +138,30 @@ namespace AT.Platforms.DotNet.Logs
                 {
                     List<KeyValuePair<string, string>> lines = new List<KeyValuePair<string, string>>();
                     int i = 0;
-                    lock (_queue)
+                    lock (_writeLock)
                     {
-                        // Taking at most 1000 entries per pass keeps the lock short, so Add is not
-                        // held up by a long drain.
-                        while (_queue != null && (_queue.Any() && i < 1000))
+                        lock (_queue)
                         {
-                            lines.Add(_queue.Dequeue());
-                            i++;
+                            // Taking at most 1000 entries per pass keeps the lock short, so Add is not
+                            // held up by a long drain.
+                            while (_queue != null && (_queue.Any() && i < 1000))
+                            {
+                                lines.Add(_queue.Dequeue());
+                                i++;
+                            }
+                        }
+                        if (lines.Any())
+                        {
+                            WriteToFile(lines);
+                            lines.Clear();
                         }
                     }
-                    if (lines.Any())
-                    {
-                        WriteToFile(lines);
-                        lines.Clear();
-                    }
-                    else
+                    if (i == 0)
                         Thread.Sleep(1000);
                     lines.Clear();
 
-                    Thread.Sleep(1000);
+                    if (i < 1000)
+                        Thread.Sleep(1000);
                 }
                 // ReSharper disable EmptyGeneralCatchClause
                 catch { }
