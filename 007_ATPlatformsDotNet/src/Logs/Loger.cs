@@ -30,11 +30,14 @@ namespace AT.Platforms.DotNet.Logs
         {
             get
             {
-                return this._textStreamWriter.IsSuspended;
+                return this._textStreamWriter != null && this._textStreamWriter.IsSuspended;
             }
             set
             {
-                this._textStreamWriter.IsSuspended = value;
+                if (this._textStreamWriter != null)
+                {
+                    this._textStreamWriter.IsSuspended = value;
+                }
             }
         }
 
@@ -75,8 +78,6 @@ namespace AT.Platforms.DotNet.Logs
             bool dateFolder,
             bool dateWithinMonth)
         {
-            var fileWriter = new FileWriter(logDir, dateFolder, dateWithinMonth, fileExtension);
-            this._textStreamWriter = new TextStreamWriter(fileWriter);
             this._isConsoleOut = isConsoleOut;
 
             if (string.IsNullOrEmpty(logFileName))
@@ -88,6 +89,9 @@ namespace AT.Platforms.DotNet.Logs
             {
                 throw new ArgumentNullException("logDir");
             }
+
+            var fileWriter = new FileWriter(logDir, dateFolder, dateWithinMonth, fileExtension);
+            this._textStreamWriter = new TextStreamWriter(fileWriter);
 
             this.LogFileName = logFileName;
             this.LogDir = logDir;
@@ -154,6 +158,7 @@ namespace AT.Platforms.DotNet.Logs
             string fileExtension)
         {
             var fileWriter = new FileWriter(logDir, dateFolder, dateWithinMonth, fileExtension);
+            var oldWriter = this._textStreamWriter;
             this._textStreamWriter = new TextStreamWriter(fileWriter);
             this.LogDir = logDir;
             this.LogFileName = logFileName;
@@ -161,6 +166,11 @@ namespace AT.Platforms.DotNet.Logs
             if (this._isConsoleOut)
             {
                 Console.SetOut(TextWriter.Synchronized(this._textStreamWriter));
+            }
+
+            if (oldWriter != null)
+            {
+                oldWriter.Dispose();
             }
         }
 
