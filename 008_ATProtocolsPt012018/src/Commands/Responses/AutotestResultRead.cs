@@ -132,7 +132,7 @@ namespace AT.Protocols.Pt012018.Commands.Responses {
                 (encodedData[0] & (2 << 0x03)) > 0,
                 (encodedData[0] & (1 << 0x05)) > 0,
                 (encodedData[0] & (1 << 0x06)) > 0,
-                (encodedData[0] & (3 << 0x05)) > 0);
+                (encodedData[0] & (1 << 0x07)) > 0);
             var circuitTestResult = new CircuitTestResult[(int) encodedData[3]];
             for (var i = 0; i < circuitTestResult.Length; i++) {
                 var ctr = new CircuitTestResult(encodedData[3],encodedData[4], encodedData[5]);
@@ -186,7 +186,7 @@ namespace AT.Protocols.Pt012018.Commands.Responses {
 
             // Bytes 1 and 2 are never written and stay zero; OnDecode never reads them either.
             var buffer = new byte[46];
-            // Each flag sets one bit: Lcd 0, Adc 1, Pins 2, Battery 3, Lesense 4, Flash 5, Vbat 6;
+            // Each flag sets one bit: Lcd 0, Adc 1, Pins 2, Battery 3, Lesense 4, Flash 5, Vbat 6, Module 7;
             // so Lcd plus Battery alone gives 0x09.
             buffer[0] = (byte)((Status.TestError_Lcd ? (1 << 0x00) : 0)
                 | (Status.TestError_Adc ? (1 << 0x01) : 0)
@@ -195,7 +195,7 @@ namespace AT.Protocols.Pt012018.Commands.Responses {
                 | (Status.TestError_Lesense ? (1 << 0x04) : 0)
                 | (Status.TestError_Flash ? (1 << 0x05) : 0)
                 | (Status.TestError_Vbat ? (1 << 0x06) : 0)
-                | (Status.TestError_Module ? (3 << 0x05) : 0));
+                | (Status.TestError_Module ? (1 << 0x07) : 0));
             if (CircuitTestResult != null) {
                 buffer[3] = (byte)CircuitTestResult.Length;
                 for (var i = 0; i < CircuitTestResult.Length; i++)
