@@ -69,7 +69,7 @@ namespace AT.Protocols.Pt012018.Commands.Responses
             }
 
             // A short body with a non-success status returns here. With a success status,
-            // execution continues to the field reads below.
+            // a short body is rejected with a range error.
             if (encodedData.Length < 1029)
             {
                 base.OnDecode(encodedData);
@@ -79,6 +79,8 @@ namespace AT.Protocols.Pt012018.Commands.Responses
                 {
                     return null;
                 }
+
+                throw new ArgumentOutOfRangeException("encodedData", "LogRead data must be 1029 bytes long.");
             }
 
             this.LogType = (LogTypes)encodedData[0];
