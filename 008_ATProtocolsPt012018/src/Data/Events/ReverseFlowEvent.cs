@@ -38,7 +38,7 @@ namespace AT.Protocols.Pt012018.Data.Events
 
         public EventFlags EventType
         {
-            get { return EventFlags.SupplyTemperatureError; }
+            get { return EventFlags.ReverseFlow; }
         }
 
         int IInternalEvent.Length
