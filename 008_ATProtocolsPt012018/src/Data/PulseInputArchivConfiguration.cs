@@ -33,7 +33,7 @@ namespace AT.Protocols.Pt012018.Data
             PowerOfTen = (Int6)unchecked((sbyte)((powerOfTen & 0x20) > 0 ? powerOfTen | 0xc0 : powerOfTen));
             //next 4 bytes
             ArchivePulseInputValue = BitConverterExtension.ToUInt32(encodedData, true, index + 1);
-            return new PulseInputArchivConfiguration();
+            return new PulseInputArchivConfiguration(InputState, Unit, (Int6)PowerOfTen, ArchivePulseInputValue);
 
         }
         
