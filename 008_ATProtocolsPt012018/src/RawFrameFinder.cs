@@ -58,98 +58,110 @@ namespace AT.Protocols.Pt012018
             {
                 return;
             }
-            _dataBlocks.Add(block);
-            if (Interlocked.CompareExchange(ref _isProcessing, 1, 0) == 0)
+            lock (_dataBlocks)
             {
-                if (_startIndex < 0)
+                _dataBlocks.Add(block);
+                if (Interlocked.CompareExchange(ref _isProcessing, 1, 0) == 0)
                 {
-                    _startIndex = 0;
-                    _startBlock = 0;
-                }
-
-                while (_dataBlocks.Count > 0) // Цикл просмотра в поисках признака начала данных
-                {
-                    if (_stopBlock < 0)
+                    try
                     {
-                        // Ищем признак начала данных
-                        var i = _startIndex;
-                        _startIndex = -1;
-                        for (; _startBlock < _dataBlocks.Count; _startBlock++, i = 0)
+                        if (_startIndex < 0)
                         {
-                            for (; i < _dataBlocks[_startBlock].Length; i++)
+                            _startIndex = 0;
+                            _startBlock = 0;
+                        }
+
+                        while (_dataBlocks.Count > 0) // Цикл просмотра в поисках признака начала данных
+                        {
+                            if (_stopBlock < 0)
                             {
-                                if (_dataBlocks[_startBlock][i] == 0x4D || _dataBlocks[_startBlock][i] == 0x53)
+                                // Ищем признак начала данных
+                                var i = _startIndex;
+                                _startIndex = -1;
+                                for (; _startBlock < _dataBlocks.Count; _startBlock++, i = 0)
                                 {
-                                    _startIndex = i;
+                                    for (; i < _dataBlocks[_startBlock].Length; i++)
+                                    {
+                                        if (_dataBlocks[_startBlock][i] == 0x4D || _dataBlocks[_startBlock][i] == 0x53)
+                                        {
+                                            _startIndex = i;
+                                            break;
+                                        }
+                                    }
+                                    if (_startIndex >= 0 && _startIndex < _dataBlocks[_startBlock].Length)
+                                    {
+                                        break;
+                                    }
+                                }
+                                if (_startBlock >= _dataBlocks.Count)
+                                {
+                                    break;
+                                }
+
+                                _stopBlock = _startBlock;
+                            }
+
+                            for (; _stopBlock < _dataBlocks.Count; _stopBlock++)
+                            {
+                                for (var i = _startBlock == _stopBlock ? _startIndex + 1 : 0; i < _dataBlocks[_stopBlock].Length; i++)
+                                {
+                                    if (_dataBlocks[_stopBlock][i] == 0x4D || _dataBlocks[_stopBlock][i] == 0x53)
+                                    {
+                                        _startIndex = i;
+                                        _startBlock = _stopBlock;
+                                        continue;
+                                    }
+                                    if (_dataBlocks[_stopBlock][i] == 0x16)
+                                    {
+                                        _stopIndex = i;
+                                        break;
+                                    }
+                                }
+                                if (_stopIndex >= 0)
+                                {
                                     break;
                                 }
                             }
-                            if (_startIndex >= 0 && _startIndex < _dataBlocks[_startBlock].Length)
+                            if (_stopBlock < 0 || _stopBlock >= _dataBlocks.Count || _stopIndex < 0)
                             {
                                 break;
                             }
-                        }
-                        if (_startBlock >= _dataBlocks.Count)
-                        {
-                            break;
-                        }
 
-                        _stopBlock = _startBlock;
-                    }
+                            var frame = Extract();
+                            _startBlock = _stopBlock;
+                            _startIndex = _stopIndex + 1;
+                            _stopBlock = -1;
+                            _stopIndex = -1;
 
-                    for (; _stopBlock < _dataBlocks.Count; _stopBlock++)
-                    {
-                        for (var i = _startBlock == _stopBlock ? _startIndex + 1 : 0; i < _dataBlocks[_stopBlock].Length; i++)
-                        {
-                            if (_dataBlocks[_stopBlock][i] == 0x4D || _dataBlocks[_stopBlock][i] == 0x53)
+                            if (FrameFound != null)
                             {
-                                _startIndex = i;
-                                _startBlock = _stopBlock;
-                                continue;
-                            }
-                            if (_dataBlocks[_stopBlock][i] == 0x16)
-                            {
-                                _stopIndex = i;
-                                break;
+                                FrameFound(this, frame);
                             }
                         }
-                        if (_stopIndex >= 0)
+
+                        if (_startBlock >= 0 && _startBlock <= _dataBlocks.Count)
                         {
-                            break;
+                            _dataBlocks.RemoveRange(0, _startBlock);
+                            if (_stopBlock >= 0)
+                            {
+                                _stopBlock -= _startBlock;
+                            }
+                            if (_dataBlocks.Count == 0)
+                            {
+                                _startIndex = -1;
+                                _startBlock = -1;
+                            }
+                            else
+                            {
+                                _startBlock = 0;
+                            }
                         }
                     }
-                    if (_stopBlock < 0 || _stopBlock >= _dataBlocks.Count || _stopIndex < 0)
+                    finally
                     {
-                        break;
-                    }
-
-                    var frame = Extract();
-                    _startBlock = _stopBlock;
-                    _startIndex = _stopIndex + 1;
-                    _stopBlock = -1;
-                    _stopIndex = -1;
-
-                    if (FrameFound != null)
-                    {
-                        FrameFound(this, frame);
+                        _isProcessing = 0;
                     }
                 }
-
-                if (_startBlock >= 0 && _startBlock <= _dataBlocks.Count)
-                {
-                    _dataBlocks.RemoveRange(0, _startBlock);
-                    if (_dataBlocks.Count == 0)
-                    {
-                        _startIndex = -1;
-                        _startBlock = -1;
-                    }
-                    else
-                    {
-                        _startBlock = 0;
-                    }
-                }
-
-                _isProcessing = 0;
             }
         }
 
