@@ -117,6 +117,8 @@ namespace Elf2.Core.DataSource
                 throw new ArgumentNullException("tcpClient");
             }
 
+            TcpClient = tcpClient;
+
             var endPoint = tcpClient.Client.RemoteEndPoint as IPEndPoint;
             if (endPoint != null)
             {
@@ -181,6 +183,7 @@ namespace Elf2.Core.DataSource
         {
             TcpClient.Close();
             Interlocked.CompareExchange(ref _beginReadCounter, 0, 1);
+            Interlocked.Exchange(ref _beginOpen, 0);
         }
 
         public override void SendData(byte[] data)
@@ -204,6 +207,7 @@ namespace Elf2.Core.DataSource
                 }
 
                 OnExceptionEvent(e);
+                return;
             }
             finally
             {
@@ -315,6 +319,7 @@ namespace Elf2.Core.DataSource
             }
             catch (Exception e)
             {
+                Interlocked.Exchange(ref _beginOpen, 0);
                 if (IsDisposed)
                 {
                     return;
