@@ -10,7 +10,7 @@ namespace Elf2.Core.EventArgs
 
         private readonly byte[] _rawData;
 
-        public byte[] RawData => _rawData ?? Frame.RawBytes;
+        public byte[] RawData => _rawData ?? Frame?.RawBytes;
 
         public byte[] ValueRawData => Frame?.Value?.RawBytes;
 
