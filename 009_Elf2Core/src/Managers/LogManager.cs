@@ -66,7 +66,7 @@ namespace Elf2.Core.Managers
         /// Concurrent, because Log is called from receive and send tasks while ProcessQueue drains
         /// it on another thread.
         /// </summary>
-        ConcurrentQueue<string> _stringsToWrite = new ConcurrentQueue<string>();
+        static ConcurrentQueue<string> _stringsToWrite = new ConcurrentQueue<string>();
 
         internal void Log(string message, DateTime? time = null)
         {
@@ -215,6 +215,7 @@ namespace Elf2.Core.Managers
 
         void ProcessQueue()
         {
+            var completed = false;
             try
             {
                 if (!Directory.Exists(LogFolderName))
@@ -234,13 +235,14 @@ namespace Elf2.Core.Managers
                         sw.WriteLine(stringToWrite);
                     }
                 }
+                completed = true;
             }
             finally
             {
-                // Runs even when file I/O throws. The recount catches lines enqueued after the
-                // last failed TryDequeue but before the flag was reset.
+                // Runs even when file I/O throws. After a completed pass, the recount catches lines
+                // enqueued after the last failed TryDequeue but before the flag was reset.
                 Interlocked.Exchange(ref _isLogging, 0);
-                if (_stringsToWrite.Count > 0) StartLogging();
+                if (completed && _stringsToWrite.Count > 0) StartLogging();
             }
         }
 
