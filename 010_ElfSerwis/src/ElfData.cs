@@ -175,11 +175,11 @@ namespace ElfSerwis {
 			day = d;
 			iTime[2] = day;
 			hour = h;
-			iTime[3] = hour;
+			iTime[4] = hour;
 			this.min = min;
-			iTime[4] = this.min;
+			iTime[5] = this.min;
 			dayW = dw;
-			iTime[5] = dayW;
+			iTime[3] = dayW;
 			this.sTime = y.ToString() + "-" + m.ToString() + "-" + d.ToString() + ", "
 						+ dw.ToString() + " " + h.ToString() + ":" + min.ToString();
 		}
