@@ -79,7 +79,11 @@ namespace ElfSerwis
 
 			ElfDane.nieczuloscDT = Convert.ToDouble(textBoxNieczuloscDT.Text) * 1000;
 
-			if (comboBoxWyjscieImp.SelectedItem.ToString() == "nieaktywne")
+			if (comboBoxWyjscieImp.SelectedItem == null)
+			{
+				// pozostaje wartosc odczytana z urzadzenia
+			}
+			else if (comboBoxWyjscieImp.SelectedItem.ToString() == "nieaktywne")
 			{
 				ElfDane.wyjscieImp = 10;
 			}
@@ -348,6 +352,7 @@ namespace ElfSerwis
 			catch (Exception ex)
 			{
 				MessageBox.Show(ex.Message, resManag.GetString("program"));
+				return 1;
 			}
 
 			return 0; // sukces
@@ -396,6 +401,7 @@ namespace ElfSerwis
 			catch (Exception ex)
 			{
 				MessageBox.Show(ex.Message, resManag.GetString("program"));
+				j = 3;
 			}
 			return j;
 		}
