@@ -294,7 +294,7 @@ namespace ElfSerwis
                 if(ElfDane.miesiacZapisR < 1 || ElfDane.miesiacZapisR > 12) { MessageBox.Show(resManag.GetString("msgArchiwumMiesiacBlad"), resManag.GetString("program"), MessageBoxButtons.OK, MessageBoxIcon.Warning); comboBoxMiesiacZapisR.SelectedIndex = -1; }
                 else { comboBoxMiesiacZapisR.SelectedIndex = ElfDane.miesiacZapisR - 1; }
             }
-            catch(Exception ex) { MessageBox.Show(ex.Message, resManag.GetString("program"), MessageBoxButtons.OK, MessageBoxIcon.Warning); }
+            catch(Exception ex) { MessageBox.Show(ex.Message, resManag.GetString("program"), MessageBoxButtons.OK, MessageBoxIcon.Warning); return 1; }
             return 0;
         }
 
@@ -357,6 +357,9 @@ namespace ElfSerwis
             if(i < 0 || i > ElfDane.ileCykl3Maks) { s = string.Format("(0 - {0})", ElfDane.ileCykl3Maks); MessageBox.Show(string.Format(resManag.GetString("msgParametrZakres"), resManag.GetString("paramIloscMies"), s), resManag.GetString("program")); return 10; }
             i = trackBarCycle4.Value * ElfDane.ileCykl4SegmentRekordow;
             if(i < 0 || i > ElfDane.ileCykl4Maks) { s = string.Format("(0 - {0})", ElfDane.ileCykl4Maks); MessageBox.Show(string.Format(resManag.GetString("msgParametrZakres"), resManag.GetString("paramIloscRocz"), s), resManag.GetString("program")); return 12; }
+            if(comboBoxGodzZapisDM.SelectedIndex < 0) { MessageBox.Show(resManag.GetString("msgArchiwumGodzBlad"), resManag.GetString("program")); return 13; }
+            if(comboBoxDzienZapisM.SelectedIndex < 0) { MessageBox.Show(resManag.GetString("msgArchiwumDzienBlad"), resManag.GetString("program")); return 14; }
+            if(comboBoxMiesiacZapisR.SelectedIndex < 0) { MessageBox.Show(resManag.GetString("msgArchiwumMiesiacBlad"), resManag.GetString("program")); return 15; }
 
             return 0;
         }
@@ -404,7 +407,7 @@ namespace ElfSerwis
                 UstawGuiNiepolaczono();
                 MessageBox.Show(resManag.GetString("msgOdczytSukces"), resManag.GetString("program"));
             }
-            catch(Exception ex) { MessageBox.Show(ex.Message + "\n\r" + ex.Source, resManag.GetString("program"), MessageBoxButtons.OK, MessageBoxIcon.Warning); }
+            catch(Exception ex) { UstawGuiNiepolaczono(); MessageBox.Show(ex.Message + "\n\r" + ex.Source, resManag.GetString("program"), MessageBoxButtons.OK, MessageBoxIcon.Warning); }
         }
 
         private int odczytB1()
