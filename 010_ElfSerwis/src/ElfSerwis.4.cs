@@ -601,6 +601,7 @@ this.UstawGuiNiepolaczono();
 					catch (Exception ex)
 					{
 						MessageBox.Show(ex.Message, this.resManag.GetString("program"));
+						return;
 					}
 					while (x > 9999999.9)
 					{
@@ -631,6 +632,7 @@ this.UstawGuiNiepolaczono();
 					catch (Exception ex)
 					{
 						MessageBox.Show(ex.Message, this.resManag.GetString("program"));
+						return;
 					}
 					while (x > 99999.999)
 					{
@@ -660,6 +662,7 @@ this.UstawGuiNiepolaczono();
 					catch (Exception ex)
 					{
 						MessageBox.Show(ex.Message, this.resManag.GetString("program"));
+						return;
 					}
 					while (x > 9999999.9)
 					{
@@ -775,7 +778,7 @@ this.UstawGuiNiepolaczono();
 			{
 				this.comboBoxTypKorpusu.Items.Add(typyKorpusu.typy[i].TypNazwa);
 			}
-			this.comboBoxTypKorpusu.SelectedIndex = j;
+			this.comboBoxTypKorpusu.SelectedIndex = j < this.comboBoxTypKorpusu.Items.Count ? j : -1;
 		}
 		
 		private void comboBoxJednCiepla_SelectedIndexChanged(object sender, EventArgs e)
