@@ -149,8 +149,8 @@ namespace ElfSerwis
         private void button1_Click(object sender, EventArgs e)
         {           
             // Fields are assigned in sequence. If a parse throws, the fields set before it keep
-            // their new values and the message is shown. Control then still reaches the save and
-            // close below. Only an invalid IP address returns early, without saving or closing.
+            // their new values and the message is shown. Control then returns without saving or
+            // closing, as it also does for an invalid IP address.
             try
             {                
                 //sprawdza czy zaznaczona jest opcja Port Com
@@ -222,8 +222,9 @@ namespace ElfSerwis
             }
             catch (Exception err)
             {
-                // The error is only reported; execution continues past the catch to the save.
+                // The error is reported and the dialog stays open, so nothing is saved.
                 MessageBox.Show(err.Message);
+                return;
             }
             //zapisz ustawienia do pliku konfiguracyjnego
             zapiszUstawienia("ElfSerwis.config");
@@ -327,13 +328,15 @@ namespace ElfSerwis
             // directly on its text, or on the next tag when the element is empty.
             set.ConformanceLevel = ConformanceLevel.Document;
             set.IgnoreWhitespace = true;
+            StreamReader st = null;
+            XmlReader xr = null;
             try
             {
                 // The file is decoded with code page 1250. Any exception from here on, such as a
                 // missing file, bad XML or an int.Parse failure, is caught below and turns into
                 // return value 1.
-                StreamReader st = new StreamReader(file ?? "ElfSerwis.config", Encoding.GetEncoding(1250));
-                XmlReader xr = XmlReader.Create(st, set);
+                st = new StreamReader(file ?? "ElfSerwis.config", Encoding.GetEncoding(1250));
+                xr = XmlReader.Create(st, set);
                 //wczytuje elementy
                 while (xr.Read())
                 {
@@ -559,6 +562,8 @@ namespace ElfSerwis
             }
             catch (Exception err)
             {
+                if (xr != null) xr.Close();
+                if (st != null) st.Close();
                 // When this runs from the constructor, _res has not been assigned yet, so the
                 // caption is left empty instead of dereferencing null.
                 MessageBox.Show(err.Message, _res != null ? _res.GetString("program") : String.Empty);
@@ -583,10 +588,11 @@ namespace ElfSerwis
             ustawienia.CloseOutput = false;
             ustawienia.OmitXmlDeclaration = false;
             // A null file name falls back to the same file the loader reads. The file is created
-            // before the try, so a failure to open it is not handled by the catch below.
-            XmlWriter tekst = XmlWriter.Create(file ?? "ElfSerwis.config", ustawienia);
+            // inside the try, so a failure to open it is handled by the catch below.
+            XmlWriter tekst = null;
             try
             {
+                tekst = XmlWriter.Create(file ?? "ElfSerwis.config", ustawienia);
                 tekst.WriteStartDocument();
                 tekst.WriteComment("Ustawienia programu ElfSerwis");
                 // The elements are written in a fixed order, but the loader matches them by name,
@@ -622,18 +628,18 @@ namespace ElfSerwis
                     tekst.WriteValue(iInterwal);
                     tekst.WriteEndElement();
                     tekst.WriteStartElement("jezyk");
-                        // Only the exact neutral names match. The loader sets cultures like "pl",
-                        // but a specific culture such as "pl-PL" has a different Name and falls
-                        // through to "en".
-                        if(Thread.CurrentThread.CurrentUICulture.Name.Equals("pl"))
+                        // The language part of the culture is compared, so a specific culture
+                        // such as "pl-PL" is saved as "pl"; unknown languages fall through to
+                        // "en".
+                        if(Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName.Equals("pl"))
                         {
                             tekst.WriteValue("pl");
                         }
-                        else if (Thread.CurrentThread.CurrentUICulture.Name.Equals("en"))
+                        else if (Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName.Equals("en"))
                         {
                             tekst.WriteValue("en");
                         }
-                        else if (Thread.CurrentThread.CurrentUICulture.Name.Equals("ru"))
+                        else if (Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName.Equals("ru"))
                         {
                             tekst.WriteValue("ru");
                         }
@@ -667,7 +673,7 @@ namespace ElfSerwis
                 // The writer is closed on error as well, so the file is released before the
                 // message appears. _res is set by this time, because saving happens only from the
                 // OK handler, after Form2_Load.
-                tekst.Close();
+                if (tekst != null) tekst.Close();
                 MessageBox.Show(err.Message, _res.GetString("program"));
                 return (1);
             }
@@ -704,11 +710,11 @@ namespace ElfSerwis
                 }
                 if (Char.IsDigit(e.KeyChar))
                 {
-                    // The key is appended to the end of the current text, and the result is tested
+                    // The key replaces the selection at the caret, and the result is tested
                     // against the 1–250 range shown next to the box. For example, "25" + '0' gives
                     // 250 and is allowed, while "25" + '1' gives 251 and is blocked. Text that
                     // does not parse, such as pasted letters, throws, and the catch drops the key.
-                    if (int.Parse(this.textBoxAddress.Text + e.KeyChar.ToString()) > 250)
+                    if (int.Parse(this.textBoxAddress.Text.Remove(this.textBoxAddress.SelectionStart, this.textBoxAddress.SelectionLength).Insert(this.textBoxAddress.SelectionStart, e.KeyChar.ToString())) > 250)
                     {
                         e.Handled = true;
                         return;
