@@ -99,16 +99,22 @@ namespace ElfSerwis
         private static extern int libElfNetworkNrSend(int nrFabr, byte nrSiec);
         private void buttonOdczyt_Click(object sender, EventArgs e)
         {
+            int nrFabr;
+            if (!int.TryParse(this.textBoxNrFabr.Text, out nrFabr))
+            {
+                MessageBox.Show(this.resource.GetString("formNrSieciowyOdpBrak"), this.resource.GetString("program"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
             this.wynik = 0;
             if (this.typ.Equals("nrSieciowy"))
             {
                 // The factory-number text is parsed as a decimal int; text that is not a number
-                // throws here, before any native call.
-                this.wynik = libElfNetworkNrRecv(Convert.ToInt32(this.textBoxNrFabr.Text), this.nrSiec);
+                // is refused above, before any native call.
+                this.wynik = libElfNetworkNrRecv(nrFabr, this.nrSiec);
             }
             else if (this.typ.Equals("nrKlienta"))
             {
-                this.wynik = libElfClientNrRecv(Convert.ToInt32(this.textBoxNrFabr.Text), this.nrSiec);
+                this.wynik = libElfClientNrRecv(nrFabr, this.nrSiec);
             }
             if (this.wynik != 0)
             {
@@ -142,6 +148,12 @@ namespace ElfSerwis
 
         private void buttonZapis_Click(object sender, EventArgs e)
         {
+            int nrFabr;
+            if (!int.TryParse(this.textBoxNrFabr.Text, out nrFabr))
+            {
+                MessageBox.Show(this.resource.GetString("formNrSieciowyNowyBlad"), this.resource.GetString("program"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
             if (this.typ.Equals("nrSieciowy"))
             {
                 // Convert.ToByte accepts 0 to 255, but only values below 0xfb, at most 250 as
@@ -149,21 +161,34 @@ namespace ElfSerwis
                 this.nrSiec[0] = Convert.ToByte(this.textBoxNrSiec.Text);
                 if (this.nrSiec[0] < 0xfb)
                 {
-                    this.wynik = libElfNetworkNrSend(Convert.ToInt32(this.textBoxNrFabr.Text), this.nrSiec[0]);
+                    this.wynik = libElfNetworkNrSend(nrFabr, this.nrSiec[0]);
+                }
+                else
+                {
+                    MessageBox.Show(this.resource.GetString("formNrSieciowyNowyBlad"), this.resource.GetString("program"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    return;
                 }
             }
             else if (this.typ.Equals("nrKlienta"))
             {
                 // The eight hex digits are parsed in base 16 and split low byte first: "12345678"
                 // gives nrSiec[0]=0x78, [1]=0x56, [2]=0x34 and [3]=0x12.
-                this.wynik = Convert.ToInt32(this.textBox1.Text, 0x10);
+                try
+                {
+                    this.wynik = Convert.ToInt32(this.textBox1.Text, 0x10);
+                }
+                catch (Exception)
+                {
+                    MessageBox.Show(this.resource.GetString("formNrSieciowyNowyBlad"), this.resource.GetString("program"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    return;
+                }
                 this.nrSiec[0] = (byte)(this.wynik & 0xff);
                 this.nrSiec[1] = (byte)((this.wynik & 0xff00) >> 8);
                 this.nrSiec[2] = (byte)((this.wynik & 0xff0000) >> 0x10);
                 // The top byte is masked as a long, so input above 7FFFFFFF, which parses to a
                 // negative int, still yields a byte from 0x00 to 0xFF.
                 this.nrSiec[3] = (byte)((this.wynik & 0xff000000L) >> 0x18);
-                this.wynik = libElfClientNrSend(Convert.ToInt32(this.textBoxNrFabr.Text), this.nrSiec);
+                this.wynik = libElfClientNrSend(nrFabr, this.nrSiec);
             }
             if (this.wynik != 0)
             {
@@ -434,7 +459,7 @@ namespace ElfSerwis
         {
             // Re-evaluates both buttons whenever the factory number changes, using the status
             // string of the active mode. Read depends only on the factory-number length, while
-            // write also needs text in textBoxNrSiec.
+            // write also needs text in the value box of that mode.
             if (this.typ.Equals("nrSieciowy"))
             {
                 if ((this.textBoxNrSiec.TextLength > 0) && (this.textBoxNrFabr.TextLength == 8))
@@ -462,7 +487,7 @@ namespace ElfSerwis
             }
             else if (this.typ.Equals("nrKlienta"))
             {
-                if ((this.textBoxNrSiec.TextLength > 0) && (this.textBoxNrFabr.TextLength == 8))
+                if ((this.textBox1.TextLength > 0) && (this.textBoxNrFabr.TextLength == 8))
                 {
                     if ((this._statusNrKlienta == KonfiguracjaElfSerwis.listaNOZA[2]) || (this._statusNrKlienta == KonfiguracjaElfSerwis.listaNOZA[3]))
                     {
