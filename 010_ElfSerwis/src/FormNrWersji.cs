@@ -46,6 +46,7 @@ namespace ElfSerwis
             Cursor.Current = Cursors.WaitCursor;
             if (libElfVersionNrRecv(this._wersjaCalkowita, this._wersjaReszta) != 0)
             {
+                Cursor.Current = this.cur;
                 MessageBox.Show(this._resource.GetString("formNrWersjiOdczytBlad"), this._resource.GetString("program"));
                 return;
             }
