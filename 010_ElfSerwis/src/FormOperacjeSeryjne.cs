@@ -32,6 +32,7 @@ namespace ElfSerwis{
             InitializeComponent();
             progressBar1.Minimum = 0;
             resource = Program.ResMgr;
+            FormClosing += (s, e) => { if (buttonStop.Enabled) { bStop = true; e.Cancel = true; } };
         }
         /// <summary>
         /// text, row, i and j are scratch fields shared by the loader and the workers; i is the
@@ -189,10 +190,12 @@ namespace ElfSerwis{
         private void button1_Click(object sender, EventArgs e){
             bStop=false;
             buttonStop.Enabled = true;
+            buttonStart.Enabled = false;
+            buttonPrzegladaj.Enabled = false;
             labelPostep.Text = "";
             pictureBoxPostep.Visible = true;
             Thread t;
-            if (radioButtonNrFabryczny.Checked){
+            if (!Column7.Visible){
                 foreach (DataGridViewRow row in dataGridView1.Rows){
                     row.Cells[3].Value = "---";
                 }
@@ -251,7 +254,7 @@ namespace ElfSerwis{
                 progressBar1.Invoke(new MethodInvoker(() => { progressBar1.Value += 1; }));
             }
             // Runs after the last row or after a stop, hiding the busy picture and disabling Stop.
-            pictureBoxPostep.Invoke(new MethodInvoker(() => { pictureBoxPostep.Visible = false; buttonStop.Enabled = false; }));
+            pictureBoxPostep.Invoke(new MethodInvoker(() => { pictureBoxPostep.Visible = false; buttonStop.Enabled = false; buttonStart.Enabled = true; buttonPrzegladaj.Enabled = true; }));
         }
 
         /// <summary>
@@ -287,7 +290,7 @@ namespace ElfSerwis{
                     #region Przygotowanie bufora wejsc
                     // Input 1 goes into values[2..4]. With a comma, the digits after it become the
                     // fraction and the part before it the integer; without one, the fraction is 0
-                    // and the integer is cut to its first 10 characters. For example,
+                    // and a non-negative integer is cut to its first 10 characters. For example,
                     // "1234567890,5" gives j=10 and fraction 5.
                     text=dataGridView1.Rows[i].Cells[2].Value.ToString();
                     j = text.IndexOf(',');
@@ -295,14 +298,14 @@ namespace ElfSerwis{
                         values[2] = Int32.Parse(text.Substring(j + 1));
                     }
                     else{
-                        j = text.Length > 10 ? 10 : text.Length;
+                        j = text.Length > 10 && text[0] != '-' ? 10 : text.Length;
                         values[2] = 0;
                     }
                     text = text.Substring(0, j);
                     // Integers longer than nine digits are split: the last nine go to values[3]
                     // and the leading digits to values[4]. For example, "1234567890" gives 1 and
                     // 234567890, while "42" gives 0 and 42.
-                    if (text.Length > 9){
+                    if (text.TrimStart('-').Length > 9){
                         values[4] = Int32.Parse(text.Substring(0, text.Length - 9));
                         values[3] = Int32.Parse(text.Substring(text.Length - 9));
                     }
@@ -319,11 +322,11 @@ namespace ElfSerwis{
                         values[5] = Int32.Parse(text.Substring(j + 1));
                     }
                     else{
-                        j = text.Length > 10 ? 10 : text.Length;
+                        j = text.Length > 10 && text[0] != '-' ? 10 : text.Length;
                         values[5] = 0;
                     }
                     text = text.Substring(0, j);
-                    if (text.Length > 9){
+                    if (text.TrimStart('-').Length > 9){
                         values[7] = Int32.Parse(text.Substring(0, text.Length - 9));
                         values[6] = Int32.Parse(text.Substring(text.Length - 9));
                     }
@@ -339,11 +342,11 @@ namespace ElfSerwis{
                         values[8] = Int32.Parse(text.Substring(j + 1));
                     }
                     else{
-                        j = text.Length > 10 ? 10 : text.Length;
+                        j = text.Length > 10 && text[0] != '-' ? 10 : text.Length;
                         values[8] = 0;
                     }
                     text = text.Substring(0, j);
-                    if (text.Length > 9){
+                    if (text.TrimStart('-').Length > 9){
                         values[10] = Int32.Parse(text.Substring(0, text.Length - 9));
                         values[9] = Int32.Parse(text.Substring(text.Length - 9));
                     }
@@ -359,11 +362,11 @@ namespace ElfSerwis{
                         values[11] = Int32.Parse(text.Substring(j + 1));
                     }
                     else{
-                        j = text.Length > 10 ? 10 : text.Length;
+                        j = text.Length > 10 && text[0] != '-' ? 10 : text.Length;
                         values[11] = 0;
                     }
                     text = text.Substring(0, j);
-                    if (text.Length > 9){
+                    if (text.TrimStart('-').Length > 9){
                         values[13] = Int32.Parse(text.Substring(0, text.Length - 9));
                         values[12] = Int32.Parse(text.Substring(text.Length - 9));
                     }
@@ -433,7 +436,7 @@ namespace ElfSerwis{
                 progressBar1.Invoke(new MethodInvoker(() => { progressBar1.Value += 1; }));
             }
             // Runs after the last row or after a stop, disabling Stop and hiding the busy picture.
-            buttonStop.Invoke(new MethodInvoker(() => { buttonStop.Enabled = false; pictureBoxPostep.Visible = false; }));
+            buttonStop.Invoke(new MethodInvoker(() => { buttonStop.Enabled = false; pictureBoxPostep.Visible = false; buttonStart.Enabled = true; buttonPrzegladaj.Enabled = true; }));
         }
         /// <summary>
         /// Only sets the flag; the worker finishes its current row before it sees it and exits.
