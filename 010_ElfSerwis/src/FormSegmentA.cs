@@ -189,10 +189,12 @@ namespace ElfSerwis
                     MessageBox.Show(rm.GetString("nieczuloscDtPozaZakresem"), rm.GetString("program"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
                     return -1;
                 }
-                // The range check above allows 0 to 3 inclusive. The cast truncates to whole
-                // thousandths: 2.5 becomes 2500 and 0.0015 becomes 1.
-                segmentA[5] = (int)(nieczulosc * 1000d);
-                segmentA[7] = comboBoxJednCiepla.SelectedIndex;
+                // The range check above allows 0 to 3 inclusive. The value is rounded to whole
+                // thousandths: 2.5 becomes 2500.
+                segmentA[5] = (int)Math.Round(nieczulosc * 1000d);
+                // With no unit selected, segmentA[7] keeps the value that was read.
+                if (comboBoxJednCiepla.SelectedIndex >= 0)
+                    segmentA[7] = comboBoxJednCiepla.SelectedIndex;
             }
             catch (Exception e)
             {
