@@ -323,7 +323,7 @@ namespace ElfSerwis
             typyXMLut.ConformanceLevel = ConformanceLevel.Document;
             typyXMLut.CloseOutput = false;
             typyXMLut.OmitXmlDeclaration = false;
-            XmlWriter wtr = XmlWriter.Create("korpusy.xml", typyXMLut);
+            XmlWriter wtr = XmlWriter.Create(file, typyXMLut);
             wtr.WriteStartDocument();
 
             wtr.WriteComment(Program.ResMgr.GetString("korpusyZapis"));
@@ -333,21 +333,31 @@ namespace ElfSerwis
                 try
                 {
                     wtr.WriteStartElement("TypKorpusu");
-                    wtr.WriteStartElement(typ.TypIDnazwa);
+                    wtr.WriteStartElement("TypID");
                     wtr.WriteValue(typ.TypID);
                     wtr.WriteEndElement();
-                    wtr.WriteElementString(typ.TypNazwaNazwa, typ.TypNazwa);
-                    wtr.WriteStartElement(typ.Wartosc1LitrNazwa);
+                    wtr.WriteElementString("TypNazwa", typ.TypNazwa);
+                    wtr.WriteStartElement("Wartosc1Litr");
                     wtr.WriteValue(typ.Wartosc1Litr);
                     wtr.WriteEndElement();
-                    wtr.WriteElementString(typ.StalaImpNazwa, typ.StalaImp);
-                    wtr.WriteStartElement(typ.WartoscImpNazwa);
+                    wtr.WriteElementString("StalaImp", typ.StalaImp);
+                    wtr.WriteStartElement("WartoscImp");
                     wtr.WriteValue(typ.WartoscImp);
                     wtr.WriteEndElement();
+                    if (!String.IsNullOrEmpty(typ.WyjscieImpImpObr))
+                        wtr.WriteElementString("WyjscieImpImpObr", typ.WyjscieImpImpObr);
+                    wtr.WriteStartElement("PrzeplywTab");
+                    wtr.WriteValue(typ.PrzeplywTab);
+                    wtr.WriteEndElement();
+                    if (!String.IsNullOrEmpty(typ.PrzeplywMaks))
+                        wtr.WriteElementString("PrzeplywMaks", typ.PrzeplywMaks);
+                    if (!String.IsNullOrEmpty(typ.ProgRozruchu))
+                        wtr.WriteElementString("ProgRozruchu", typ.ProgRozruchu);
                     wtr.WriteEndElement();
                 }
                 catch (Exception e)
                 {
+                    wtr.Close();
                     System.Windows.Forms.MessageBox.Show(e.Message);
                     return 1;
                 }
