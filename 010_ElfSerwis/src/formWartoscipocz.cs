@@ -45,6 +45,10 @@ namespace ElfSerwis
 		/// Stays null until formWartosciPocz_Load, so nothing that reads it may run earlier.
 		/// </summary>
 		private ResourceManager _res = null;
+		/// <summary>
+		/// Set by formWartosciPocz_Load from czyObslugujeChlod.
+		/// </summary>
+		private bool obslugaChlodu = false;
 
 		#region Deklaracje Dll
 
@@ -227,7 +231,7 @@ namespace ElfSerwis
 		#region Windows Form Designer generated code
 
 		/// <summary>
-		/// Designer layout. Both energy boxes share the energy handlers, and cooling controls start
+		/// Designer layout. Both energy boxes share the energy handlers, and cooling labels start
 		/// disabled. button1 is the AcceptButton and button2 the CancelButton with DialogResult
 		/// Cancel.
 		/// </summary>
@@ -479,7 +483,7 @@ namespace ElfSerwis
 			// 
 			// textBoxObjetoscChlod
 			// 
-			this.textBoxObjetoscChlod.Enabled = false;
+			this.textBoxObjetoscChlod.Enabled = true;
 			this.textBoxObjetoscChlod.Location = new System.Drawing.Point(135, 81);
 			this.textBoxObjetoscChlod.Name = "textBoxObjetoscChlod";
 			this.textBoxObjetoscChlod.Size = new System.Drawing.Size(100, 20);
@@ -489,7 +493,7 @@ namespace ElfSerwis
 			// 
 			// textBoxEnergiaChlod
 			// 
-			this.textBoxEnergiaChlod.Enabled = false;
+			this.textBoxEnergiaChlod.Enabled = true;
 			this.textBoxEnergiaChlod.Location = new System.Drawing.Point(135, 58);
 			this.textBoxEnergiaChlod.Name = "textBoxEnergiaChlod";
 			this.textBoxEnergiaChlod.Size = new System.Drawing.Size(100, 20);
@@ -610,7 +614,7 @@ namespace ElfSerwis
 			// checkBoxObjetoscChlodu
 			// 
 			this.checkBoxObjetoscChlodu.AutoSize = true;
-			this.checkBoxObjetoscChlodu.Enabled = false;
+			this.checkBoxObjetoscChlodu.Enabled = true;
 			this.checkBoxObjetoscChlodu.Location = new System.Drawing.Point(302, 84);
 			this.checkBoxObjetoscChlodu.Name = "checkBoxObjetoscChlodu";
 			this.checkBoxObjetoscChlodu.Size = new System.Drawing.Size(15, 14);
@@ -620,7 +624,7 @@ namespace ElfSerwis
 			// checkBoxEnergiaChlodu
 			// 
 			this.checkBoxEnergiaChlodu.AutoSize = true;
-			this.checkBoxEnergiaChlodu.Enabled = false;
+			this.checkBoxEnergiaChlodu.Enabled = true;
 			this.checkBoxEnergiaChlodu.Location = new System.Drawing.Point(302, 61);
 			this.checkBoxEnergiaChlodu.Name = "checkBoxEnergiaChlodu";
 			this.checkBoxEnergiaChlodu.Size = new System.Drawing.Size(15, 14);
@@ -768,8 +772,9 @@ namespace ElfSerwis
 							}
 							else
 							{
-								// Any other unit code leaves iVal[0] at -1.
+								// Any other unit code stops the click before anything is sent.
 								MessageBox.Show(_res.GetString("formwartosciPoczJednCieplaBlad"), _res.GetString("formWartosciPocz"));
+								return;
 							}
 						}
 
@@ -809,6 +814,7 @@ namespace ElfSerwis
 							else
 							{
 								MessageBox.Show(_res.GetString("formwartosciPoczJednCieplaBlad"), _res.GetString("formWartosciPocz"));
+								return;
 							}
 						}
 
@@ -819,7 +825,7 @@ namespace ElfSerwis
 					if (checkBoxObjGl.Checked)
 					{
 						// Main volume times 1000, truncated by the cast: 1,5 gives 1500.
-						iVal[1] = (int)(Convert.ToDouble(textBoxObjetoscGlowna.Text) * 1000);
+						iVal[1] = checked((int)(Convert.ToDouble(textBoxObjetoscGlowna.Text) * 1000));
 						checkBoxObjGl.Checked = false;
 						bCzyCos = true;
 					}
@@ -836,9 +842,9 @@ namespace ElfSerwis
 						}
 						else
 						{
-							// Without a comma at most the first 10 characters are used as the
+							// Without a comma at most the first 11 characters are used as the
 							// integer part and the fraction slot is 0.
-							i = (textBoxObj1.TextLength > 10) ? 10 : textBoxObj1.TextLength;
+							i = (textBoxObj1.TextLength > 11) ? 11 : textBoxObj1.TextLength;
 							iVal[2] = 0;
 						}
 						bladBib = textBoxObj1.Text.Substring(0, i);
@@ -865,7 +871,7 @@ namespace ElfSerwis
 						}
 						else
 						{
-							i = (textBoxObj2.TextLength > 10) ? 10 : textBoxObj2.TextLength;
+							i = (textBoxObj2.TextLength > 11) ? 11 : textBoxObj2.TextLength;
 							iVal[5] = 0;
 						}
 						bladBib = textBoxObj2.Text.Substring(0, i);
@@ -892,7 +898,7 @@ namespace ElfSerwis
 						}
 						else
 						{
-							i = (textBoxObj3.TextLength > 10) ? 10 : textBoxObj3.TextLength;
+							i = (textBoxObj3.TextLength > 11) ? 11 : textBoxObj3.TextLength;
 							iVal[8] = 0;
 						}
 						bladBib = textBoxObj3.Text.Substring(0, i);
@@ -919,7 +925,7 @@ namespace ElfSerwis
 						}
 						else
 						{
-							i = (textBoxObj4.TextLength > 10) ? 10 : textBoxObj4.TextLength;
+							i = (textBoxObj4.TextLength > 11) ? 11 : textBoxObj4.TextLength;
 							iVal[11] = 0;
 						}
 						bladBib = textBoxObj4.Text.Substring(0, i);
@@ -940,7 +946,7 @@ namespace ElfSerwis
 					if (checkBoxObjetoscChlodu.Checked)
 					{
 						// Cooling volume times 1000 into slot 14, like the main volume.
-						iVal[14] = (int)(Convert.ToDouble(textBoxObjetoscChlod.Text) * 1000);
+						iVal[14] = checked((int)(Convert.ToDouble(textBoxObjetoscChlod.Text) * 1000));
 						checkBoxObjetoscChlodu.Checked = false;
 						bCzyCos = true;
 					}
@@ -1190,7 +1196,8 @@ namespace ElfSerwis
 
 			// On devices without cooling support, or when the version read fails, both cooling
 			// inputs are disabled.
-			if (!czyObslugujeChlod())
+			obslugaChlodu = czyObslugujeChlod();
+			if (!obslugaChlodu)
 			{
 				textBoxEnergiaChlod.Enabled = false;
 				checkBoxEnergiaChlodu.Enabled = false;
@@ -1201,12 +1208,13 @@ namespace ElfSerwis
 
 		/// <summary>
 		/// While zero-all is ticked every input is disabled, since button1_Click ignores them in
-		/// that mode; unticking enables all of them.
+		/// that mode; unticking enables all of them, the cooling ones only when the device
+		/// supports cooling.
 		/// </summary>
 		private void checkBoxZerujWszystkie_CheckedChanged(object sender, System.EventArgs e)
 		{
-			checkBoxObjetoscChlodu.Enabled = !checkBoxZerujWszystkie.Checked;
-			checkBoxEnergiaChlodu.Enabled = !checkBoxZerujWszystkie.Checked;
+			checkBoxObjetoscChlodu.Enabled = obslugaChlodu && !checkBoxZerujWszystkie.Checked;
+			checkBoxEnergiaChlodu.Enabled = obslugaChlodu && !checkBoxZerujWszystkie.Checked;
 			checkBoxEnergia.Enabled = !checkBoxZerujWszystkie.Checked;
 			checkBoxObjGl.Enabled = !checkBoxZerujWszystkie.Checked;
 			checkBoxObj1.Enabled = !checkBoxZerujWszystkie.Checked;
@@ -1219,8 +1227,8 @@ namespace ElfSerwis
 			textBoxObj2.Enabled = !checkBoxZerujWszystkie.Checked;
 			textBoxObj3.Enabled = !checkBoxZerujWszystkie.Checked;
 			textBoxObj4.Enabled = !checkBoxZerujWszystkie.Checked;
-			textBoxEnergiaChlod.Enabled = !checkBoxZerujWszystkie.Checked;
-			textBoxObjetoscChlod.Enabled = !checkBoxZerujWszystkie.Checked;
+			textBoxEnergiaChlod.Enabled = obslugaChlodu && !checkBoxZerujWszystkie.Checked;
+			textBoxObjetoscChlod.Enabled = obslugaChlodu && !checkBoxZerujWszystkie.Checked;
 		}
 
 		private void textBoxObjetoscChlod_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
