@@ -39,6 +39,8 @@ namespace AT.Platforms.DotNet.DataSources
                 throw new ArgumentNullException("tcpClient");
             }
 
+            TcpClient = tcpClient;
+
             var remoteEndPoint = tcpClient.Client.RemoteEndPoint as IPEndPoint;
 
             if (remoteEndPoint != null)
@@ -214,6 +216,7 @@ namespace AT.Platforms.DotNet.DataSources
         {
             TcpClient.Close();
             Interlocked.CompareExchange(ref _beginReadCounter, 0, 1);
+            Interlocked.Exchange(ref _beginOpen, 0);
         }
 
         public override void SendData(byte[] data)
@@ -352,6 +355,7 @@ namespace AT.Platforms.DotNet.DataSources
             }
             catch (Exception exc)
             {
+                Interlocked.Exchange(ref _beginOpen, 0);
                 if (IsDisposed)
                 {
                     return;
