@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using AT.Protocols.Pt012018;
 using AT.Protocols.Pt012018.Enums;
 using Xunit;
@@ -80,6 +82,24 @@ namespace Pt012018.Tests
 
             var reply = Assert.IsType<Replies.WorkModeChange>(new Frame(bytes).Value);
             Assert.Equal(ErrorCodes.NoError, reply.StatusCode);
+        }
+
+        [Fact]
+        public void FramesSplitAcrossBlocksAreFound()
+        {
+            // The StateRead request and an error reply (see ErrorReplyCarriesItsCode) arrive in three
+            // blocks: the reply starts in the block that ends the request and ends in the next one.
+            var reply = new byte[] { 0x53, 0xBF, 0xF0, 0x7F, 0xFF, 0x21, 0x04, 0xBB, 0x54, 0x16 };
+            var found = new List<byte[]>();
+            using (var finder = new RawFrameFinder())
+            {
+                finder.FrameFound += (sender, data) => found.Add(data);
+                finder.AddBlock(StateReadRequest.Take(3).ToArray());
+                finder.AddBlock(StateReadRequest.Skip(3).Concat(reply.Take(3)).ToArray());
+                finder.AddBlock(reply.Skip(3).ToArray());
+            }
+
+            Assert.Equal(new[] { StateReadRequest, reply }, found);
         }
 
         [Fact]
