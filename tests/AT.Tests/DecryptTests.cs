@@ -30,6 +30,21 @@ namespace AT.Tests
         }
 
         [Fact]
+        public void RefusesAFileThatDoesNotDecrypt()
+        {
+            var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".dat");
+            File.WriteAllBytes(path, new byte[] { 1, 2, 3, 4, 5 });
+            try
+            {
+                Assert.Throws<Exception>(() => Decrypt.FileDecrypt(path));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void RefusesAnEmptyPathAnotherExtensionAndAMissingFile()
         {
             Assert.Throws<ArgumentNullException>(() => Decrypt.FileDecrypt(" "));
