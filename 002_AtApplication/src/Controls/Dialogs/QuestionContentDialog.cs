@@ -31,6 +31,9 @@ namespace At.Application.Controls.Dialogs
             CancelButton.Visibility = Visibility.Collapsed;
             YesButton.Visibility = Visibility.Collapsed;
             NoButton.Visibility = Visibility.Collapsed;
+
+            if (!string.IsNullOrEmpty(titleOnTop))
+                SetTitle(titleOnTop);
         }
 
         public static MessageBoxResult Show(string caption, FrameworkElement Content, MessageBoxResult[] buttonsRequired, Action<MessageBoxResult> resultCallback, string titleOnTop = null)
