@@ -67,9 +67,9 @@ namespace At.Application.Controls.Dialogs
                                 delegate
                                 {
                                     ErrorDialog errorDialog = new ErrorDialog(title, text, titleOnTop);
-                                    if (okText != "")
+                                    if (!string.IsNullOrEmpty(okText))
                                         (errorDialog.OkButton).Content = okText;
-                                    if (cancelText != "")
+                                    if (!string.IsNullOrEmpty(cancelText))
                                     {
                                         errorDialog.CancelButton.Visibility = Visibility.Visible;
                                         (errorDialog.CancelButton).Content = cancelText;
