@@ -85,6 +85,7 @@ namespace At.Application.Model.AttachedProperties
     private BitmapImage _image;
     private Object _oldContent;
     private readonly ConditionalWeakTable<RadButton, Object> _oldContents = new ConditionalWeakTable<RadButton, Object>();
+    private readonly ConditionalWeakTable<RadButton, BitmapImage> _images = new ConditionalWeakTable<RadButton, BitmapImage>();
 
     public override void OnValueChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
@@ -103,6 +104,8 @@ namespace At.Application.Model.AttachedProperties
       _oldContents.Remove(button);
       _oldContents.Add(button, _oldContent);
       _image = (BitmapImage)e.NewValue;
+      _images.Remove(button);
+      _images.Add(button, _image);
 
       button.IsEnabledChanged -= Button_IsEnabledChanged;
 
@@ -130,7 +133,8 @@ namespace At.Application.Model.AttachedProperties
 
     private void SetDisableIcon(RadButton button)
     {
-      button.Content = new Image { Source = _image };
+      BitmapImage image;
+      button.Content = new Image { Source = _images.TryGetValue(button, out image) ? image : _image };
     }
 
     private void SetEnableIcon(RadButton button)
