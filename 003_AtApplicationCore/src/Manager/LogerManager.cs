@@ -23,13 +23,21 @@ namespace At.Application.Core.Manager
         private AutoResetEvent _resetEvent;
         private const string Ext = ".txt";
         private static LogerManager _current;
+        private static readonly object _currentLock = new object();
         #endregion
         #region Property
         private static string Company => (Assembly.GetEntryAssembly()?.GetCustomAttributes(typeof(AssemblyCompanyAttribute), true)[0] as AssemblyCompanyAttribute)?.Company;
         private static string ProductName => GetProdctName();
         private static string LogFolderName => Path.Combine(Company, ProductName, "Logs");
         public static string LogFolderPath => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), LogFolderName);
-        public static LogerManager Current => _current ?? (_current = new LogerManager());
+        public static LogerManager Current
+        {
+            get
+            {
+                lock (_currentLock)
+                    return _current ?? (_current = new LogerManager());
+            }
+        }
         #endregion
         #region Constructors
         private bool _disposable;
