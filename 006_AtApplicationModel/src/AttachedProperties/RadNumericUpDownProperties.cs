@@ -13,7 +13,8 @@ namespace At.Application.Model.AttachedProperties
       if (control != null)
       {
         control.KeyDown -= Control_KeyDown;
-        control.KeyDown += Control_KeyDown;
+        if ((bool)e.NewValue)
+          control.KeyDown += Control_KeyDown;
       }
     }
 

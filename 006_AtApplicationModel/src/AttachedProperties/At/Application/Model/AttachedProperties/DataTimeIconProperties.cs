@@ -16,7 +16,8 @@ namespace At.Application.Model.AttachedProperties.At.Application.Model.AttachedP
                 return;
             var picker=(RadDateTimePicker)d;
             picker.Loaded -= Picker_Loaded;
-            picker.Loaded += Picker_Loaded;
+            if ((bool)e.NewValue)
+                picker.Loaded += Picker_Loaded;
         }
 
         private void Picker_Loaded(object sender, RoutedEventArgs e)

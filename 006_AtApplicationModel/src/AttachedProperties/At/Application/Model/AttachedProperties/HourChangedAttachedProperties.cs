@@ -49,7 +49,8 @@ namespace At.Application.Model.AttachedProperties.At.Application.Model.AttachedP
             if(g != null)
             {
                 g.Loaded -= C_Initialized;
-                g.Loaded += C_Initialized;
+                if ((bool)e.NewValue)
+                    g.Loaded += C_Initialized;
             }
         }
 
