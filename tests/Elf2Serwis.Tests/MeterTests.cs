@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -263,6 +264,25 @@ namespace Elf2Serwis.Tests
             var read = new SideCustomerkNumberModel { SerialNumber = 21000017 };
             HeatMeterManager.Current.SerialNumberService.ReadDevice(read);
             Assert.Equal(880044u, read.CustomerNumber);
+        }
+
+        [Fact]
+        public void Serial_operation_files_refuse_a_fractional_serial_number_and_a_negative_begin_state()
+        {
+            // Both would pass the file and then fail in the write, leaving the row in progress.
+            var path = Path.Combine(Path.GetTempPath(), "elf2-refused.csv");
+            var separator = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+            try
+            {
+                File.WriteAllText(path, LanguageManager.String("Valid_SerialNumber") + ";" + LanguageManager.String("Valid_CustomerNumber") + "\n21000017" + separator + "5;880044\n");
+                Assert.Throws<ArgumentException>(() => new SerialOperationsRepositoryGeneric<CustomerChangeItem>().ReadData(path).ToList());
+                File.WriteAllText(path, string.Join(";", new[] { "Valid_NetworkNumber", "Valid_EntryOne", "Valid_EntryTwo", "Valid_EntryThree", "Valid_EntryFour" }.Select(key => LanguageManager.String(key))) + "\n7;-5;0;0;0\n");
+                Assert.Throws<ArgumentException>(() => new SerialOperationsRepositoryGeneric<EntryImpulsChangeItem>().ReadData(path).ToList());
+            }
+            finally
+            {
+                File.Delete(path);
+            }
         }
     }
 }
