@@ -517,8 +517,9 @@ namespace ElfSerwis
             try
             {
                 // Digits and control keys are accepted. A fourth digit is refused, and so is a
-                // digit that would push the appended text above 250; for example "25" followed by
-                // '1' gives 251 and is rejected. Any parse failure also swallows the key.
+                // digit that would push the text above 250 where it replaces the selection; for
+                // example "25" followed by '1' gives 251 and is rejected. Any parse failure also
+                // swallows the key.
                 if (!char.IsDigit(e.KeyChar) && !char.IsControl(e.KeyChar))
                 {
                     e.Handled = true;
@@ -527,7 +528,7 @@ namespace ElfSerwis
                 {
                     e.Handled = true;
                 }
-                else if (char.IsLetterOrDigit(e.KeyChar) && (int.Parse(this.textBoxNrSiec.Text + e.KeyChar) > 250))
+                else if (char.IsLetterOrDigit(e.KeyChar) && (int.Parse(this.textBoxNrSiec.Text.Remove(this.textBoxNrSiec.SelectionStart, this.textBoxNrSiec.SelectionLength).Insert(this.textBoxNrSiec.SelectionStart, e.KeyChar.ToString())) > 250))
                 {
                     e.Handled = true;
                 }
