@@ -375,7 +375,7 @@ namespace ElfSerwis
 						iSegA[3] = ElfDane.wartoscImp;
 					}
 					iSegA[4] = ElfDane.nrFabr;
-					iSegA[5] = (int)ElfDane.nieczuloscDT;
+					iSegA[5] = (int)Math.Round(ElfDane.nieczuloscDT);
 					iSegA[6] = ElfDane.flow1Max;
 					iSegA[7] = ElfDane.JednCiepla;
 					iSegA[8] = ElfDane.TypII;
