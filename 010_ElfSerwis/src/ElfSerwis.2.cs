@@ -557,15 +557,15 @@ namespace ElfSerwis
 				toolStripStatusLabelPort.Text = "IP " + formTransmisja.sAdresIP + ":" + formTransmisja.sPortIP;
 			}
 
-			if (System.Threading.Thread.CurrentThread.CurrentUICulture.Name.Equals("pl"))
+			if (System.Threading.Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName.Equals("pl"))
 			{
 				polskiToolStripMenuItem.Checked = true;
 			}
-			else if (System.Threading.Thread.CurrentThread.CurrentUICulture.Name.Equals("en"))
+			else if (System.Threading.Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName.Equals("en"))
 			{
 				angielskiToolStripMenuItem.Checked = true;
 			}
-			else if (System.Threading.Thread.CurrentThread.CurrentUICulture.Name.Equals("ru"))
+			else if (System.Threading.Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName.Equals("ru"))
 			{
 				rosyjskiToolStripMenuItem.Checked = true;
 			}
