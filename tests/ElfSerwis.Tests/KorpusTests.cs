@@ -49,6 +49,27 @@ namespace ElfSerwis.Tests
             }
         }
 
+        /// <summary>The dead band goes to the meter in whole thousandths as shown, from the installation-place dialog and from the tab.</summary>
+        [Fact]
+        public void DeadBandIsWrittenAsShown()
+        {
+            using (var f = OtworzZUprawnieniami())
+            {
+                var segment = Pokaz(new FormSegmentA());
+                Kliknij(segment, "Button1Click");
+                Pole<TextBox>(segment, "textBoxNieczuloscDT").Text = "1,001";
+                Kliknij(segment, "Button2Click");
+                segment.Close();
+                Kliknij(f, "button_odczytA_Click");
+                Assert.Equal("1,001", Tekst(f, "textBoxNieczuloscDT"));
+
+                Pole<TextBox>(f, "textBoxNieczuloscDT").Text = "1,005";
+                Assert.Contains(Res("msgZapisSukces"), Kliknij(f, "button_zapisA_Click"));
+                Kliknij(f, "button_odczytA_Click");
+                Assert.Equal("1,005", Tekst(f, "textBoxNieczuloscDT"));
+            }
+        }
+
         [Fact]
         public void BodyTypesReloadAndChoiceFillsTheirValues()
         {
