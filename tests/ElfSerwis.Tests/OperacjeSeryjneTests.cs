@@ -61,6 +61,18 @@ namespace ElfSerwis.Tests
             okno.Close();
         }
 
+        /// <summary>The run follows the layout the file was loaded in, though the mode was switched afterwards.</summary>
+        [Fact]
+        public void StartValuesAfterTheModeWasSwitched()
+        {
+            var okno = Wczytaj(false, "01;100;200;0;0");
+            Pole<RadioButton>(okno, "radioButtonNrFabryczny").Checked = true;
+            var wiersze = Uruchom(okno);
+            Assert.Equal(Res("fOperacjeSeryjneWynik1"), wiersze[0].Cells[6].Value);
+            Assert.Equal("200", wiersze[0].Cells[3].Value);
+            okno.Close();
+        }
+
         /// <summary>Layout 1 is factory number;hex network number, layout 2 hex network number;input 1..4; a short line is skipped, a bad one marked and Start stays off.</summary>
         [Fact]
         public void BatchFileLayouts()
