@@ -68,6 +68,18 @@ namespace ElfSerwis.Tests
         }
 
         [Fact]
+        public void CustomerNumberThatIsNotHexIsRefused()
+        {
+            using (var f = OtworzZUprawnieniami())
+            {
+                var okno = NrSieciowy("nrKlienta", NrFabryczny(f));
+                Pole<TextBox>(okno, "textBox1").Text = "12AB00G5";
+                Assert.Equal(new[] { Res("formNrSieciowyNowyBlad") }, Kliknij(okno, "buttonZapis_Click"));
+                Assert.NotEqual(DialogResult.OK, okno.DialogResult);
+            }
+        }
+
+        [Fact]
         public void VersionNumber()
         {
             using (var f = Otworz())
@@ -155,6 +167,26 @@ namespace ElfSerwis.Tests
                 var linia = Raport(f).Split('\n').Single(l => l.StartsWith("Wartosci poczatkowe: "));
                 var wartosci = linia.Substring(21).Split(' ').Select(int.Parse).ToArray();
                 Assert.Equal(new[] { 12500, 5, 345678901, 12 }, new[] { wartosci[1], wartosci[5], wartosci[6], wartosci[7] });
+            }
+        }
+
+        /// <summary>A meter that keeps cooling takes the cooling volume; an extra volume of eleven digits without a comma is sent whole.</summary>
+        [Fact]
+        public void InitialValuesCoolingAndElevenDigits()
+        {
+            using (var f = OtworzZUprawnieniami())
+            {
+                var okno = WartosciPoczatkowe();
+                Assert.True(Pole<TextBox>(okno, "textBoxObjetoscChlod").Enabled);
+                Pole<TextBox>(okno, "textBoxObjetoscChlod").Text = "3,5";
+                Pole<CheckBox>(okno, "checkBoxObjetoscChlodu").Checked = true;
+                Pole<TextBox>(okno, "textBoxObj4").Text = "12345678901";
+                Pole<CheckBox>(okno, "checkBoxObj4").Checked = true;
+                Assert.Equal(new[] { Res("msgZapisSukces") }, Kliknij(okno, "button1_Click"));
+                okno.Close();
+                var linia = Raport(f).Split('\n').Single(l => l.StartsWith("Wartosci poczatkowe: "));
+                var wartosci = linia.Substring(21).Split(' ').Select(int.Parse).ToArray();
+                Assert.Equal(new[] { 0, 345678901, 12, 3500 }, new[] { wartosci[11], wartosci[12], wartosci[13], wartosci[14] });
             }
         }
 
