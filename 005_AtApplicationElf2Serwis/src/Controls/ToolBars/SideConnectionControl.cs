@@ -33,6 +33,7 @@ namespace At.Application.Elf2Serwis.Controls.ToolBars
 
         protected override void OnDispose()
         {
+            FrameEditControl.IsEditModeChange -= FrameEditControl_IsEditModeChange;
             ViewModel?.Cleanup();
         }
 
