@@ -9,6 +9,7 @@ using At.Application.Elf2Serwis.Models.FrameEditModels;
 using At.Application.Elf2Serwis.Panel.SerialOperations.DataAccess;
 using At.Application.Elf2Serwis.Panel.SerialOperations.Model;
 using At.Application.Elf2Serwis.Utility;
+using AT.Protocols.Pt012018;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -77,8 +78,17 @@ namespace Elf2Serwis.Tests
             display.SelectedReadTimeFormat = ReadTimeFormat.Local;
             Assert.Equal(utc.AddHours(2), display.ConvertToLocal(utc));
             Assert.Equal(utc, display.ConvertToUTC(utc.AddHours(2)));
+            Assert.Equal(TimeSpan.FromHours(10), display.ConvertToUTC(display.ConvertToLocal(TimeSpan.FromHours(10))));
             Assert.Null(display.ConvertToLocal("not a date"));
             display.SelectedReadTimeFormat = ReadTimeFormat.UTC;
+            Assert.Equal(utc, display.ConvertToUTC(utc));
+        }
+
+        [Fact]
+        public void An_error_code_without_a_text_of_its_own_is_shown_as_an_unknown_error()
+        {
+            Assert.Equal(LanguageManager.String("ErrorCodes_InvalidPassword"), LanguageManager.String(ErrorCodes.InvalidPassword));
+            Assert.Equal(LanguageManager.String("ErrorCodes_UnknowError"), LanguageManager.String(ErrorCodes.CommandReturnWrongResponseFatalError));
         }
 
         [Fact]
