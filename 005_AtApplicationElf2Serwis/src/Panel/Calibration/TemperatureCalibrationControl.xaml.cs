@@ -26,7 +26,10 @@ namespace At.Application.Elf2Serwis.Panel.Calibration
             FrameEditControl.IsEditModeChange += FrameEditControl_IsEditModeChange;
         }
 
-        protected override void OnDispose() { }
+        protected override void OnDispose()
+        {
+            FrameEditControl.IsEditModeChange -= FrameEditControl_IsEditModeChange;
+        }
 
         private void FrameEditControl_IsEditModeChange(FrameEditControl frameeditcontrol, bool iseditmode)
         {
