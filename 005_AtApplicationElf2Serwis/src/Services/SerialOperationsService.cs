@@ -89,7 +89,7 @@ namespace At.Application.Elf2Serwis.Services
         {
             _curentItem.Status = SerialOperationStatus.Fail;
             if(_lastErrorCodes.HasValue)
-                _curentItem.ErrorList = LanguageManager.Current.GetString($"ErrorCodes_{_lastErrorCodes.Value}");
+                _curentItem.ErrorList = LanguageManager.String(_lastErrorCodes.Value);
             else
                 _curentItem.ErrorList = LanguageManager.Current.GetString("Error__Timeout");
         }
