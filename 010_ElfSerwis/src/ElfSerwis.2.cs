@@ -79,7 +79,11 @@ namespace ElfSerwis
 
 			ElfDane.nieczuloscDT = Convert.ToDouble(textBoxNieczuloscDT.Text) * 1000;
 
-			if (comboBoxWyjscieImp.SelectedItem.ToString() == "nieaktywne")
+			if (comboBoxWyjscieImp.SelectedItem == null)
+			{
+				// pozostaje wartosc odczytana z urzadzenia
+			}
+			else if (comboBoxWyjscieImp.SelectedItem.ToString() == "nieaktywne")
 			{
 				ElfDane.wyjscieImp = 10;
 			}
@@ -348,6 +352,7 @@ namespace ElfSerwis
 			catch (Exception ex)
 			{
 				MessageBox.Show(ex.Message, resManag.GetString("program"));
+				return 1;
 			}
 
 			return 0; // sukces
@@ -370,7 +375,7 @@ namespace ElfSerwis
 						iSegA[3] = ElfDane.wartoscImp;
 					}
 					iSegA[4] = ElfDane.nrFabr;
-					iSegA[5] = (int)ElfDane.nieczuloscDT;
+					iSegA[5] = (int)Math.Round(ElfDane.nieczuloscDT);
 					iSegA[6] = ElfDane.flow1Max;
 					iSegA[7] = ElfDane.JednCiepla;
 					iSegA[8] = ElfDane.TypII;
@@ -396,6 +401,7 @@ namespace ElfSerwis
 			catch (Exception ex)
 			{
 				MessageBox.Show(ex.Message, resManag.GetString("program"));
+				j = 3;
 			}
 			return j;
 		}
@@ -551,15 +557,15 @@ namespace ElfSerwis
 				toolStripStatusLabelPort.Text = "IP " + formTransmisja.sAdresIP + ":" + formTransmisja.sPortIP;
 			}
 
-			if (System.Threading.Thread.CurrentThread.CurrentUICulture.Name.Equals("pl"))
+			if (System.Threading.Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName.Equals("pl"))
 			{
 				polskiToolStripMenuItem.Checked = true;
 			}
-			else if (System.Threading.Thread.CurrentThread.CurrentUICulture.Name.Equals("en"))
+			else if (System.Threading.Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName.Equals("en"))
 			{
 				angielskiToolStripMenuItem.Checked = true;
 			}
-			else if (System.Threading.Thread.CurrentThread.CurrentUICulture.Name.Equals("ru"))
+			else if (System.Threading.Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName.Equals("ru"))
 			{
 				rosyjskiToolStripMenuItem.Checked = true;
 			}

@@ -23,13 +23,21 @@ namespace At.Application.Core.Manager
         private AutoResetEvent _resetEvent;
         private const string Ext = ".txt";
         private static LogerManager _current;
+        private static readonly object _currentLock = new object();
         #endregion
         #region Property
         private static string Company => (Assembly.GetEntryAssembly()?.GetCustomAttributes(typeof(AssemblyCompanyAttribute), true)[0] as AssemblyCompanyAttribute)?.Company;
         private static string ProductName => GetProdctName();
         private static string LogFolderName => Path.Combine(Company, ProductName, "Logs");
         public static string LogFolderPath => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), LogFolderName);
-        public static LogerManager Current => _current ?? (_current = new LogerManager());
+        public static LogerManager Current
+        {
+            get
+            {
+                lock (_currentLock)
+                    return _current ?? (_current = new LogerManager());
+            }
+        }
         #endregion
         #region Constructors
         private bool _disposable;
@@ -46,6 +54,7 @@ namespace At.Application.Core.Manager
         public static void DispiseInstance()
         {
             _current.Dispose();
+            _current = null;
         }
 
         public void HandleLogerSender(LogerSender loggerSender, bool on = true)
@@ -106,7 +115,10 @@ namespace At.Application.Core.Manager
                 return;
             Task.Factory.StartNew(() =>
             {
-                foreach (var extrenalLog in _externalLogs.ToArray())
+                IDefinitionExternalLog[] externalLogs;
+                lock (_externalLogs)
+                    externalLogs = _externalLogs.ToArray();
+                foreach (var extrenalLog in externalLogs)
                 {
 
                     try
@@ -145,8 +157,11 @@ namespace At.Application.Core.Manager
 
             if (definitionLog is IDefinitionExternalLog)
             {
-                if (_externalLogs.FirstOrDefault(x => x.LogKey == definitionLog.LogKey) == null)
-                    _externalLogs.Enqueue(definitionLog as IDefinitionExternalLog);
+                lock (_externalLogs)
+                {
+                    if (_externalLogs.FirstOrDefault(x => x.LogKey == definitionLog.LogKey) == null)
+                        _externalLogs.Enqueue(definitionLog as IDefinitionExternalLog);
+                }
                 return;
             }
             if (definitionLog == null)
@@ -177,7 +192,7 @@ namespace At.Application.Core.Manager
 
         private void ProcessFileLog()
         {
-            while (!_disposable)
+            while (true)
             {
                 Queue<Log> logs;
                 lock (_fileLog)
@@ -188,6 +203,8 @@ namespace At.Application.Core.Manager
 
                 if (logs.Count == 0)
                 {
+                    if (_disposable)
+                        break;
                     Thread.Sleep(500);
                     continue;
                 }

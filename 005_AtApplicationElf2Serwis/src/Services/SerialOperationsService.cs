@@ -89,7 +89,7 @@ namespace At.Application.Elf2Serwis.Services
         {
             _curentItem.Status = SerialOperationStatus.Fail;
             if(_lastErrorCodes.HasValue)
-                _curentItem.ErrorList = LanguageManager.Current.GetString($"ErrorCodes_{_lastErrorCodes.Value}");
+                _curentItem.ErrorList = LanguageManager.String(_lastErrorCodes.Value);
             else
                 _curentItem.ErrorList = LanguageManager.Current.GetString("Error__Timeout");
         }
@@ -135,7 +135,9 @@ namespace At.Application.Elf2Serwis.Services
             _isCompleted = false;
             _lastErrorCodes = null;
 
-            AutoResetEvent = new AutoResetEvent(false);
+            if (AutoResetEvent == null)
+                AutoResetEvent = new AutoResetEvent(false);
+            AutoResetEvent.Reset();
             try
             {
                 Thread.Sleep((int)CommunicationManager.Current.SendingInterval);
@@ -153,6 +155,8 @@ namespace At.Application.Elf2Serwis.Services
             catch (Exception ex)
             {
                 result = false;
+                _curentItem.Status = SerialOperationStatus.Fail;
+                _curentItem.ErrorList = (ex.InnerException ?? ex).Message;
             }
 
             return result;
