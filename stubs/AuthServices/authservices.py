@@ -1,8 +1,8 @@
 #!/usr/bin/env python3
 """Stand-in for the maker's sign-in services: the authorization, users and log SOAP 1.1 services
-that the shell (003 AuthServiceManager, UserService, LogServiceManager) calls. It is not the real
+that the shell (At.Application.Core AuthServiceManager, UserService, LogServiceManager) calls. It is not the real
 server: it answers the operations the shell calls, over HTTPS on 127.0.0.1, in the shapes of the
-proxy types in 003, keeping users, sessions and received logs in memory (logs also in a folder).
+proxy types in At.Application.Core, keeping users, sessions and received logs in memory (logs also in a folder).
 The licence-key check (CheckIsLicenseUsed, and Register, which needs a licence) always refuses.
 
   python3 authservices.py --port 8443 --cert certs/server.crt --key certs/server.key \

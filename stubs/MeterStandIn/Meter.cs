@@ -1,8 +1,8 @@
 /*
  * Stands in for the heat meter device: one meter's state held in memory, changed by the write
- * commands of the 008 protocol and read back by its read commands, each answered with 008's own
- * reply class. Status-only replies, and every error reply, go through Status. The state starts as a
- * meter fresh from the factory with some history (archives, events).
+ * commands of the AT.Protocols.Pt012018 protocol and read back by its read commands, each
+ * answered with that protocol's own reply class. Status-only replies, and every error reply, go
+ * through Status. The state starts as a meter fresh from the factory with some history (archives, events).
  */
 using System;
 using System.Collections.Generic;
@@ -306,7 +306,7 @@ namespace MeterStandIn
         ushort ReturnTemperature => _testReturnTemperature ?? _returnTemperature;
 
         /// <summary>
-        /// A reply that carries only a status: 008's reply class of the same name as the request.
+        /// A reply that carries only a status: the protocol's reply class of the same name as the request.
         /// </summary>
         static R.ResponseBase Status(CommandBase request, ErrorCodes status = ErrorCodes.NoError)
         {

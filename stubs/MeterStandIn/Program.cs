@@ -1,6 +1,6 @@
 /*
  * Stands in for the heat meter device (it is not the meter's firmware): a loopback TCP server that
- * decodes each request frame with 008's Frame and answers it from one in-memory Meter.
+ * decodes each request frame with AT.Protocols.Pt012018's Frame and answers it from one in-memory Meter.
  * Start: mono MeterStandIn.exe <port> [<network number>]   (network number default 1)
  */
 using System;

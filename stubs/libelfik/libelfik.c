@@ -1,6 +1,6 @@
 /*
  * libelfik.c - stand-in of the meter maker's native library libelfik.dll, which cannot be had.
- * It keeps one heat meter's state in memory: every call of ElfSerwis (010) reads or changes that
+ * It keeps one heat meter's state in memory: every call of ElfSerwis reads or changes that
  * state, so what a job writes is what a later read returns. No port or network is opened; the meter
  * answers when the channel set by libElfPortSet/libElfTcpipSet equals its network number (B2[8]).
  * File functions (calibration, regulation segment, report) really write and read files.

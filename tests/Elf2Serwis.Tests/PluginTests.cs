@@ -16,7 +16,7 @@ namespace Elf2Serwis.Tests
         public void The_shell_finds_the_plugin_and_its_Main_in_its_Application_folder()
         {
             var applicationDirectory = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..",
-                "005_AtApplicationElf2Serwis", "bin", "Debug", "Application"));
+                "At.Application.Elf2Serwis", "bin", "Debug", "Application"));
             var plugins = Directory.GetFiles(applicationDirectory)
                 .Where(s => Path.GetExtension(s) == ".dll" && Path.GetFileName(s).StartsWith("At.Application.")).ToList();
             var plugin = Assert.Single(plugins);

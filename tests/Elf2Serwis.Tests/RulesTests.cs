@@ -96,7 +96,7 @@ namespace Elf2Serwis.Tests
         {
             var content = ApplicationManager.Current.ApplicatioContentPath;
             ApplicationManager.Current.ApplicatioContentPath = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..",
-                "005_AtApplicationElf2Serwis", "bin", "Debug", "Application", "At.Application.Elf2Serwis"));
+                "At.Application.Elf2Serwis", "bin", "Debug", "Application", "At.Application.Elf2Serwis"));
             try
             {
                 var batteries = At.Application.Elf2Serwis.Panel.BatteryType.DataAccess.BateryReposytory.LoadBaterys().ToList();

@@ -79,7 +79,7 @@ namespace Shell.Tests
             _domain = AppDomain.CreateDomain("Accounts", null, new AppDomainSetup
             {
                 ApplicationBase = _copy,
-                ConfigurationFile = Path.Combine(root, "002_AtApplication", "App.config")
+                ConfigurationFile = Path.Combine(root, "At.Application", "App.config")
             });
             _domain.ExecuteAssembly(EntryAssembly());
             Jobs = (AccountsJobs)_domain.CreateInstanceAndUnwrap(typeof(AccountsJobs).Assembly.FullName, typeof(AccountsJobs).FullName);

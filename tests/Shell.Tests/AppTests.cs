@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Shell.Tests
 {
-    // The shell's account forms (002) as far as they run without WPF.
+    // The shell's account forms (At.Application) as far as they run without WPF.
     public class AppTests
     {
         [Fact]
