@@ -538,7 +538,7 @@ namespace ElfSerwis
 				buttonOdczytPozostale.Enabled = false;
 			}
 
-			formTransmisja = new Form2(konfiguracja.Transmisja);
+			formTransmisja = new FormTransmisja(konfiguracja.Transmisja);
 			set_port();
 
 			switch (formTransmisja.iParity)

@@ -12,7 +12,7 @@ namespace ElfSerwis
 
 
         //Formy z menu
-        Form2 formTransmisja;
+        FormTransmisja formTransmisja;
         FormNrSieciowy formNumerSiec;
         FormNrWersji formNumerWersji;
         FormDataGodzina formDataGodzina;

@@ -30,7 +30,7 @@ namespace ElfSerwis
         private string s;
 
         /// <summary>
-        /// Speed and parity are the list indexes used by the transmission settings (Form2).
+        /// Speed and parity are the list indexes used by the transmission settings (FormTransmisja).
         /// </summary>
         internal ElfData elfDane = new ElfData();
 

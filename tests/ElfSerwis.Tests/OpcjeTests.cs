@@ -18,7 +18,7 @@ namespace ElfSerwis.Tests
             {
                 using (var f = Otworz())
                 {
-                    var transmisja = Pokaz(Pole<Form2>(f, "formTransmisja"));
+                    var transmisja = Pokaz(Pole<FormTransmisja>(f, "formTransmisja"));
                     Pole<TextBox>(transmisja, "textBoxAddress").Text = "2";
                     Kliknij(transmisja, "button1_Click");
                     Wywolaj(f, "set_port");

@@ -1,7 +1,7 @@
 /*
  * Edits the link settings kept in ElfSerwis.config. The constructor loads them into the internal
  * fields at the end of the class, falling back to defaults when loading fails, and then builds the
- * controls. Form2_Load fetches the localized texts and copies the fields into the controls. The OK
+ * controls. FormTransmisja_Load fetches the localized texts and copies the fields into the controls. The OK
  * handler copies the controls back into the fields, saves them and closes the dialog. Because the
  * fields are the shared state, the order is fixed: load before Load, and save only after the
  * controls are read. Loading can also switch the thread's UI culture, which the later resource
@@ -18,7 +18,7 @@ using System.Threading;
 namespace ElfSerwis
 {
     /// <summary>
-    /// Klasa Form2 dziedziczy po klasie Windows Form.
+    /// Klasa FormTransmisja dziedziczy po klasie Windows Form.
     /// Dostarcza interfejs do ustawiania parametrów sieci elf
     /// Na okno składają się:
     ///     * pole tekstowe portCOM odpowiedzialne za ustawianie portu szeregowego  
@@ -29,7 +29,7 @@ namespace ElfSerwis
     ///     * przycisk Anuluj który anuluje wszelkie zmiany   
     /// </summary>
     /// <remarks>
-    /// Klasa:  Form2
+    /// Klasa:  FormTransmisja
     /// 
     /// Program: ElfSerwis 
     /// 
@@ -38,7 +38,7 @@ namespace ElfSerwis
     /// 
     /// </remarks>    
     /// 
-    public partial class Form2 : System.Windows.Forms.Form
+    public partial class FormTransmisja : System.Windows.Forms.Form
     {
         /// <remarks>
         /// _res - obkiekt klasy ResourceManager służący do lokalizacji programu
@@ -48,9 +48,9 @@ namespace ElfSerwis
         /// funkcja służąca do inicjalizacji okna dialogowego
         /// </summary>
         /// <param name="opcje">opcje akywności w oknie dialogowym</param>
-        public Form2(KonfiguracjaElfSerwis.OpcjeTransmisja opcje)
+        public FormTransmisja(KonfiguracjaElfSerwis.OpcjeTransmisja opcje)
         {
-            // Runs before InitializeComponent, so only the fields are filled here and Form2_Load
+            // Runs before InitializeComponent, so only the fields are filled here and FormTransmisja_Load
             // later moves them into the controls. A missing file or any parse error makes the
             // loader return 1. All these fields are then overwritten with defaults, even those
             // read before the error. bWeryfikacja is not in the list, so it keeps whatever was
@@ -93,7 +93,7 @@ namespace ElfSerwis
             if (opcje.OptoElf == KonfiguracjaElfSerwis.nieaktywne)
             {
                 // Options the caller marks nieaktywne are only greyed out. Their Checked state is
-                // still set from the file in Form2_Load and still saved by the OK handler.
+                // still set from the file in FormTransmisja_Load and still saved by the OK handler.
                 this.checkBoxWakeUp.Enabled = false;
             }
             if (opcje.ElroTec == KonfiguracjaElfSerwis.nieaktywne)
@@ -142,7 +142,7 @@ namespace ElfSerwis
 			return true;
 		}
         /// <summary>
-        /// metoda odpowiedzialna za akcję przycisku OK umieszczonego na oknie Form2
+        /// metoda odpowiedzialna za akcję przycisku OK umieszczonego na oknie FormTransmisja
         /// </summary>
         /// <param name="sender">obiekt wywołujący</param>
         /// <param name="e">klasa argumentów zdarzenia</param>
@@ -236,7 +236,7 @@ namespace ElfSerwis
         /// </summary>
         /// <param name="sender">obiekt wywołujący</param>
         /// <param name="e">klasa argumentów zdarzenia</param>
-        private void Form2_Load(object sender, EventArgs e)
+        private void FormTransmisja_Load(object sender, EventArgs e)
         {
             //inicjalizacja CultureInfo i ResourceManager do obsługi
             //języków 
@@ -476,7 +476,7 @@ namespace ElfSerwis
                                             {
                                                 // Changing CurrentUICulture here affects the whole
                                                 // thread. Because this runs from the constructor,
-                                                // the ResourceManager lookups in Form2_Load then
+                                                // the ResourceManager lookups in FormTransmisja_Load then
                                                 // return texts in this language.
                                                 System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("pl");
                                             }
@@ -672,7 +672,7 @@ namespace ElfSerwis
             {
                 // The writer is closed on error as well, so the file is released before the
                 // message appears. _res is set by this time, because saving happens only from the
-                // OK handler, after Form2_Load.
+                // OK handler, after FormTransmisja_Load.
                 if (tekst != null) tekst.Close();
                 MessageBox.Show(err.Message, _res.GetString("program"));
                 return (1);
@@ -760,7 +760,7 @@ namespace ElfSerwis
         {
         }
         /// <summary>
-        /// These fields are the state shared by the loader, the saver, Form2_Load and the OK
+        /// These fields are the state shared by the loader, the saver, FormTransmisja_Load and the OK
         /// handler. They are internal, so code elsewhere in the assembly can read them.
         /// </summary>
         internal int iPort;

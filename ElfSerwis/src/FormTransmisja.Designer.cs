@@ -1,6 +1,6 @@
 namespace ElfSerwis
 {
-    partial class Form2
+    partial class FormTransmisja
     {
         private System.ComponentModel.IContainer components;
 
@@ -339,7 +339,7 @@ namespace ElfSerwis
             this.textBoxAdresIP.Size = new System.Drawing.Size(88, 20);
             this.textBoxAdresIP.TabIndex = 27;
             // 
-            // Form2
+            // FormTransmisja
             // 
             this.AcceptButton = this.buttonUstaw;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -365,11 +365,11 @@ namespace ElfSerwis
             this.Controls.Add(this.label1);
             this.Controls.Add(this.groupBoxKomunikacja);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
-            this.Name = "Form2";
+            this.Name = "FormTransmisja";
             this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Hide;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Transmisja";
-            this.Load += new System.EventHandler(this.Form2_Load);
+            this.Load += new System.EventHandler(this.FormTransmisja_Load);
             this.groupBoxKomunikacja.ResumeLayout(false);
             this.groupBoxKomunikacja.PerformLayout();
             this.ResumeLayout(false);
