@@ -38,7 +38,6 @@ namespace At.Application.Model.AttachedProperties
 
   public class HoverImageProperty : BaseAttachedPropertis<HoverImageProperty, BitmapImage>
   {
-    private BitmapImage _image;
     private readonly ConditionalWeakTable<RadButton, BitmapImage> _images = new ConditionalWeakTable<RadButton, BitmapImage>();
 
     public override void OnValueChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
@@ -54,9 +53,8 @@ namespace At.Application.Model.AttachedProperties
         return;
       }
 
-      _image = (BitmapImage)e.NewValue;
       _images.Remove(button);
-      _images.Add(button, _image);
+      _images.Add(button, (BitmapImage)e.NewValue);
 
       button.MouseEnter -= Button_MouseEnter;
       button.MouseEnter += Button_MouseEnter;
@@ -64,26 +62,19 @@ namespace At.Application.Model.AttachedProperties
 
     private void Button_MouseEnter(object sender, System.Windows.Input.MouseEventArgs e)
     {
-      var button = (RadButton)sender;
-      BitmapImage image;
-      if (_images.TryGetValue(button, out image))
-      {
-        _image = image;
-      }
-
-      SetActivIcon(button);
+      SetActivIcon((RadButton)sender);
     }
 
     private void SetActivIcon(RadButton button)
     {
-      button.Content = new Image { Source = _image };
+      BitmapImage image;
+      _images.TryGetValue(button, out image);
+      button.Content = new Image { Source = image };
     }
   }
 
   public class DisableImageProperty : BaseAttachedPropertis<DisableImageProperty, BitmapImage>
   {
-    private BitmapImage _image;
-    private Object _oldContent;
     private readonly ConditionalWeakTable<RadButton, Object> _oldContents = new ConditionalWeakTable<RadButton, Object>();
     private readonly ConditionalWeakTable<RadButton, BitmapImage> _images = new ConditionalWeakTable<RadButton, BitmapImage>();
 
@@ -100,12 +91,10 @@ namespace At.Application.Model.AttachedProperties
         return;
       }
 
-      _oldContent = button.Content;
       _oldContents.Remove(button);
-      _oldContents.Add(button, _oldContent);
-      _image = (BitmapImage)e.NewValue;
+      _oldContents.Add(button, button.Content);
       _images.Remove(button);
-      _images.Add(button, _image);
+      _images.Add(button, (BitmapImage)e.NewValue);
 
       button.IsEnabledChanged -= Button_IsEnabledChanged;
 
@@ -134,13 +123,15 @@ namespace At.Application.Model.AttachedProperties
     private void SetDisableIcon(RadButton button)
     {
       BitmapImage image;
-      button.Content = new Image { Source = _images.TryGetValue(button, out image) ? image : _image };
+      _images.TryGetValue(button, out image);
+      button.Content = new Image { Source = image };
     }
 
     private void SetEnableIcon(RadButton button)
     {
       Object oldContent;
-      button.Content = _oldContents.TryGetValue(button, out oldContent) ? oldContent : _oldContent;
+      _oldContents.TryGetValue(button, out oldContent);
+      button.Content = oldContent;
     }
   }
 }
