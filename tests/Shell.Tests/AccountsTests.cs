@@ -31,6 +31,7 @@ namespace Shell.Tests
 
             Assert.StartsWith("user:", _jobs.LogIn("login", "pw", autoLogin: true));
             Assert.True(_jobs.CredentialsSaved);
+            Assert.Equal(Error("Err_InvalidUserNameOrPassword"), _jobs.LogIn("login", "bad"));
         }
 
         [Fact]
@@ -57,6 +58,19 @@ namespace Shell.Tests
             // A user (not a supervisor) with a session still open elsewhere would be refused.
             Assert.StartsWith("user:", _jobs.LogIn("logout", "pw"));
             _jobs.LogOut();
+
+            // A log-out that cannot reach the server still forgets the saved credentials.
+            Assert.StartsWith("user:", _jobs.LogIn("logout", "pw", autoLogin: true));
+            _jobs.ServiceDown(true);
+            try
+            {
+                Assert.Equal("error:" + _jobs.Text("Serwer_Info2"), _jobs.LogOut());
+            }
+            finally
+            {
+                _jobs.ServiceDown(false);
+            }
+            Assert.Equal("nouser", _jobs.AutoLogin());
         }
 
         [Fact]

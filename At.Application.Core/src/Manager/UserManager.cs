@@ -257,7 +257,7 @@ namespace At.Application.Core.Manager
                     throw new System.IO.InvalidDataException("Credential file has invalid data");
                 }
 
-                if (!string.Equals(credentials.LoginName, login))
+                if (!string.Equals(credentials.LoginName, login) || !string.Equals(credentials.UserBase.Password, password))
                 {
                     return false; 
                 }
@@ -466,7 +466,8 @@ namespace At.Application.Core.Manager
                         Message = result.LocalizedError
                     });
                 }
-                else if (System.IO.File.Exists(CredentialFilePath))
+
+                if (System.IO.File.Exists(CredentialFilePath))
                 {
                     System.IO.File.Delete(CredentialFilePath);
                 }
