@@ -35,6 +35,8 @@ namespace AT.Tests
             Assert.Equal(new byte[] { 0x04, 0x03, 0x02, 0x01 }, 0x01020304u.GetBytes(true));
             Assert.Equal(new byte[] { 0x02, 0x03, 0x04 }, 0x01020304.GetBytes(false, 3));
             Assert.Equal(1.5f, 1.5f.GetBytes(false).ToSingle(false, 0));
+            Assert.Equal(0x0102030405060708ul, 0x0102030405060708ul.GetBytes(false).ToUInt64(false, 0));
+            Assert.Equal(new byte[] { 0x08, 0x07, 0x06, 0x05, 0x04, 0x03, 0x02, 0x01 }, 0x0102030405060708L.GetBytes(true));
         }
 
         [Fact]

@@ -666,15 +666,19 @@ namespace AT.Utils.Conversions
 				bytes[startIndex + 3] = (byte)(value >> 24);
 				bytes[startIndex + 4] = (byte)(value >> 32);
 				bytes[startIndex + 5] = (byte)(value >> 40);
+				bytes[startIndex + 6] = (byte)(value >> 48);
+				bytes[startIndex + 7] = (byte)(value >> 56);
 			}
 			else
 			{
-				bytes[startIndex] = (byte)(value >> 40);
-				bytes[startIndex + 1] = (byte)(value >> 32);
-				bytes[startIndex + 2] = (byte)(value >> 24);
-				bytes[startIndex + 3] = (byte)(value >> 16);
-				bytes[startIndex + 4] = (byte)(value >> 8);
-				bytes[startIndex + 5] = (byte)value;
+				bytes[startIndex] = (byte)(value >> 56);
+				bytes[startIndex + 1] = (byte)(value >> 48);
+				bytes[startIndex + 2] = (byte)(value >> 40);
+				bytes[startIndex + 3] = (byte)(value >> 32);
+				bytes[startIndex + 4] = (byte)(value >> 24);
+				bytes[startIndex + 5] = (byte)(value >> 16);
+				bytes[startIndex + 6] = (byte)(value >> 8);
+				bytes[startIndex + 7] = (byte)value;
 			}
 		}
 		public static byte[] GetBytes(this ulong value, bool isLittleEndian)
@@ -741,15 +745,19 @@ namespace AT.Utils.Conversions
 				bytes[startIndex + 3] = (byte)(value >> 24);
 				bytes[startIndex + 4] = (byte)(value >> 32);
 				bytes[startIndex + 5] = (byte)(value >> 40);
+				bytes[startIndex + 6] = (byte)(value >> 48);
+				bytes[startIndex + 7] = (byte)(value >> 56);
 			}
 			else
 			{
-				bytes[startIndex] = (byte)(value >> 40);
-				bytes[startIndex + 1] = (byte)(value >> 32);
-				bytes[startIndex + 2] = (byte)(value >> 24);
-				bytes[startIndex + 3] = (byte)(value >> 16);
-				bytes[startIndex + 4] = (byte)(value >> 8);
-				bytes[startIndex + 5] = (byte)value;
+				bytes[startIndex] = (byte)(value >> 56);
+				bytes[startIndex + 1] = (byte)(value >> 48);
+				bytes[startIndex + 2] = (byte)(value >> 40);
+				bytes[startIndex + 3] = (byte)(value >> 32);
+				bytes[startIndex + 4] = (byte)(value >> 24);
+				bytes[startIndex + 5] = (byte)(value >> 16);
+				bytes[startIndex + 6] = (byte)(value >> 8);
+				bytes[startIndex + 7] = (byte)value;
 			}
 		}	
 		public static byte[] GetBytes(this long value, bool isLittleEndian)
