@@ -3338,7 +3338,7 @@ namespace Elf2.Core
         private void StateReadToCalibrateWithAdcParameters(object sender, StateReadEventArgs e)
         {
             StateRead -= StateReadToCalibrateWithAdcParameters;
-            if (!HasJumper(e, CommandCodes.AutocalibrationWrite))
+            if (!HasJumper(e, CommandCodes.CalibrationWithAdcParameters))
                 return;
             // Bytes parked by CalibrateWithAdcParameters; they are taken and cleared before
             // sending, so they go out at most once.
@@ -3361,7 +3361,7 @@ namespace Elf2.Core
         private void StateReadToCalibrateWithTemperatures(object sender, StateReadEventArgs e)
         {
             StateRead -= StateReadToCalibrateWithTemperatures;
-            if (!HasJumper(e, CommandCodes.AutocalibrationWrite))
+            if (!HasJumper(e, CommandCodes.CalibrationWithTemperatures))
                 return;
             // Bytes parked by CalibrateWithTemperatures, taken and cleared before sending.
             byte[] writeFrame = _calibrationWithTemperatures;

@@ -318,6 +318,13 @@ namespace Elf2Core.Tests
         }
 
         [Fact]
+        public void AGuardedCalibrationWithoutTheJumperReportsItsOwnCode()
+        {
+            Assert.Equal(CommandCodes.CalibrationWithAdcParameters, Wait<ActionFailedEventArgs>(h => _elf.ActionFailed += h, () => _elf.CalibrateWithAdcParameters(710, 660, true)).FailedAction);
+            Assert.Equal(CommandCodes.CalibrationWithTemperatures, Wait<ActionFailedEventArgs>(h => _elf.ActionFailed += h, () => _elf.CalibrateWithTemperatures(6000, 4000, true)).FailedAction);
+        }
+
+        [Fact]
         public void GuardedWritesWhoseStateReadTimesOutAreNotSentLater()
         {
             SetJumper();
