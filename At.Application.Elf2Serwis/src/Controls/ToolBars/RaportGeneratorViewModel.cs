@@ -512,7 +512,7 @@ namespace At.Application.Elf2Serwis.Controls.ToolBars
             var number = digit.ToString(CultureInfo.InvariantCulture).PadLeft(lenght, '0');
             var fraction = uint.Parse((number.Substring(number.Length - lenght)));
             digit -= fraction;
-            return  Math.Round(digit * notation, 0) + "." + fraction + " " + unit;
+            return  Math.Round(digit * notation, 0) + "." + fraction.ToString("D" + lenght, CultureInfo.InvariantCulture) + " " + unit;
         }
 
         private static string CalculateImpulse(sbyte pulseInput1PowerOfTen, decimal pulseInputValue, int pulseInputUnit)
