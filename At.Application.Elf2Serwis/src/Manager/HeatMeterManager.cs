@@ -342,6 +342,7 @@ namespace At.Application.Elf2Serwis.Manager
             _elfController.EventMaskRead += _elfController_EventMaskRead;
 
             Thread.Sleep((int)CommunicationManager.Current.SendingInterval);
+            _configurationBitsRead = false;
             _elfController.ReadEventMask();
             LogManager.Current.OnTraceLogSend("Elf2SerwisServices", "HeatMeterManager.ReadConfigurationBitsForSnPrefix");
 
@@ -350,6 +351,8 @@ namespace At.Application.Elf2Serwis.Manager
                 Thread.Sleep(100);
             }
 
+            _elf21ExclusiveServices.Remove(typeof(IdentifierElf21Service));
+            _elf21ExclusiveServices.Remove(typeof(IdentifierService));
             _elf21ExclusiveServices.Add(_readPrefixSn ? typeof(IdentifierElf21Service) : typeof(IdentifierService));
         }
 
