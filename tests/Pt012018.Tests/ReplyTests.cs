@@ -142,6 +142,20 @@ namespace Pt012018.Tests
         }
 
         [Fact]
+        public void LastDeviceConfigurationKeepsEachPulseInput()
+        {
+            var sent = new Replies.LastDeviceConfigurationArchivRead(ArchivType.DayArchive, DateTime.UtcNow, 1, 2, 3, 4,
+                new PulseInputArchivConfiguration(true, PulseInputUnits.Kwh, (sbyte)-3, 16),
+                new PulseInputArchivConfiguration(false, PulseInputUnits.M3, (sbyte)2, 7));
+            Assert.Equal(new byte[] { 0xFD, 0x10, 0, 0, 0, 0x02, 0x07, 0, 0, 0 }, sent.RawBytes.Skip(21));
+            Assert.Equal(0.016m, sent.PulseInput1.Value);
+
+            var reply = new Replies.LastDeviceConfigurationArchivRead(sent.RawBytes);
+            Assert.Equal(PulseInputUnits.Kwh, reply.PulseInput1.Unit);
+            Assert.Equal(700m, reply.PulseInput2.Value);
+        }
+
+        [Fact]
         public void ModulesDataSplitsEnergyIntoHundredMillions()
         {
             var sent = new Replies.ModulesDataRead(1, 2, 1200000345m, 3, 0m, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16);

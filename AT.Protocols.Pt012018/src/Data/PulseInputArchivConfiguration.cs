@@ -16,35 +16,35 @@ namespace AT.Protocols.Pt012018.Data
              Value = (decimal)((double)archivePulseInputValue * Math.Pow(10, powerOfTen));
         }
         
-        public static bool InputState { get; set; } 
+        public bool InputState { get; set; } 
         
-        public static PulseInputUnits Unit { get; set; }
+        public PulseInputUnits Unit { get; set; }
         
-        public static sbyte PowerOfTen { get; set; }
+        public sbyte PowerOfTen { get; set; }
         
-        public static uint ArchivePulseInputValue { get; set; }
+        public uint ArchivePulseInputValue { get; set; }
 
         public static PulseInputArchivConfiguration OnDecode(byte[] encodedData, int index)
         {
             //first byte
-            InputState = (encodedData[index] & 0x80) > 0;
-            Unit = (PulseInputUnits)(encodedData[index] & 0x40);
+            var inputState = (encodedData[index] & 0x80) > 0;
+            var unit = (PulseInputUnits)((encodedData[index] >> 6) & 0x01);
             var powerOfTen = encodedData[index] & 0x3f;
-            PowerOfTen = (Int6)unchecked((sbyte)((powerOfTen & 0x20) > 0 ? powerOfTen | 0xc0 : powerOfTen));
+            var powerOfTenValue = (Int6)unchecked((sbyte)((powerOfTen & 0x20) > 0 ? powerOfTen | 0xc0 : powerOfTen));
             //next 4 bytes
-            ArchivePulseInputValue = BitConverterExtension.ToUInt32(encodedData, true, index + 1);
-            return new PulseInputArchivConfiguration(InputState, Unit, (Int6)PowerOfTen, ArchivePulseInputValue);
+            var archivePulseInputValue = BitConverterExtension.ToUInt32(encodedData, true, index + 1);
+            return new PulseInputArchivConfiguration(inputState, unit, powerOfTenValue, archivePulseInputValue);
 
         }
         
-        public static PulseInputArchivConfiguration onEncode(byte[] data, int index)
+        public PulseInputArchivConfiguration onEncode(byte[] data, int index)
         {
             data[index] = (byte)(
                 (InputState ? 0x80 : 0) |
-                ((byte)Unit & 0x40) |
+                (((byte)Unit & 0x01) << 6) |
                 (PowerOfTen & 0x3f));
             BitConverterExtension.GetBytes(ArchivePulseInputValue, true, data, index + 1);
-            return new PulseInputArchivConfiguration();
+            return this;
         }       
         
         public decimal Value { get; set; }

@@ -133,9 +133,9 @@ namespace AT.Protocols.Pt012018.Commands.Responses
             BitConverterExtension.GetBytes(this.Volume, true, encodedData, 13);
             BitConverterExtension.GetBytes(this.CoolnessVolume, true, encodedData, 17);
 
-            this.PulseInput1 = PulseInputArchivConfiguration.onEncode(encodedData, 21);
+            this.PulseInput1.onEncode(encodedData, 21);
 
-            this.PulseInput2 = PulseInputArchivConfiguration.onEncode(encodedData, 26);
+            this.PulseInput2.onEncode(encodedData, 26);
             return encodedData;
         }
     }
