@@ -156,6 +156,16 @@ namespace Pt012018.Tests
         }
 
         [Fact]
+        public void AutotestKeepsItsCircuitResultCount()
+        {
+            var sent = new Replies.AutotestResultRead(new AutotestStatusConfiguration(), new[] { new CircuitTestResult(0, 2, 3) },
+                new AdcTestResult(), new FlashTestResult(), null, 40, 1, 2, 3, 4, null, 5, 6, 7, 8, 9);
+
+            var reply = new Replies.AutotestResultRead(sent.RawBytes);
+            Assert.Equal(3, Assert.Single(reply.CircuitTestResult).LineTestC);
+        }
+
+        [Fact]
         public void ModulesDataSplitsEnergyIntoHundredMillions()
         {
             var sent = new Replies.ModulesDataRead(1, 2, 1200000345m, 3, 0m, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16);

@@ -197,11 +197,11 @@ namespace AT.Protocols.Pt012018.Commands.Responses {
                 | (Status.TestError_Vbat ? (1 << 0x06) : 0)
                 | (Status.TestError_Module ? (1 << 0x07) : 0));
             if (CircuitTestResult != null) {
+                // Byte 3 keeps the count, which OnDecode also reads as each result's LineTestA.
                 buffer[3] = (byte)CircuitTestResult.Length;
                 for (var i = 0; i < CircuitTestResult.Length; i++)
                 {
                     var ctr = CircuitTestResult[i];
-                    buffer[3] = ctr.LineTestA;
                     buffer[4] = ctr.LineTestB;
                     buffer[5] = ctr.LineTestC;
                 }
