@@ -37,19 +37,19 @@ namespace ElfSerwis
 			try {
 				// Parse throws on an empty box or on values above 255, such as 300, which the
 				// three-digit mask allows.
-				b = byte.Parse(maskedTextBoxObjetosc.Text);
+				b = byte.Parse(maskedTextBoxPrzysrostObjCykl.Text);
 				if ((b < 1) || (b > 255))
 				{
 					MessageBox.Show(_res.GetString("fTrybTestCieplaObjBlad"), _res.GetString("program"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					return;
 				}
 
-				if (maskedTextBoxPrzysrostObjCykl.Text.Length == 0)
+				if (maskedTextBoxObjetosc.Text.Length == 0)
 				{
 					// An empty cycle count means one cycle.
-					maskedTextBoxPrzysrostObjCykl.Text = "1";
+					maskedTextBoxObjetosc.Text = "1";
 				}
-				ilosCykli = byte.Parse(maskedTextBoxPrzysrostObjCykl.Text);
+				ilosCykli = byte.Parse(maskedTextBoxObjetosc.Text);
 				if ((ilosCykli < 1) || (ilosCykli > 255))
 				{
 					MessageBox.Show(_res.GetString("fTrybTestCieplaObjBlad"), _res.GetString("program"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
