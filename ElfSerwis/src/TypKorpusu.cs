@@ -311,6 +311,7 @@ namespace ElfSerwis
 		
         public Int32 zapiszTypy(String file)
         {
+            List<TypKorpusu> typy = new List<TypKorpusu>(5); // zapisuje typy domyslne; wczytana lista zostaje bez zmian
             typy.Add(new TypKorpusu(0,"JS90-0,6-NI", 390629,"100,000",3906, "2,5")); //JS90 0,6
             typy.Add(new TypKorpusu(1,"JS90-1-NI", 0, "0", 0, "2,5")); //JS90 1-NI
             typy.Add(new TypKorpusu(2,"JS90-1,5-NI", 390645, "50,000", 7813, "4,5")); //JS90 1,5-NI

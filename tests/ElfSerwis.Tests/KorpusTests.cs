@@ -87,6 +87,23 @@ namespace ElfSerwis.Tests
             }
         }
 
+        /// <summary>zapiszTypy writes the five default body types, each time, and leaves the loaded list as it was.</summary>
+        [Fact]
+        public void SavingBodyTypesLeavesTheLoadedList()
+        {
+            using (var f = Otworz())
+            {
+                var typy = Pole<TypyKorpusu>(f, "typyKorpusu");
+                typy.wczytajTypy("korpusy.xml");
+                var plik = Plik("korpusy-zapis.xml");
+                typy.zapiszTypy(plik);
+                typy.zapiszTypy(plik);
+                Assert.Equal(4, Pole<System.Collections.IList>(typy, "typy").Count);
+                typy.wczytajTypy(plik);
+                Assert.Equal(6, Pole<System.Collections.IList>(typy, "typy").Count);
+            }
+        }
+
         /// <summary>data2boxA: a version 1 meter matches by 1-litre value and constant, version 2 also by start threshold; no match takes the last entry.</summary>
         [Fact]
         public void BodyTypeMatching()
