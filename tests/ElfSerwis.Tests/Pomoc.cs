@@ -36,14 +36,17 @@ namespace ElfSerwis.Tests
         public static List<string> Kliknij(object o, string handler, DialogResult odpowiedz = DialogResult.OK) =>
             Komunikaty(() => Wywolaj(o, handler, null, EventArgs.Empty), odpowiedz);
 
-        /// <summary>Runs an action; message boxes are answered and their texts returned, a file dialog is given `plik`.</summary>
+        /// <summary>Runs an action; message boxes are answered and their texts returned, a file dialog opens in `plik`'s folder and is given `plik`, whatever folder Mono remembered.</summary>
         public static List<string> Komunikaty(Action akcja, DialogResult odpowiedz = DialogResult.OK, FileDialog dialog = null, string plik = null)
         {
             var teksty = new List<string>();
+            if (dialog != null)
+                dialog.InitialDirectory = Path.GetDirectoryName(plik);
             var zegar = new System.Windows.Forms.Timer { Interval = 30 };
             zegar.Tick += (s, e) =>
             {
-                if (dialog != null && Pole<Form>(dialog, "form").Visible)
+                // once the dialog lists its folder: Mono fills the list on a worker thread that must not outlive the dialog
+                if (dialog != null && Pole<Form>(dialog, "form").Visible && Pole<ListView>(dialog, "mwfFileView").Items.Count > 0)
                 {
                     Pole<Control>(dialog, "fileNameComboBox").Text = plik;
                     Pole<Button>(dialog, "openSaveButton").PerformClick();
