@@ -45,7 +45,7 @@ namespace ElfSerwis.Tests
             var zegar = new System.Windows.Forms.Timer { Interval = 30 };
             zegar.Tick += (s, e) =>
             {
-                // once the dialog lists its folder: Mono fills the list on a worker thread that must not outlive the dialog
+                // The dialog is answered once it lists its folder: Mono fills that list on a worker thread, which must not outlive the dialog.
                 if (dialog != null && Pole<Form>(dialog, "form").Visible && Pole<ListView>(dialog, "mwfFileView").Items.Count > 0)
                 {
                     Pole<Control>(dialog, "fileNameComboBox").Text = plik;
