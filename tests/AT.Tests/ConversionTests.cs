@@ -37,6 +37,7 @@ namespace AT.Tests
             Assert.Equal(1.5f, 1.5f.GetBytes(false).ToSingle(false, 0));
             Assert.Equal(0x0102030405060708ul, 0x0102030405060708ul.GetBytes(false).ToUInt64(false, 0));
             Assert.Equal(new byte[] { 0x08, 0x07, 0x06, 0x05, 0x04, 0x03, 0x02, 0x01 }, 0x0102030405060708L.GetBytes(true));
+            Assert.Equal("ba", BitConverterExtension.ToString(new byte[] { 0x61, 0x62, 0x63 }, 0, 2, true));
         }
 
         [Fact]

@@ -847,7 +847,7 @@ namespace AT.Utils.Conversions
 			if (isLittleEndian)
 			{
 				array = ArrayExtensions.Clone(array);
-				Array.Reverse(array);
+				Array.Reverse(array, index, byteCount);
 			}
 
 			return System.Text.Encoding.UTF8.GetString(array, index, byteCount);
