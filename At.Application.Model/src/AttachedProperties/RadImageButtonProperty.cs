@@ -38,6 +38,7 @@ namespace At.Application.Model.AttachedProperties
 
   public class HoverImageProperty : BaseAttachedPropertis<HoverImageProperty, BitmapImage>
   {
+    private readonly ConditionalWeakTable<RadButton, Object> _oldContents = new ConditionalWeakTable<RadButton, Object>();
     private readonly ConditionalWeakTable<RadButton, BitmapImage> _images = new ConditionalWeakTable<RadButton, BitmapImage>();
 
     public override void OnValueChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
@@ -58,11 +59,26 @@ namespace At.Application.Model.AttachedProperties
 
       button.MouseEnter -= Button_MouseEnter;
       button.MouseEnter += Button_MouseEnter;
+      button.MouseLeave -= Button_MouseLeave;
+      button.MouseLeave += Button_MouseLeave;
     }
 
     private void Button_MouseEnter(object sender, System.Windows.Input.MouseEventArgs e)
     {
-      SetActivIcon((RadButton)sender);
+      var button = (RadButton)sender;
+      _oldContents.Remove(button);
+      _oldContents.Add(button, button.Content);
+      SetActivIcon(button);
+    }
+
+    private void Button_MouseLeave(object sender, System.Windows.Input.MouseEventArgs e)
+    {
+      var button = (RadButton)sender;
+      Object oldContent;
+      if (_oldContents.TryGetValue(button, out oldContent))
+      {
+        button.Content = oldContent;
+      }
     }
 
     private void SetActivIcon(RadButton button)
