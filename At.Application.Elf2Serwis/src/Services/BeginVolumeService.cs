@@ -21,6 +21,7 @@ namespace At.Application.Elf2Serwis.Services
         private bool _allWritten;
         private byte _notNullCounter;
         private BeginVolumeModel _currentModel;
+        private ResponseEventArgs _failure;
 
         /// <summary>
         /// Konstruktor
@@ -137,8 +138,12 @@ namespace At.Application.Elf2Serwis.Services
             ElfController.WorkTimeReset -= ElfController_VolumeValueWritten;
             ElfController.VolumeValueWritten -= ElfController_VolumeValueWritten;
             _wasWritten = true;
-            if (e.ErrorCode != AT.Protocols.Pt012018.ErrorCodes.NoError) _allWritten = false;
-            if (_notNullCounter == 0) OnWriteParameter(e);
+            if (e.ErrorCode != AT.Protocols.Pt012018.ErrorCodes.NoError)
+            {
+                _allWritten = false;
+                _failure = e;
+            }
+            if (_notNullCounter == 0) OnWriteParameter(_failure ?? e);
         }
 
         /// <summary>
@@ -157,6 +162,7 @@ namespace At.Application.Elf2Serwis.Services
         {
             _notNullCounter = 0;
             _allWritten = true;
+            _failure = null;
             _currentModel = model;
             CountNotNull();
             if (model.ResetVolume)
@@ -191,6 +197,8 @@ namespace At.Application.Elf2Serwis.Services
             }
 
             System.Windows.Application.Current.Properties["BeginVolumeWritten"] = _allWritten;
+            // A write that was not sent or not answered leaves the count above zero.
+            if (_notNullCounter != 0) OnWriteParameter(new ResponseEventArgs(AT.Protocols.Pt012018.ErrorCodes.DataNotRecievedFromDevice, null));
         }
     }
 }

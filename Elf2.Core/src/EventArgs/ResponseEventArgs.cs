@@ -18,7 +18,7 @@ namespace Elf2.Core.EventArgs
         /// </summary>
         public Exception Exception { get; }
 
-        internal ResponseEventArgs(ErrorCodes errorCode, Exception exception)
+        public ResponseEventArgs(ErrorCodes errorCode, Exception exception)
         {
             ErrorCode = errorCode;
             Exception = exception;
