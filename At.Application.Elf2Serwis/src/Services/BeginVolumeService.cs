@@ -18,7 +18,6 @@ namespace At.Application.Elf2Serwis.Services
     public class BeginVolumeService : BaseService<BeginVolumeModel, ResponseEventArgs>
     {
         private bool _wasWritten;
-        private bool _allWritten;
         private byte _notNullCounter;
         private BeginVolumeModel _currentModel;
         private ResponseEventArgs _failure;
@@ -55,7 +54,6 @@ namespace At.Application.Elf2Serwis.Services
                 }
             }
 
-            if (!_wasWritten) _allWritten = false;
             ElfController.WorkTimeReset -= ElfController_VolumeValueWritten;
         }
 
@@ -85,7 +83,6 @@ namespace At.Application.Elf2Serwis.Services
 
 
             }
-            if (!_wasWritten) _allWritten = false;
             ElfController.VolumeAndEnergyReset -= ElfController_VolumeValueWritten;
         }
 
@@ -127,7 +124,6 @@ namespace At.Application.Elf2Serwis.Services
                     Thread.Sleep((int)CommunicationManager.Current.SendingInterval);
                 }
             }
-            if (!_wasWritten) _allWritten = false;
             ElfController.VolumeValueWritten -= ElfController_VolumeValueWritten;
         }
 
@@ -138,11 +134,7 @@ namespace At.Application.Elf2Serwis.Services
             ElfController.WorkTimeReset -= ElfController_VolumeValueWritten;
             ElfController.VolumeValueWritten -= ElfController_VolumeValueWritten;
             _wasWritten = true;
-            if (e.ErrorCode != AT.Protocols.Pt012018.ErrorCodes.NoError)
-            {
-                _allWritten = false;
-                _failure = e;
-            }
+            if (e.ErrorCode != AT.Protocols.Pt012018.ErrorCodes.NoError) _failure = e;
             if (_notNullCounter == 0) OnWriteParameter(_failure ?? e);
         }
 
@@ -161,7 +153,6 @@ namespace At.Application.Elf2Serwis.Services
         protected override void OnWriteDevice(BeginVolumeModel model)
         {
             _notNullCounter = 0;
-            _allWritten = true;
             _failure = null;
             _currentModel = model;
             CountNotNull();
@@ -196,7 +187,7 @@ namespace At.Application.Elf2Serwis.Services
                 WriteVolume(VolumeRegisters.PulseInput4, (decimal)model.VolumeFour.Value);
             }
 
-            System.Windows.Application.Current.Properties["BeginVolumeWritten"] = _allWritten;
+            System.Windows.Application.Current.Properties["BeginVolumeWritten"] = _failure == null && _notNullCounter == 0;
             // A write that was not sent or not answered leaves the count above zero.
             if (_notNullCounter != 0) OnWriteParameter(new ResponseEventArgs(AT.Protocols.Pt012018.ErrorCodes.DataNotRecievedFromDevice, null));
         }
